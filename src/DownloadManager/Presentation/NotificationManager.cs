@@ -1,0 +1,133 @@
+#region
+
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using AldaVio.Configuration;
+using AldaVio.DownloadManager.Configuration;
+using AldaVio.Workspace;
+using AldaVio.Workspace.ComponentModel;
+
+#endregion
+
+namespace AldaVio.DownloadManager.Presentation;
+
+public sealed class NotificationManager
+{
+    private const int ANIMATION_TIME = 4000;
+
+    public NotificationManager(Workspace.Main mainForm)
+    {
+        MainForm = mainForm;
+    }
+
+    public int PositionOffset { get; private set; }
+
+    public Workspace.Main MainForm { get; private set; }
+
+    public void ShowNotification(Notifications type, string text)
+    {
+        // Notifications are skipped whenever the download page is already visible to the user.
+        if (MainForm == null || (MainForm.Visible &&
+                                 MainForm.WindowState != FormWindowState.Minimized &&
+                                 MainForm.CurrentPage != null &&
+                                 MainForm.CurrentPage.PageType == Page.DownloadManager))
+            return;
+
+        var opt = Config.Query<NotificationOptions>();
+        if ((opt.EnabledNotifications & type) != type)
+            return;
+
+        // Invoke needs a live handle. Marshalling to the UI thread lets callers raise
+        // notifications from worker threads.
+        if (MainForm.IsHandleCreated && !MainForm.IsDisposed)
+            MainForm.Invoke(new MethodInvoker(() => { InternalShowNotification(type, text); }));
+    }
+
+    private void InternalShowNotification(Notifications type, string text)
+    {
+        var opt = Config.Query<NotificationOptions>();
+
+        var notification = new NotificationWindow();
+
+        notification.Type = type;
+        notification.DownloadDisplayName = text;
+
+        var x = Screen.PrimaryScreen.WorkingArea.X + Screen.PrimaryScreen.WorkingArea.Width - notification.Width;
+        // Each open notification raises the next one by a full window height, so they stack upward
+        // from the bottom of the working area.
+        var y = Screen.PrimaryScreen.WorkingArea.Y + Screen.PrimaryScreen.WorkingArea.Height - notification.Height -
+                notification.Height * PositionOffset;
+
+        notification.Location = new Point(x, y);
+        notification.Show(MainForm);
+        // Closing a window frees its slot, so the next window is placed one height lower. Windows
+        // that are still open do not move.
+        notification.FormClosed += (o, e) => { PositionOffset--; };
+        notification.ShowDownloadPage += (o, e) =>
+        {
+            MainForm.DisplayForm();
+            MainForm.ChangeCurrentPage(Page.DownloadManager);
+        };
+        PositionOffset++;
+
+        var timer = new Timer();
+        var stopDelegate = new MethodInvoker(() =>
+        {
+            timer.Stop();
+            notification.Close();
+        });
+
+        if (opt.UseFadeIn)
+        {
+            var an = 20;
+            var opacity = 0.0;
+            var change = 0.01;
+            timer.Interval = 20;
+            timer.Tick += (o, e) =>
+            {
+                if (notification.IsDisposed)
+                {
+                    timer.Stop();
+                    return;
+                }
+
+                // While hovered, the window is kept fully opaque and the fade progress is frozen.
+                if (notification.Pause)
+                {
+                    notification.Opacity = 1;
+                    return;
+                }
+
+                // The fade-in starts at the timer's initial interval and continues at 20 ms per
+                // tick, stepping opacity by 0.01. So each fade takes about 100 ticks, roughly 2 s.
+                timer.Interval = an;
+                opacity += change;
+                if (opacity >= 1)
+                {
+                    change = -0.01;
+                    // This holds full opacity for DisplayTime minus ANIMATION_TIME (4000 ms)
+                    // before fading out. The two fades take about that long, so the total time
+                    // stays close to DisplayTime. For example, a DisplayTime of 10000 holds for
+                    // 6000 ms. A DisplayTime below 4000 gives a negative interval, which the timer
+                    // rejects.
+                    timer.Interval = (int)opt.DisplayTime - ANIMATION_TIME;
+                }
+                else if (opacity <= 0)
+                {
+                    stopDelegate();
+                }
+
+                notification.Opacity = opacity;
+            };
+        }
+        else
+        {
+            notification.Opacity = 1;
+            timer.Interval = (int)opt.DisplayTime;
+            timer.Tick += (o, e) => { stopDelegate(); };
+        }
+
+        timer.Start();
+    }
+}
