@@ -32,6 +32,14 @@ namespace AldaVio.Configuration
             Registry.SetValue(KEY, "StartupPath", Application.ExecutablePath);
         }
 
+        /// <summary>
+        /// Sets the value IsKeyExists looks for, so that the saved options are read from then on.
+        /// </summary>
+        public static void SetKeyExists()
+        {
+            SetValue(KEY.Substring(KEY.LastIndexOf('\\') + 1), VersionData.Version);
+        }
+
         public static bool IsKeyExists()
         {
             // Looks for a value with this name under the Settings key, not for the key itself.

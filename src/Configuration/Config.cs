@@ -63,7 +63,7 @@ namespace AldaVio.Configuration
                         LogName = attribute.LongName,
                         Instance = (Options)Activator.CreateInstance(type),
                         Hidden = attribute.Hidden,
-                        Id = type.GUID
+                        Id = TypeId(type)
                     });
             }
 
@@ -72,7 +72,19 @@ namespace AldaVio.Configuration
 
         public static T Query<T>() where T : Options, new()
         {
-            return (T)Query(typeof(T).GUID);
+            return (T)Query(TypeId(typeof(T)));
+        }
+
+        /// <summary>
+        /// Mono gives Guid.Empty for a type without a GuidAttribute, so the id is then made from
+        /// the type's full name.
+        /// </summary>
+        private static Guid TypeId(Type type)
+        {
+            if (type.GUID != Guid.Empty)
+                return type.GUID;
+            using (var md5 = System.Security.Cryptography.MD5.Create())
+                return new Guid(md5.ComputeHash(Encoding.UTF8.GetBytes(type.FullName)));
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -168,6 +180,7 @@ namespace AldaVio.Configuration
             try
             {
                 InternalSave(file);
+                ApplicationRegistry.SetKeyExists();
             }
             catch (Exception)
             {

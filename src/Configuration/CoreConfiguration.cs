@@ -5,14 +5,8 @@ using System.Windows.Forms;
 using AldaVio.Core.Network;
 using AldaVio.HostManager;
 using AldaVio.HostManager.Configuration;
-using AldaVio.HostManager.Resources;
 using AldaVio.Startup.Resources;
 
-using Transactions = AldaVio.ServerTransaction.TransactionManager;
-using AldaVio.Video;
-using AldaVio.Plugin;
-using AldaVio.Plugin.Interface.Service;
-using AldaVio.Plugin.Interface.Toolbox;
 
 namespace AldaVio.Configuration
 {

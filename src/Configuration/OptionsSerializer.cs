@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Text;
 using System.Xml;
 
-using AldaVio.Mediation;
 using AldaVio.Core.Network;
 using AldaVio.Core;
 using System.IO;

@@ -3,10 +3,8 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using AldaVio.Core;
-using AldaVio.Video.FileNameTemplate;
 using AldaVio.Core.Runtime;
 using AldaVio.Startup.Resources;
-using AldaVio.Startup.Logging;
 
 namespace AldaVio.Configuration.ComponentModel
 {

@@ -1,8 +1,4 @@
-using AldaVio.Core.Events;
-using AldaVio.Core.IO;
-using AldaVio.Core.Net;
 using AldaVio.Core.Runtime;
-using AldaVio.DownloadManager.Exceptions;
 using AldaVio.DownloadManager.Network.ObjectModel;
 using AldaVio.Logging;
 using AldaVio.Startup.Resources;

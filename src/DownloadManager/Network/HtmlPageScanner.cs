@@ -3,7 +3,6 @@ using System.IO;
 using System.Text;
 using System.Collections.Generic;
 using System.Net;
-using AldaVio.Core.IO;
 
 namespace AldaVio.DownloadManager.Network
 {

@@ -9,7 +9,6 @@ using AldaVio.DownloadManager.Network;
 using AldaVio.DownloadManager.Network.ObjectModel;
 using AldaVio.HostManager.Configuration;
 using AldaVio.Startup.Resources;
-using AldaVio.Startup.Resources.ComponentModel;
 
 namespace AldaVio.DownloadManager.Presentation
 {

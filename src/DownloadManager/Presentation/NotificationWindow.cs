@@ -8,7 +8,6 @@ using AldaVio.DownloadManager.Configuration;
 using AldaVio.DownloadManager.Network;
 using AldaVio.Configuration;
 using AldaVio.Startup.Resources;
-using AldaVio.Presentation;
 
 namespace AldaVio.DownloadManager.Presentation
 {

@@ -1,12 +1,10 @@
 using System;
 using AldaVio.Core.Runtime;
-using SimpleLog;
 using AldaVio.Core.Network;
 using System.Windows.Forms;
 using AldaVio.Workspace.ComponentModel;
 using AldaVio.Workspace.Forms;
 using AldaVio.DownloadManager.Network.ObjectModel;
-using AldaVio.Core.UI;
 using AldaVio.Configuration;
 using AldaVio.Configuration.ComponentModel;
 using System.Drawing;

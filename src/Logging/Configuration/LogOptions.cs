@@ -1,8 +1,6 @@
 using AldaVio.Configuration.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using AldaVio.UI;
-using AldaVio.Core.ComponentModel;
 using AldaVio.Startup.Resources;
 
 namespace AldaVio.Logging.Configuration

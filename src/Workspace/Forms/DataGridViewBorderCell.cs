@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System.Drawing;
 using AldaVio.Core.Runtime;
-using AldaVio.UI;
 
 namespace AldaVio.Workspace.Forms
 {
@@ -9,13 +8,24 @@ namespace AldaVio.Workspace.Forms
     /// Cell that exposes each side of AdvancedBorderStyle as a property, so GridLog can join
     /// multi-line rows visually.
     /// </summary>
-    public class DataGridViewBorderCell : DataGridViewCell 
+    public class DataGridViewBorderCell : DataGridViewTextBoxCell 
     {
         public DataGridViewBorderCell() : base()
         {
+            AdvancedBorderStyle = new DataGridViewAdvancedBorderStyle();
             // Placeholder background; GridLog's CreateCell always overrides it.
             this.Style.BackColor = Color.LightGray;
         
+        }
+
+        /// <summary>
+        /// The cell's own border sides, which the grid paints instead of its shared style.
+        /// </summary>
+        protected DataGridViewAdvancedBorderStyle AdvancedBorderStyle { get; private set; }
+
+        public override DataGridViewAdvancedBorderStyle AdjustCellBorderStyle(DataGridViewAdvancedBorderStyle dataGridViewAdvancedBorderStyleInput, DataGridViewAdvancedBorderStyle dataGridViewAdvancedBorderStylePlaceholder, bool singleVerticalBorderAdded, bool singleHorizontalBorderAdded, bool isFirstDisplayedColumn, bool isFirstDisplayedRow)
+        {
+            return AdvancedBorderStyle;
         }
 
         public DataGridViewAdvancedCellBorderStyle Left

@@ -1,0 +1,10 @@
+namespace AldaVio.Startup.CommandLine
+{
+    public enum SwitchErrorType
+    {
+        UnrecognizedSwitch,
+        MissingSwitch,
+        MissingValue,
+        InvalidArgumentType
+    }
+}

@@ -1,0 +1,56 @@
+using System;
+using System.Windows.Forms;
+using AldaVio.Configuration;
+using AldaVio.Logging.Configuration;
+using AldaVio.Startup.CommandLine;
+using AldaVio.Startup.ExceptionHandling;
+using AldaVio.Workspace;
+using AldaVio.Workspace.Configuration;
+
+namespace AldaVio.Startup
+{
+    public static class Program
+    {
+        public static ProgramEnvironment Environment { get; private set; }
+
+        [STAThread]
+        static void Main(string[] args)
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+
+            CommandLineParser parser = new CommandLineParser();
+            CommandLineProperties properties = parser.Parse<CommandLineProperties>(args);
+            if (parser.Errors.Count > 0)
+            {
+                MessageBox.Show(parser.Errors.ToString(), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+
+            ExceptionManager.LogFile = properties.ErrorLog;
+            Application.ThreadException += (o, e) => ExceptionManager.Log(e.Exception);
+
+            RegisterOptions();
+            Config.Initialize();
+
+            Environment = new ProgramEnvironment(new Main());
+            if (properties.Minimize)
+                Environment.MainForm.WindowState = FormWindowState.Minimized;
+
+            Application.Run(Environment.MainForm);
+        }
+
+        /// <summary>
+        /// Every options class the program keeps in config2.xml and shows in the options dialog.
+        /// </summary>
+        internal static void RegisterOptions()
+        {
+            Config.Register<RecoveryOptions>();
+            Config.Register<WorkspaceOptions>();
+            Config.Register<LogOptions>();
+            Config.Register<HostManagerOptions>();
+            Config.Register<DownloadManager.Configuration.DownloadProcessOptions>();
+            Config.Register<DownloadManager.Configuration.ProxyOptions>();
+        }
+    }
+}
