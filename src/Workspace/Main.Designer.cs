@@ -30,6 +30,8 @@ namespace AldaVio.Workspace
             this.toolBarItem = new System.Windows.Forms.ToolStripMenuItem();
             this.navigationPaneItem = new System.Windows.Forms.ToolStripMenuItem();
             this.logItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolsMenu = new System.Windows.Forms.ToolStripMenuItem();
+            this.optionsItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolBar = new System.Windows.Forms.ToolStrip();
             this.downloadPageButton = new System.Windows.Forms.ToolStripButton();
             this.ftpPageButton = new System.Windows.Forms.ToolStripButton();
@@ -78,7 +80,8 @@ namespace AldaVio.Workspace
             this.mainMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.fileMenu,
             this.editMenu,
-            this.viewMenu});
+            this.viewMenu,
+            this.toolsMenu});
             this.mainMenu.Name = "mainMenu";
             // 
             // fileMenu
@@ -161,6 +164,19 @@ namespace AldaVio.Workspace
             this.logItem.Tag = "View,Log";
             this.logItem.Text = "$MainForm.Log";
             this.logItem.Click += new System.EventHandler(this.logItem_Click);
+            // 
+            // toolsMenu
+            // 
+            this.toolsMenu.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.optionsItem});
+            this.toolsMenu.Name = "toolsMenu";
+            this.toolsMenu.Text = "$MainForm.Tools";
+            // 
+            // optionsItem
+            // 
+            this.optionsItem.Name = "optionsItem";
+            this.optionsItem.Text = "$MainForm.Options";
+            this.optionsItem.Click += new System.EventHandler(this.optionsItem_Click);
             // 
             // toolBar
             // 
@@ -362,6 +378,8 @@ namespace AldaVio.Workspace
         private System.Windows.Forms.ToolStripMenuItem toolBarItem;
         private System.Windows.Forms.ToolStripMenuItem navigationPaneItem;
         private System.Windows.Forms.ToolStripMenuItem logItem;
+        private System.Windows.Forms.ToolStripMenuItem toolsMenu;
+        private System.Windows.Forms.ToolStripMenuItem optionsItem;
         private System.Windows.Forms.ToolStrip toolBar;
         private System.Windows.Forms.ToolStripButton downloadPageButton;
         private System.Windows.Forms.ToolStripButton ftpPageButton;

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using AldaVio.Configuration;
+using AldaVio.Configuration.Presentation;
 using AldaVio.Logging;
 using AldaVio.Logging.Configuration;
 using AldaVio.Startup.Resources;
@@ -120,6 +121,16 @@ namespace AldaVio.Workspace
             if (WindowState == FormWindowState.Minimized)
                 WindowState = FormWindowState.Normal;
             Activate();
+        }
+
+        /// <summary>
+        /// Opens the options dialog at the options class whose short name's text is name (null:
+        /// the first).
+        /// </summary>
+        public void ShowOptionsDialog(string name)
+        {
+            using (OptionsDialog dialog = new OptionsDialog(name))
+                dialog.ShowDialog(this);
         }
 
         public ToolStrip ToolBar
@@ -253,6 +264,11 @@ namespace AldaVio.Workspace
         private void hostPageItem_Click(object sender, EventArgs e)
         {
             ChangeCurrentPage(Page.HostManager);
+        }
+
+        private void optionsItem_Click(object sender, EventArgs e)
+        {
+            ShowOptionsDialog(null);
         }
 
         private void statusBarItem_Click(object sender, EventArgs e)

@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using AldaVio.Startup;
+using Resources = AldaVio.Startup.Resources;
 
 namespace AldaVio.Workspace.Forms
 {
