@@ -86,7 +86,7 @@ namespace AldaVio.Logging
                 if (string.IsNullOrEmpty(number) && !lastLong)
                 {
                     lastLong = true;
-                    sb.AppendFormat("<td colspan=3>&nbsp;</td><td>{0}<br>\r\n", value);
+                    sb.AppendFormat("<tr><td colspan=3>&nbsp;</td><td>{0}<br>\r\n", value);
                 }
                 else if (string.IsNullOrEmpty(number) && lastLong)
                     sb.AppendFormat("{0}<br>", value);

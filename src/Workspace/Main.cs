@@ -36,7 +36,9 @@ namespace AldaVio.Workspace
 
             LocalizationManager.Localize(this);
             ApplyLogOptions();
-            Config.ConfigurationChanged += (o, e) => ApplyLogOptions();
+            EventHandler applyLogOptions = (o, e) => ApplyLogOptions();
+            Config.ConfigurationChanged += applyLogOptions;
+            Disposed += (o, e) => Config.ConfigurationChanged -= applyLogOptions;
 
             EnvironmentViewState.LoadState(this);
             FitTopStripPanel();

@@ -1,0 +1,97 @@
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using AldaVio.Configuration;
+using AldaVio.Logging;
+using AldaVio.Logging.Configuration;
+using Xunit;
+
+namespace AldaVio.Tests
+{
+    public class LoggingTests
+    {
+        /// <summary>
+        /// Runs the action with a GridLog on a shown grid with the log panel's four columns.
+        /// </summary>
+        private static void WithLog(System.Action<GridLog, DataGridView> action)
+        {
+            TestEnvironment.Initialize();
+            TestEnvironment.OnUiThread(() =>
+            {
+                using (var form = new Form())
+                {
+                    var grid = new DataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false };
+                    foreach (string name in new[] { "Number", "Date", "Time", "Message" })
+                        grid.Columns.Add(name, name);
+                    form.Controls.Add(grid);
+                    form.Show();
+                    action(new GridLog(grid) { Active = true }, grid);
+                }
+            });
+        }
+
+        [Fact]
+        public void LogIsSavedAsCsvAndHtml()
+        {
+            string folder = TestEnvironment.NewFolder();
+            WithLog((log, grid) =>
+            {
+                log.AddEntry(LogEntryType.Information, "first");
+                log.AddEntry(new LogEntry(LogEntryType.Error, "line one\r\nline two"));
+                log.AddEntry(LogEntryType.Success, "third {0}", 3);
+                Assert.Equal(4, grid.Rows.Count);
+
+                log.Save(LogSaveType.CommaDelimited, new FileInfo(Path.Combine(folder, "log.csv")));
+                log.Save(LogSaveType.Html, new FileInfo(Path.Combine(folder, "log.html")));
+            });
+
+            string[] csv = File.ReadAllLines(Path.Combine(folder, "log.csv"));
+            Assert.Equal(4, csv.Length);
+            Assert.Matches("^\"1\";\"[0-9-]+\";\"[^\"]+\";\"first\"$", csv[0]);
+            Assert.Matches("^\"2\";\"[0-9-]+\";\"[^\"]+\";\"line one\"$", csv[1]);
+            Assert.Equal("\"\";\"\";\"\";\"line two\"", csv[2]);
+            Assert.Matches("^\"3\";\"[0-9-]+\";\"[^\"]+\";\"third 3\"$", csv[3]);
+
+            string html = File.ReadAllText(Path.Combine(folder, "log.html"));
+            var rows = Regex.Matches(html, "<tr>(.*?)</tr>", RegexOptions.Singleline).Cast<Match>().Select(m => Regex.Replace(m.Groups[1].Value, "\\s+", " ")).ToList();
+            Assert.Equal(5, rows.Count);
+            Assert.Equal("<th>No.</th><th>Date</th><th>Time</th><th>Message</th>", rows[0]);
+            Assert.Matches("^<td>2</td><td>[0-9-]+</td><td>[^<]+</td><td>line one</td>$", rows[2]);
+            Assert.Equal("<td colspan=3>&nbsp;</td><td>line two<br> </td>", rows[3]);
+            Assert.EndsWith("<td>third 3</td>", rows[4]);
+            Assert.EndsWith("</table></body></html>", html);
+        }
+
+        [Theory]
+        [InlineData(LoggingMode.Verbose, "1 2 3 4")]
+        [InlineData(LoggingMode.Normal, "1 2 3")]
+        [InlineData(LoggingMode.System, "1 2")]
+        public void LoggingModeDecidesWhichEntriesShow(LoggingMode mode, string numbers)
+        {
+            WithLog((log, grid) =>
+            {
+                var options = Config.Query<LogOptions>();
+                options.LoggingMode = mode;
+                try
+                {
+                    log.AddEntry(LogEntryType.Warning, "warning");
+                    log.AddEntry(LogEntryType.Information, "information");
+                    log.AddEntry(LogEntryType.Verbose, "verbose");
+                    log.AddEntry(LogEntryType.Error, "error");
+                }
+                finally
+                {
+                    options.LoggingMode = LoggingMode.Verbose;
+                }
+
+                Assert.Equal(numbers, string.Join(" ", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value)));
+                string[] shown = grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[3].Value).ToArray();
+                if (mode == LoggingMode.System)
+                    Assert.Equal(new[] { "warning", "error" }, shown);
+                if (mode == LoggingMode.Normal)
+                    Assert.Equal(new[] { "warning", "information", "error" }, shown);
+            });
+        }
+    }
+}
