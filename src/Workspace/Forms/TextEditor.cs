@@ -20,7 +20,7 @@ namespace AldaVio.Workspace.Forms
             get { return textBox.Multiline; }
             set
             {
-                textBox.Multiline = value;
+                textBox.Multiline = textBox.AcceptsReturn = value;
                 textBox.ScrollBars = value ? ScrollBars.Vertical : ScrollBars.None;
             }
         }
