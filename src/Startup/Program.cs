@@ -1,6 +1,9 @@
 using System;
 using System.Windows.Forms;
 using AldaVio.Configuration;
+using AldaVio.Integration;
+using AldaVio.Integration.InternetExplorer;
+using AldaVio.Integration.Opera;
 using AldaVio.Logging.Configuration;
 using AldaVio.Startup.CommandLine;
 using AldaVio.Startup.ExceptionHandling;
@@ -32,6 +35,7 @@ namespace AldaVio.Startup
 
             RegisterOptions();
             Config.Initialize();
+            RegisterIntegrations();
 
             Environment = new ProgramEnvironment(new Main());
             if (properties.Minimize)
@@ -51,6 +55,16 @@ namespace AldaVio.Startup
             Config.Register<HostManagerOptions>();
             Config.Register<DownloadManager.Configuration.DownloadProcessOptions>();
             Config.Register<DownloadManager.Configuration.ProxyOptions>();
+        }
+
+        /// <summary>
+        /// The browser integrations the Integration options page offers (IntegrationOptions is registered here too).
+        /// </summary>
+        internal static void RegisterIntegrations()
+        {
+            IntegrationManager.Initialize();
+            IntegrationManager.RegisterIntegration(new IntegrationAddin(Resources.StringTable.GetString("Integration.InternetExplorer"), new System.Drawing.Bitmap(32, 32), "Integration.InternetExplorer.Description", new InternetExplorerIntegration()));
+            IntegrationManager.RegisterIntegration(new IntegrationAddin(Resources.StringTable.GetString("Integration.Opera"), new System.Drawing.Bitmap(32, 32), "Integration.Opera.Description", new OperaIntegration()));
         }
     }
 }

@@ -68,7 +68,7 @@ namespace AldaVio.Integration.InternetExplorer {
             }
 
             // The file is written before the registry points at it.
-            Registry.SetValue( REGISTRY_KEY, null, info.FullName );
+            Registry.SetValue( REGISTRY_KEY, "", info.FullName );
             Registry.SetValue( REGISTRY_KEY, "contexts", 32 );
             return true;
         }
