@@ -24,8 +24,9 @@ namespace AldaVio.Tests
                 Startup.Program.RegisterIntegrations();
             registered = true;
             var integrations = Config.Query<IntegrationOptions>().Integrations;
-            int ie = integrations.FindIndex(a => a.Addin is InternetExplorerIntegration);
-            int opera = integrations.FindIndex(a => a.Addin is OperaIntegration);
+            // Each integration has two rows in the panel: name and buttons, then its description.
+            int ie = 2 * integrations.FindIndex(a => a.Addin is InternetExplorerIntegration);
+            int opera = 2 * integrations.FindIndex(a => a.Addin is OperaIntegration);
 
             TestEnvironment.OnUiThread(() =>
             {
@@ -41,9 +42,9 @@ namespace AldaVio.Tests
                 var table = (TableLayoutPanel)panel.Controls[0];
                 Button[] ieButtons = table.GetControlFromPosition(2, ie).Controls.Cast<Button>().ToArray();
                 Label ieText = (Label)table.GetControlFromPosition(1, ie);
-                Assert.StartsWith("Internet Explorer (not installed)", ieText.Text);
+                Assert.Equal("Internet Explorer (not installed)", ieText.Text);
                 // No Opera folder is named in the registry: its row offers nothing.
-                Assert.Contains("(not available)", table.GetControlFromPosition(1, opera).Text);
+                Assert.Equal("Opera (not available)", table.GetControlFromPosition(1, opera).Text);
                 Assert.All(table.GetControlFromPosition(2, opera).Controls.Cast<Button>(), b => Assert.False(b.Enabled));
 
                 ieButtons[0].PerformClick();
@@ -53,13 +54,13 @@ namespace AldaVio.Tests
                 string script = File.ReadAllText(page);
                 Assert.Contains("\"" + Application.ExecutablePath.Replace("\\", "\\\\") + "\\\"", script);
                 Assert.DoesNotContain("%LOC%", script);
-                Assert.StartsWith("Internet Explorer (installed)", ieText.Text);
+                Assert.Equal("Internet Explorer (installed)", ieText.Text);
                 Assert.Equal(new[] { false, true, true }, ieButtons.Select(b => b.Enabled));
 
                 ieButtons[1].PerformClick();
                 Assert.Null(Registry.GetValue(IeKey, null, null));
-                Assert.False(integrations[ie].Addin.IsInstalled());
-                Assert.StartsWith("Internet Explorer (not installed)", ieText.Text);
+                Assert.False(integrations[ie / 2].Addin.IsInstalled());
+                Assert.Equal("Internet Explorer (not installed)", ieText.Text);
                 Assert.Equal(new[] { true, false, false }, ieButtons.Select(b => b.Enabled));
                 form.Dispose();
             });

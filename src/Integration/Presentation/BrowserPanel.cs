@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -20,17 +21,22 @@ namespace AldaVio.Integration.Presentation{
         /// Creates a new instance of the BrowserPanel class
         /// </summary>
         public BrowserPanel(){
-            AutoSize = true;
-            AutoSizeMode = AutoSizeMode.GrowAndShrink;
             table = new TableLayoutPanel();
-            table.AutoSize = true;
-            table.AutoSizeMode = AutoSizeMode.GrowAndShrink;
             table.ColumnCount = 3;
             table.ColumnStyles.Add( new ColumnStyle( SizeType.AutoSize ) );
             table.ColumnStyles.Add( new ColumnStyle( SizeType.Percent, 100 ) );
             table.ColumnStyles.Add( new ColumnStyle( SizeType.AutoSize ) );
-            table.Dock = DockStyle.Top;
+            table.Dock = DockStyle.Fill;
             Controls.Add( table );
+        }
+
+        /// <summary>
+        /// The rows wrap their text to the width they get, so the panel takes the height of the rows
+        /// as laid out (Mono sizes an auto-sized table for unwrapped text).
+        /// </summary>
+        protected override void OnLayout( LayoutEventArgs e ){
+            base.OnLayout( e );
+            Height = table.Controls.Cast<Control>().Select( c => c.Bottom + c.Margin.Bottom ).DefaultIfEmpty().Max();
         }
 
         public PropertyInfo RelatedProperty{
@@ -73,17 +79,20 @@ namespace AldaVio.Integration.Presentation{
         public event EventHandler<EditorEventArgs> ValueChanged;
 
         private void AddRow( IntegrationAddin addin ){
-            int row = table.RowCount++;
+            // Two table rows: name and state beside the buttons, the description below them.
+            int row = table.RowCount;
+            table.RowCount += 2;
 
             PictureBox image = new PictureBox();
             image.Image = addin.BrowserImage;
             image.SizeMode = PictureBoxSizeMode.AutoSize;
             table.Controls.Add( image, 0, row );
+            table.SetRowSpan( image, 2 );
 
-            Label text = new Label();
-            text.AutoSize = true;
-            text.MaximumSize = new Size( 300, 0 );
-            table.Controls.Add( text, 1, row );
+            Label name = new Label();
+            name.AutoSize = true;
+            name.Anchor = AnchorStyles.Left;
+            table.Controls.Add( name, 1, row );
 
             FlowLayoutPanel buttons = new FlowLayoutPanel();
             buttons.AutoSize = true;
@@ -93,11 +102,18 @@ namespace AldaVio.Integration.Presentation{
             Button repair = AddButton( buttons, "Integration.Repair" );
             table.Controls.Add( buttons, 2, row );
 
+            Label description = new Label();
+            description.AutoSize = true;
+            description.MaximumSize = new Size( 500, 0 );
+            description.Text = StringTable.GetString( addin.Description );
+            table.Controls.Add( description, 1, row + 1 );
+            table.SetColumnSpan( description, 2 );
+
             Action refresh = () => {
                 bool available = addin.Addin.IsAvailable();
                 bool installed = available && addin.Addin.IsInstalled();
                 string state = !available ? "Integration.NotAvailable" : installed ? "Integration.Installed" : "Integration.NotInstalled";
-                text.Text = addin.BrowserName + " (" + StringTable.GetString( state ) + ")" + Environment.NewLine + StringTable.GetString( addin.Description );
+                name.Text = addin.BrowserName + " (" + StringTable.GetString( state ) + ")";
                 install.Enabled = available && !installed;
                 uninstall.Enabled = installed;
                 repair.Enabled = installed;
