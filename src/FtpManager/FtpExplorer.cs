@@ -395,7 +395,7 @@ namespace AldaVio.FtpManager
                     // Link rows look like "name -> target"; the name stops before the space, and
                     // the target follows "-> ".
                     name = work.Substring(0, pointsto - 1);
-                    path = work.Substring(pointsto + 3);
+                    path = Path.Combine(path, work.Substring(pointsto + 3));
                 }
                 else
                     path = Path.Combine(path, name);

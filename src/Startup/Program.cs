@@ -51,6 +51,9 @@ namespace AldaVio.Startup
             Config.Register<HostManagerOptions>();
             Config.Register<DownloadManager.Configuration.DownloadProcessOptions>();
             Config.Register<DownloadManager.Configuration.ProxyOptions>();
+            Config.Register<DownloadManager.Configuration.DownloadManagerDisplayOptions>();
+            Config.Register<FtpManager.Configuration.FtpManagerOptions>();
+            Config.Register<FtpManager.Configuration.ExplorerHistoryOptions>();
         }
     }
 }

@@ -387,7 +387,7 @@ namespace AldaVio.FtpManager.Presentation
 				DownloadPage p;
 				switch (Config.Query<FtpManagerOptions>().DownloadAction)
 				{
-					case DownloadAction.Preload:
+					case FtpDownloadAction.Preload:
 						p = (DownloadPage)((Main)ParentForm).LoadPage(Page.DownloadManager);
 						break;
 					default :

@@ -30,6 +30,9 @@ namespace AldaVio.Workspace.ComponentModel
         ActiveDownloads,
         NavigationPane,
         Log,
-        NotWorking
+        NotWorking,
+        HasParent,
+        HasUri,
+        CanStop
     }
 }

@@ -1,0 +1,234 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Windows.Forms;
+using AldaVio.Configuration;
+using AldaVio.FtpManager;
+using AldaVio.FtpManager.Configuration;
+using AldaVio.FtpManager.Presentation;
+using AldaVio.Logging;
+using Xunit;
+
+namespace AldaVio.Tests
+{
+    /// <summary>
+    /// Debian's pyftpdlib serving a folder on 127.0.0.1 and a free port, read-only, anonymous
+    /// or with one user.
+    /// </summary>
+    public sealed class FtpServer : IDisposable
+    {
+        private readonly Process process;
+
+        public FtpServer(string folder, string user = null, string password = null)
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            Port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+
+            string args = "-m pyftpdlib -i 127.0.0.1 -p " + Port + " -d \"" + folder + "\"" + (user == null ? "" : " -u " + user + " -P " + password);
+            process = Process.Start(new ProcessStartInfo("/usr/bin/python3", args) { UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true });
+            process.ErrorDataReceived += (o, e) => { };
+            process.BeginErrorReadLine();
+            process.BeginOutputReadLine();
+
+            for (var end = DateTime.Now.AddSeconds(10); ; System.Threading.Thread.Sleep(100))
+            {
+                try
+                {
+                    using (var client = new TcpClient("127.0.0.1", Port))
+                        return;
+                }
+                catch (SocketException)
+                {
+                    if (DateTime.Now > end || process.HasExited)
+                        throw new InvalidOperationException("pyftpdlib did not start");
+                }
+            }
+        }
+
+        public int Port { get; private set; }
+
+        public Uri Root
+        {
+            get { return new Uri("ftp://127.0.0.1:" + Port + "/"); }
+        }
+
+        public void Dispose()
+        {
+            if (!process.HasExited)
+                process.Kill();
+            process.WaitForExit();
+            process.Dispose();
+        }
+    }
+
+    public class FtpManagerTests
+    {
+        [Fact]
+        public void ExplorerListsFolderOfLocalServer()
+        {
+            TestEnvironment.Initialize();
+            string folder = TestEnvironment.NewFolder();
+            Directory.CreateDirectory(Path.Combine(folder, "sub"));
+            File.WriteAllText(Path.Combine(folder, "a.txt"), "hello");
+            File.WriteAllBytes(Path.Combine(folder, "b.bin"), new byte[2048]);
+
+            using (var server = new FtpServer(folder))
+            {
+                TestEnvironment.OnUiThread(() =>
+                {
+                    var view = new ExplorerView();
+                    view.List(new DirectoryProperties { Uri = server.Root }, 3);
+
+                    var nodes = view.Grid.Rows.Cast<DataGridViewRow>().Select(r => (FileNode)r.Tag).OrderBy(n => n.FileName).ToList();
+                    Assert.Equal(new[] { "a.txt", "b.bin", "sub" }, nodes.Select(n => n.FileName));
+                    Assert.Equal(new[] { false, false, true }, nodes.Select(n => n.IsDirectory));
+                    Assert.Equal(2048, nodes[1].Size);
+                    Assert.Equal(new Uri(server.Root, "sub"), nodes[2].FileUri);
+                    Assert.True(view.Grid.Visible);
+                    view.Form.Dispose();
+                });
+            }
+        }
+
+        [Fact]
+        public void RefusedLoginShowsErrorAndUpRowThenLoginLists()
+        {
+            TestEnvironment.Initialize();
+            string folder = TestEnvironment.NewFolder();
+            Directory.CreateDirectory(Path.Combine(folder, "sub"));
+            File.WriteAllText(Path.Combine(folder, "sub", "c.txt"), "c");
+
+            using (var server = new FtpServer(folder, "ann", "secret"))
+            {
+                TestEnvironment.OnUiThread(() =>
+                {
+                    var view = new ExplorerView();
+                    var sub = new Uri(server.Root, "sub");
+                    // The server answers a refused login after 3 s; one attempt is enough here.
+                    Config.Query<FtpManagerOptions>().RetryMode = RetryMode.None;
+                    try { view.List(new DirectoryProperties { Uri = sub }, 1); }
+                    finally { Config.Query<FtpManagerOptions>().RetryMode = RetryMode.Retry3; }
+
+                    Assert.Null(view.Grid.Rows.Cast<DataGridViewRow>().Single().Tag);
+                    Assert.NotEqual(string.Empty, view.Label.ToolTipText);
+
+                    view.List(new DirectoryProperties { Uri = sub, Credentials = new Core.Network.Credentials("ann", "secret") }, 1);
+                    Assert.Equal("c.txt", ((FileNode)view.Grid.Rows[0].Tag).FileName);
+                    Assert.Equal(string.Empty, view.Label.ToolTipText);
+                    view.Form.Dispose();
+                });
+            }
+        }
+
+        /// <summary>
+        /// The explorer's grid and status label on a shown form, as the FTP page holds them.
+        /// </summary>
+        private sealed class ExplorerView
+        {
+            public readonly Form Form = new Form();
+            public readonly DataGridView Grid = new DataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false };
+            public readonly ToolStripLabel Label = new ToolStripLabel();
+
+            public ExplorerView()
+            {
+                Grid.Columns.AddRange(Enumerable.Range(0, 4).Select(i => new DataGridViewTextBoxColumn()).ToArray());
+                Form.Controls.Add(Grid);
+                Form.Controls.Add(new ToolStrip(Label));
+                Form.Show();
+            }
+
+            /// <summary>
+            /// Lists the folder and waits until the explorer is done and holds the rows expected.
+            /// </summary>
+            public void List(DirectoryProperties properties, int rows)
+            {
+                var explorer = new Explorer(Label, Grid, new ImageList(), new ImageList(), new ContextMenuStrip());
+                FtpExplorer.Instance.ListDirectory(properties, new GridLog(new DataGridView()), explorer);
+                for (var end = DateTime.Now.AddSeconds(15); DateTime.Now < end && (Grid.Rows.Count < rows || FtpExplorer.Instance.IsWorking); )
+                    TestEnvironment.Pump(50);
+                TestEnvironment.Pump(100);
+            }
+        }
+
+        private static readonly Uri Folder = new Uri("ftp://ftp.example.org/pub");
+
+        [Fact]
+        public void UnixLineWithYearGivesFileAndDate()
+        {
+            var parser = new ListingParser(Folder);
+            var node = parser.Parse("-rw-r--r--   1 owner    group        1234 Dec 25  2009 release notes.zip");
+
+            Assert.Null(parser.LastError);
+            Assert.Equal("release notes.zip", node.FileName);
+            Assert.False(node.IsDirectory);
+            Assert.Equal(1234, node.Size);
+            Assert.Equal(".zip", node.FileExtension);
+            Assert.Equal(new DateTime(2009, 12, 25), node.ChangeDate);
+            Assert.Equal("ftp://ftp.example.org/pub/release%20notes.zip", node.FileUri.AbsoluteUri);
+        }
+
+        [Fact]
+        public void UnixLineWithTimeIsOfThisYear()
+        {
+            var node = new ListingParser(Folder).Parse("drwxr-xr-x   2 owner    group        4096 Jan 25 10:30 incoming");
+
+            Assert.True(node.IsDirectory);
+            Assert.Equal("incoming", node.FileName);
+            Assert.Equal(new DateTime(DateTime.Now.Year, 1, 25, 10, 30, 0), node.ChangeDate);
+        }
+
+        [Fact]
+        public void UnixLinkIsFolderLeadingToItsTarget()
+        {
+            var node = new ListingParser(Folder).Parse("lrwxrwxrwx   1 owner    group           8 Dec 25  2009 latest -> releases");
+
+            Assert.True(node.IsDirectory);
+            Assert.Equal("latest", node.FileName);
+            Assert.Equal("ftp://ftp.example.org/pub/releases", node.FileUri.AbsoluteUri);
+        }
+
+        [Fact]
+        public void DotEntriesAndShortLinesAreSkippedWithoutError()
+        {
+            var parser = new ListingParser(Folder);
+            foreach (string line in new[] { "drwxr-xr-x   2 owner    group        4096 Jan 25 10:30 .", "drwxr-xr-x   9 owner    group        4096 Jan 25  2009 ..", "total 12" })
+            {
+                Assert.Null(parser.Parse(line));
+                Assert.Null(parser.LastError);
+            }
+        }
+
+        [Fact]
+        public void UnixLineWithBadLinkCountIsAnError()
+        {
+            var parser = new ListingParser(Folder);
+            Assert.Null(parser.Parse("-rw-r--r--   x owner    group        1234 Dec 25  2009 a.zip"));
+            Assert.IsType<FormatException>(parser.LastError);
+        }
+
+        [Fact]
+        public void WindowsLinesGiveFolderAndFileWithTwelveHourTime()
+        {
+            var parser = new ListingParser(Folder);
+            var folder = parser.Parse("12-25-09  12:05AM       <DIR>          incoming");
+            var file = parser.Parse("12-25-98  03:15PM               1234 report.txt");
+
+            Assert.True(folder.IsDirectory);
+            Assert.Equal("incoming", folder.FileName);
+            Assert.Equal(0, folder.Size);
+            Assert.Equal(new DateTime(2009, 12, 25, 0, 5, 0), folder.ChangeDate);
+
+            Assert.False(file.IsDirectory);
+            Assert.Equal("report.txt", file.FileName);
+            Assert.Equal(1234, file.Size);
+            Assert.Equal(".txt", file.FileExtension);
+            Assert.Equal(new DateTime(1998, 12, 25, 15, 15, 0), file.ChangeDate);
+            Assert.Equal("ftp://ftp.example.org/pub/report.txt", file.FileUri.AbsoluteUri);
+        }
+    }
+}
