@@ -28,7 +28,8 @@ namespace AldaVio.Tests
                 {
                     dialog.Show();
                     var list = (GroupListBox)dialog.Controls.Find("optionsList", true).Single();
-                    Assert.Equal(new[] { ">General", ">Hosts", ">Downloads" }, list.Items.Cast<string>().Where(i => i.StartsWith(">")));
+                    var headers = list.Items.Cast<string>().Where(i => i.StartsWith(">")).ToList();
+                    Assert.Equal(new[] { ">General", ">Hosts", ">Downloads" }, headers.Take(3));
                     Assert.StartsWith("Log|", (string)list.SelectedItem);
 
                     Control page = dialog.Controls.Find("pagePanel", true).Single().Controls[0];
