@@ -1,6 +1,9 @@
 using System;
 using System.Windows.Forms;
 using AldaVio.Configuration;
+using AldaVio.DownloadManager.Network;
+using AldaVio.DownloadManager.Network.ObjectModel;
+using AldaVio.DownloadManager.Network.Protocols.Http;
 using AldaVio.Logging.Configuration;
 using AldaVio.Startup.CommandLine;
 using AldaVio.Startup.ExceptionHandling;
@@ -11,7 +14,7 @@ namespace AldaVio.Startup
 {
     public static class Program
     {
-        public static ProgramEnvironment Environment { get; private set; }
+        public static ProgramEnvironment Environment { get; internal set; }
 
         [STAThread]
         static void Main(string[] args)
@@ -33,6 +36,8 @@ namespace AldaVio.Startup
             RegisterOptions();
             Config.Initialize();
 
+            DownloadProtocolManager.RegisterProtocol(new DownloadProtocol(new HttpProtocolProvider(), Config.Query<HttpOptions>()));
+
             Environment = new ProgramEnvironment(new Main());
             if (properties.Minimize)
                 Environment.MainForm.WindowState = FormWindowState.Minimized;
@@ -51,6 +56,11 @@ namespace AldaVio.Startup
             Config.Register<HostManagerOptions>();
             Config.Register<DownloadManager.Configuration.DownloadProcessOptions>();
             Config.Register<DownloadManager.Configuration.ProxyOptions>();
+            Config.Register<DownloadManager.Configuration.QueueManagerOptions>();
+            Config.Register<DownloadManager.Configuration.DownloadManagerDisplayOptions>();
+            Config.Register<DownloadManager.Configuration.ActiveDownloadsOptions>();
+            Config.Register<DownloadManager.Configuration.NotificationOptions>();
+            Config.Register<HttpOptions>();
         }
     }
 }

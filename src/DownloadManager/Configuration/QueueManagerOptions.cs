@@ -67,18 +67,18 @@ namespace AldaVio.DownloadManager.Configuration
     }
 
     /// <summary>
-    /// When a stopped download's file is deleted.
+    /// When a stopped download's file is deleted; DownloadProcess reads 0 as deleting on abort.
     /// </summary>
     public enum RemoveFileCondition
     {
-        [EnumName("RemoveFileCondition.Never")]
-        Never = 0,
+        [EnumName("RemoveFileCondition.FailedAborted")]
+        FailedAborted = 0,
         [EnumName("RemoveFileCondition.AbortedOnly")]
         AbortedOnly,
         [EnumName("RemoveFileCondition.FailedOnly")]
         FailedOnly,
-        [EnumName("RemoveFileCondition.FailedAborted")]
-        FailedAborted
+        [EnumName("RemoveFileCondition.Never")]
+        Never
     }
 
     /// <summary>

@@ -102,9 +102,9 @@ namespace AldaVio.DownloadManager.Network
             );
 
             // Sets the field on the shared section instance, so the change holds for all later
-            // requests.
+            // requests. Mono's section has no such field, so nothing is set there.
             netAssemblyType.GetField("useUnsafeHeaderParsing", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .SetValue(getInstanceObject, val);
+                ?.SetValue(getInstanceObject, val);
         }
     }
 }

@@ -68,9 +68,10 @@ namespace AldaVio.DownloadManager.FileSystem.Disk
 		/// <inheritdoc /> 
 		public string GenerateQualifier(string baseQualifier, string contentType)
 		{
-			// Cuts at the first dot anywhere, directories included. The result is then used as a
-			// folder: "C:\dl\clip.mp4" becomes "C:\dl\clip\(1).htm".
-			int index = baseQualifier.IndexOf('.');
+			// A folder gets the numbered name inside it, a file beside itself without its
+			// extension: "C:\dl" gives "C:\dl\(1).htm", "C:\dl\clip.mp4" gives "C:\dl\clip(1).htm".
+			bool folder = Directory.Exists(baseQualifier);
+			int index = folder ? -1 : baseQualifier.Length - Path.GetExtension(baseQualifier).Length;
 
 			if (index != -1)
 			{
@@ -85,7 +86,7 @@ namespace AldaVio.DownloadManager.FileSystem.Disk
 			// "(2).zip".
 			do
 			{
-				qualifier = Path.Combine(baseQualifier, "(" + (++count) + ")" + extension);
+				qualifier = folder ? Path.Combine(baseQualifier, "(" + (++count) + ")" + extension) : baseQualifier + "(" + (++count) + ")" + extension;
 			}
 			while (File.Exists(qualifier));
 

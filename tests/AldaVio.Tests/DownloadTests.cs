@@ -1,0 +1,474 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using AldaVio.Configuration;
+using AldaVio.Configuration.ComponentModel;
+using AldaVio.Core.Network;
+using AldaVio.DownloadManager;
+using AldaVio.DownloadManager.Configuration;
+using AldaVio.DownloadManager.FileSystem.Disk;
+using AldaVio.DownloadManager.Network;
+using AldaVio.DownloadManager.Network.ObjectModel;
+using AldaVio.DownloadManager.Network.Protocols.Http;
+using AldaVio.DownloadManager.Presentation;
+using AldaVio.Logging;
+using AldaVio.Startup;
+using AldaVio.Workspace;
+using AldaVio.Workspace.Forms;
+using Xunit;
+
+namespace AldaVio.Tests
+{
+    public class DownloadTests
+    {
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void QueuedDownloadFinishesWithTheServersFile(bool ranges)
+        {
+            using (var server = new FileServer(3 * 1024 * 1024) { Ranges = ranges })
+            {
+                var download = Run(server, p => { });
+
+                Assert.Equal(DownloadStatus.Finished, Wait(download.Process, DownloadStatus.Finished));
+                Assert.Equal(server.Data, File.ReadAllBytes(download.Properties.State.FileLocation));
+                string[] gets = server.Requests.Where(r => r.StartsWith("GET")).ToArray();
+                if (ranges)
+                    Assert.True(gets.Distinct().Count() >= 2, String.Join("|", gets));
+                else
+                    Assert.Equal(new[] { "GET " }, gets);
+
+                Host.OnUi(() =>
+                {
+                    Assert.Equal(100, ((DataGridViewProgressBarCell)download.Row.Cells["Progress"]).CurrentValue);
+                    Assert.Equal(DownloadStatus.Finished.ToDisplayString(), download.Row.Cells["Status"].Value);
+                });
+            }
+        }
+
+        [Fact]
+        public void PausedDownloadResumesFromItsSegments()
+        {
+            using (var server = new FileServer(3 * 1024 * 1024) { Delay = 20 })
+            {
+                var download = Run(server, p => { });
+                WaitUntil(() => download.Properties.State.BytesRead > 300000);
+                Host.OnUi(() => download.Process.Pause());
+                Thread.Sleep(500);
+
+                var saved = download.Properties.State.Segments.Select(s => new { s.Offset, s.Length, s.Read }).ToArray();
+                Assert.True(saved.Length > 1);
+                Assert.Contains(saved, s => s.Read > 0 && s.Read < s.Length);
+                server.Delay = 0;
+                server.ClearRequests();
+
+                Host.OnUi(() => download.Process.Start());
+                Assert.Equal(DownloadStatus.Finished, Wait(download.Process, DownloadStatus.Finished));
+                Assert.Equal(server.Data, File.ReadAllBytes(download.Properties.State.FileLocation));
+
+                // Each segment is asked for from where it stopped; finished ones are not asked for.
+                var expected = saved.Where(s => s.Read < s.Length).Select(s => "GET bytes=" + (s.Offset + s.Read) + "-" + (s.Offset + s.Length - 1));
+                Assert.Equal(expected.OrderBy(r => r), server.Requests.Where(r => r.StartsWith("GET")).OrderBy(r => r));
+            }
+        }
+
+        [Fact]
+        public void NotFoundFailsAtTheErrorLimit()
+        {
+            using (var server = new FileServer(1000) { NotFound = true })
+            {
+                var download = Run(server, p =>
+                {
+                    p.GeneralOptions.ErrorLimit = (ErrorLimit)2;
+                    p.GeneralOptions.RetryTime = RetryTime.Sec1;
+                });
+
+                Assert.Equal(DownloadStatus.Failed, Wait(download.Process, DownloadStatus.Failed));
+                Assert.Equal(2, download.Properties.State.ErrorCount);
+                Assert.Equal(new[] { "HEAD ", "HEAD " }, server.Requests);
+            }
+        }
+
+        [Theory]
+        [InlineData(RemoveFileCondition.AbortedOnly, false)]
+        [InlineData(RemoveFileCondition.Never, true)]
+        public void AbortRemovesTheFileAsRemoveFileSays(RemoveFileCondition condition, bool kept)
+        {
+            var options = Config.Query<QueueManagerOptions>();
+            var previous = options.RemoveFile;
+            try
+            {
+                options.RemoveFile = condition;
+                using (var server = new FileServer(3 * 1024 * 1024) { Delay = 20 })
+                {
+                    var download = Run(server, p => { });
+                    WaitUntil(() => download.Properties.State.BytesRead > 0);
+                    string file = download.Properties.State.FileLocation;
+
+                    Host.OnUi(() => download.Process.Abort());
+                    Assert.Equal(DownloadStatus.Aborted, Wait(download.Process, DownloadStatus.Aborted));
+                    Assert.Equal(kept, File.Exists(file));
+                    Assert.Empty(download.Properties.State.Segments);
+                }
+            }
+            finally
+            {
+                options.RemoveFile = previous;
+            }
+        }
+
+        [Fact]
+        public void ExistingFileWithAutogenerateGetsANumberedName()
+        {
+            Assert.Equal(ExistingFileAction.Autogenerate, Config.Query<QueueManagerOptions>().ExistingFileAction);
+            using (var server = new FileServer(50000))
+            {
+                string folder = TestEnvironment.NewFolder();
+                File.WriteAllText(Path.Combine(folder, "file.bin"), "older");
+
+                var download = Run(server, p => p.GeneralOptions.DownloadPath = folder);
+
+                Assert.Equal(DownloadStatus.Finished, Wait(download.Process, DownloadStatus.Finished));
+                Assert.Equal(Path.Combine(folder, "file(1)"), download.Properties.State.FileLocation);
+                Assert.Equal(server.Data, File.ReadAllBytes(Path.Combine(folder, "file(1)")));
+                Assert.Equal("older", File.ReadAllText(Path.Combine(folder, "file.bin")));
+            }
+        }
+
+        [Fact]
+        public void SplitSegmentsCountsFragmentsBySizeRangesAndConnections()
+        {
+            TestEnvironment.Initialize();
+            const long MB = 1024 * 1024;
+            Assert.Equal(new[] { 5, 1, 10, 25, 50, 1, 1, 2 }, new[]
+            {
+                Split(3 * MB, 5), Split(200000, 5), Split(60 * MB, 5), Split(250 * MB, 5), Split(600 * MB, 5),
+                Split(3 * MB, 5, ranges: false), Split(3 * MB, 1), Split(3 * MB, 2)
+            }.Select(s => s.Length));
+
+            Segment[] segments = Split(1005 * 1024, 10);
+            Assert.Equal(Enumerable.Range(1, 10), segments.Select(s => s.Id));
+            Assert.Equal(1005 * 1024, segments.Sum(s => s.Length));
+            Assert.True(segments.Skip(1).Zip(segments, (s, before) => s.Offset == before.Offset + before.Length).All(b => b));
+        }
+
+        [Fact]
+        public void CreateQualifierKeepsNamesInsideTheFolder()
+        {
+            string folder = TestEnvironment.NewFolder();
+            var manager = new DiskFileManager();
+
+            Assert.Equal(Path.Combine(folder, "a b.zip"), manager.CreateQualifier(folder, "a%20b.zip"));
+            Assert.Equal(Path.Combine(folder, "x.iso"), manager.CreateQualifier(folder, "http://example.org/files/x.iso"));
+            Assert.Throws<ArgumentException>(() => manager.CreateQualifier(folder, "../outside.txt"));
+        }
+
+        [Fact]
+        public void SavedQueueIsReadBackWithCredentialsAndSegments()
+        {
+            TestEnvironment.Initialize();
+            Host.RegisterHttp();
+            var options = Config.Query<QueueManagerOptions>();
+            string previousPath = options.QueueDefinitionPath;
+            string path = Path.Combine(TestEnvironment.NewFolder(), "queue.xml");
+            try
+            {
+                var first = new DownloadProperties { Url = new Uri("http://127.0.0.1/a.zip"), NewName = "b.zip" };
+                first.GeneralOptions.Priority = DownloadPriority.High;
+                first.Proxy.Type = ProxyType.None;
+                var second = new DownloadProperties { Url = new Uri("http://127.0.0.1/c.iso"), Credentials = new Credentials("ann", "secret") };
+                second.State.PreviousStatus = DownloadStatus.Paused;
+                second.State.FileLocation = "/tmp/c.iso";
+                second.State.ContentLength = 3000;
+                second.State.Segments.AddRange(new[] { new Segment(1, 0, 1500) { Read = 1500 }, new Segment(2, 1500, 1500) { Read = 700 } });
+                second.ProtocolOptions.OfType<HttpOptions>().Single().UserAgent = "Test agent";
+
+                var queue = QueueDefinition.CreateQueue(path);
+                queue.Downloads.AddRange(new[] { first, second });
+                queue.Save();
+
+                var read = QueueDefinition.OpenQueue(path).Downloads;
+                Assert.Equal(new[] { "http://127.0.0.1/a.zip", "http://127.0.0.1/c.iso" }, read.Select(d => d.Url.ToString()));
+                Assert.Equal("b.zip", read[0].NewName);
+                Assert.Null(read[0].Credentials);
+                Assert.Equal(DownloadPriority.High, read[0].GeneralOptions.Priority);
+                Assert.Equal(ProxyType.None, read[0].Proxy.Type);
+                Assert.Equal("ann", read[1].Credentials.UserName);
+                Assert.Equal("secret", read[1].Credentials.Password);
+                Assert.Equal(DownloadStatus.Paused, read[1].State.PreviousStatus);
+                Assert.Equal("/tmp/c.iso", read[1].State.FileLocation);
+                Assert.Equal(3000, read[1].State.ContentLength);
+                Assert.Equal(2200, read[1].State.BytesRead);
+                Assert.Equal(new[] { "1:0:1500:1500", "2:1500:1500:700" }, read[1].State.Segments.Select(s => s.Id + ":" + s.Offset + ":" + s.Length + ":" + s.Read));
+                Assert.Equal("Test agent", read[1].ProtocolOptions.OfType<HttpOptions>().Single().UserAgent);
+            }
+            finally
+            {
+                options.QueueDefinitionPath = previousPath;
+            }
+        }
+
+        [Fact]
+        public void StateCountsReadBytesAndCloses()
+        {
+            var fileSystem = new DiskFileSystem();
+            string path = Path.Combine(TestEnvironment.NewFolder(), "part.bin");
+            var state = new DownloadState { File = fileSystem.CreateFile(path, 10), ResumeMode = true };
+            state.Segments.AddRange(new[] { new Segment(1, 0, 5) { Read = 5 }, new Segment(2, 5, 5) { Read = 2 } });
+            Assert.Equal(7, state.BytesRead);
+
+            state.Close(false, false);
+            Assert.Null(state.File);
+            Assert.True(File.Exists(path));
+            Assert.Equal(7, state.BytesRead);
+
+            state.File = fileSystem.OpenFile(path);
+            state.Close(true, true);
+            Assert.False(File.Exists(path));
+            Assert.Empty(state.Segments);
+            Assert.False(state.ResumeMode);
+        }
+
+        private static Segment[] Split(long size, int connections, bool ranges = true)
+        {
+            var process = new DownloadProcess();
+            typeof(DownloadProcess).GetProperty("ConnectionInformation").SetValue(process, new Information { ContentLength = size, SupportRanges = ranges });
+            typeof(DownloadProcess).GetProperty("MaximumConnections").SetValue(process, connections);
+            var split = (IEnumerable<Segment>)typeof(DownloadProcess).GetMethod("SplitSegments", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(process, null);
+            return split.ToArray();
+        }
+
+        private sealed class Information : IConnectionInformation
+        {
+            public bool ChunkedMode { get; set; }
+            public long ContentLength { get; set; }
+            public string ContentType { get; set; }
+            public string FileName { get; set; }
+            public bool NeedRestart { get; set; }
+            public bool SupportRanges { get; set; }
+        }
+
+        private sealed class Download
+        {
+            public DownloadProperties Properties;
+            public DownloadProcess Process;
+            public DataGridViewRow Row;
+        }
+
+        /// <summary>
+        /// Queues and starts a download of the server's file as the download page does: a
+        /// ProgressIndicator on a grid row and a LogWrapper around a GridLog on the main log grid.
+        /// </summary>
+        private static Download Run(FileServer server, Action<DownloadProperties> configure)
+        {
+            Host.Start();
+            var download = new Download { Properties = new DownloadProperties { Url = new Uri(server.Url) } };
+            download.Properties.GeneralOptions.DownloadPath = TestEnvironment.NewFolder();
+            configure(download.Properties);
+
+            Host.OnUi(() =>
+            {
+                var grid = new DataGridView();
+                grid.Columns.Add(new DataGridViewColumn(new DataGridViewIconCell<string>()) { Name = "Url" });
+                grid.Columns.Add(new DataGridViewTextBoxColumn { Name = "Status" });
+                grid.Columns.Add(new DataGridViewColumn(new DataGridViewProgressBarCell()) { Name = "Progress" });
+                grid.Columns.Add(new DataGridViewColumn(new DataGridViewSizeCell()) { Name = "SizeBox" });
+                grid.Columns.Add(new DataGridViewColumn(new DataGridViewSizeCell()) { Name = "Downloaded" });
+                grid.Columns.Add(new DataGridViewColumn(new DataGridViewSpeedCell()) { Name = "Speed" });
+                grid.Columns.Add(new DataGridViewColumn(new DataGridViewTimeCell()) { Name = "TimeLeft" });
+                grid.Columns.Add(new DataGridViewColumn(new DataGridViewIntegerCell()) { Name = "Connections" });
+                download.Row = grid.Rows[grid.Rows.Add()];
+
+                var indicator = new ProgressIndicator(new ImageList(), new ImageList(), download.Row);
+                var log = new LogWrapper(new GridLog(Program.Environment.MainForm.LogView));
+                download.Process = QueueManager.Instance.AddDownload(download.Properties, indicator, log);
+                download.Process.Start();
+            });
+            return download;
+        }
+
+        private static DownloadStatus Wait(DownloadProcess process, DownloadStatus status)
+        {
+            WaitUntil(() => process.Status == status || process.Status == DownloadStatus.Failed);
+            return process.Status;
+        }
+
+        private static void WaitUntil(Func<bool> condition)
+        {
+            var end = DateTime.Now.AddSeconds(30);
+            while (!condition() && DateTime.Now < end)
+                Thread.Sleep(50);
+        }
+
+        /// <summary>
+        /// The program's UI thread for the download tests: the main window, whose thread the
+        /// progress indicators and the Active Downloads window use, pumping for the whole run.
+        /// </summary>
+        private static class Host
+        {
+            private static Main form;
+
+            public static void RegisterHttp()
+            {
+                lock (typeof(Host))
+                {
+                    if (DownloadProtocolManager.IdentifyProtocol(new Uri("http://127.0.0.1/")) == null)
+                        DownloadProtocolManager.RegisterProtocol(new DownloadProtocol(new HttpProtocolProvider(), Config.Query<HttpOptions>()));
+                }
+            }
+
+            public static void Start()
+            {
+                TestEnvironment.Initialize();
+                RegisterHttp();
+                lock (typeof(Host))
+                {
+                    if (form != null)
+                        return;
+                    var ready = new ManualResetEvent(false);
+                    var thread = new Thread(() =>
+                    {
+                        form = new Main();
+                        form.CreateControl();
+                        Program.Environment = new ProgramEnvironment(form);
+                        ready.Set();
+                        Application.Run();
+                    }) { IsBackground = true };
+                    thread.SetApartmentState(ApartmentState.STA);
+                    thread.Start();
+                    ready.WaitOne();
+                }
+            }
+
+            public static void OnUi(Action action)
+            {
+                Exception failure = null;
+                form.Invoke((MethodInvoker)(() =>
+                {
+                    try { action(); }
+                    catch (Exception ex) { failure = ex; }
+                }));
+                if (failure != null)
+                    throw new Exception("UI thread failed", failure);
+            }
+        }
+
+        /// <summary>
+        /// Serves one file at /file.bin on 127.0.0.1, with byte ranges unless told otherwise, and
+        /// notes each request as "METHOD range".
+        /// </summary>
+        private sealed class FileServer : IDisposable
+        {
+            private readonly HttpListener listener = new HttpListener();
+
+            public FileServer(int length)
+            {
+                Data = new byte[length];
+                new Random(length).NextBytes(Data);
+                Ranges = true;
+
+                var probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+
+                Url = "http://127.0.0.1:" + port + "/file.bin";
+                listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+                listener.Start();
+                new Thread(Listen) { IsBackground = true }.Start();
+            }
+
+            public byte[] Data { get; private set; }
+            public string Url { get; private set; }
+            public bool Ranges { get; set; }
+            public bool NotFound { get; set; }
+            public volatile int Delay;
+            private readonly List<string> requests = new List<string>();
+
+            public string[] Requests
+            {
+                get { lock (requests) return requests.ToArray(); }
+            }
+
+            public void ClearRequests()
+            {
+                lock (requests) requests.Clear();
+            }
+
+            private void Listen()
+            {
+                try
+                {
+                    while (listener.IsListening)
+                    {
+                        HttpListenerContext context = listener.GetContext();
+                        new Thread(() => Serve(context)) { IsBackground = true }.Start();
+                    }
+                }
+                catch (Exception)
+                {
+                    // Stopped.
+                }
+            }
+
+            private void Serve(HttpListenerContext context)
+            {
+                HttpListenerResponse response = context.Response;
+                try
+                {
+                    string range = context.Request.Headers["Range"];
+                    lock (requests) requests.Add(context.Request.HttpMethod + " " + range);
+                    if (NotFound)
+                    {
+                        response.StatusCode = 404;
+                        response.Close();
+                        return;
+                    }
+
+                    long from = 0, to = Data.Length - 1;
+                    if (Ranges)
+                    {
+                        response.AddHeader("Accept-Ranges", "bytes");
+                        if (range != null)
+                        {
+                            string[] bounds = range.Substring("bytes=".Length).Split('-');
+                            from = long.Parse(bounds[0]);
+                            if (bounds[1].Length > 0)
+                                to = Math.Min(to, long.Parse(bounds[1]));
+                            response.StatusCode = 206;
+                            response.AddHeader("Content-Range", "bytes " + from + "-" + to + "/" + Data.Length);
+                        }
+                    }
+
+                    response.ContentType = "application/octet-stream";
+                    response.ContentLength64 = to - from + 1;
+                    if (context.Request.HttpMethod != "HEAD")
+                    {
+                        for (long position = from; position <= to; position += 16384)
+                        {
+                            response.OutputStream.Write(Data, (int)position, (int)Math.Min(16384, to - position + 1));
+                            if (Delay > 0)
+                                Thread.Sleep(Delay);
+                        }
+                    }
+                    response.Close();
+                }
+                catch (Exception)
+                {
+                    response.Abort();
+                }
+            }
+
+            public void Dispose()
+            {
+                listener.Close();
+            }
+        }
+    }
+}
