@@ -100,6 +100,7 @@ namespace AldaVio.Tests
         [InlineData(RemoveFileCondition.Never, true)]
         public void AbortRemovesTheFileAsRemoveFileSays(RemoveFileCondition condition, bool kept)
         {
+            TestEnvironment.Initialize();
             var options = Config.Query<QueueManagerOptions>();
             var previous = options.RemoveFile;
             try
@@ -126,6 +127,7 @@ namespace AldaVio.Tests
         [Fact]
         public void ExistingFileWithAutogenerateGetsANumberedName()
         {
+            TestEnvironment.Initialize();
             Assert.Equal(ExistingFileAction.Autogenerate, Config.Query<QueueManagerOptions>().ExistingFileAction);
             using (var server = new FileServer(50000))
             {
@@ -293,9 +295,12 @@ namespace AldaVio.Tests
             return download;
         }
 
+        /// <summary>
+        /// Waits for the status and for the file to be closed after it.
+        /// </summary>
         private static DownloadStatus Wait(DownloadProcess process, DownloadStatus status)
         {
-            WaitUntil(() => process.Status == status || process.Status == DownloadStatus.Failed);
+            WaitUntil(() => (process.Status == status || process.Status == DownloadStatus.Failed) && process.Properties.State.File == null);
             return process.Status;
         }
 
