@@ -1,6 +1,9 @@
 using System;
 using System.Windows.Forms;
 using AldaVio.Configuration;
+using AldaVio.DownloadManager.Network;
+using AldaVio.DownloadManager.Network.ObjectModel;
+using AldaVio.DownloadManager.Network.Protocols.Http;
 using AldaVio.Integration;
 using AldaVio.Integration.InternetExplorer;
 using AldaVio.Integration.Opera;
@@ -14,7 +17,7 @@ namespace AldaVio.Startup
 {
     public static class Program
     {
-        public static ProgramEnvironment Environment { get; private set; }
+        public static ProgramEnvironment Environment { get; internal set; }
 
         [STAThread]
         static void Main(string[] args)
@@ -37,6 +40,8 @@ namespace AldaVio.Startup
             Config.Initialize();
             RegisterIntegrations();
 
+            DownloadProtocolManager.RegisterProtocol(new DownloadProtocol(new HttpProtocolProvider(), Config.Query<HttpOptions>()));
+
             Environment = new ProgramEnvironment(new Main());
             if (properties.Minimize)
                 Environment.MainForm.WindowState = FormWindowState.Minimized;
@@ -55,7 +60,11 @@ namespace AldaVio.Startup
             Config.Register<HostManagerOptions>();
             Config.Register<DownloadManager.Configuration.DownloadProcessOptions>();
             Config.Register<DownloadManager.Configuration.ProxyOptions>();
+            Config.Register<DownloadManager.Configuration.QueueManagerOptions>();
             Config.Register<DownloadManager.Configuration.DownloadManagerDisplayOptions>();
+            Config.Register<DownloadManager.Configuration.ActiveDownloadsOptions>();
+            Config.Register<DownloadManager.Configuration.NotificationOptions>();
+            Config.Register<HttpOptions>();
             Config.Register<FtpManager.Configuration.FtpManagerOptions>();
             Config.Register<FtpManager.Configuration.ExplorerHistoryOptions>();
         }
