@@ -186,6 +186,7 @@ namespace AldaVio.Workspace
             this.ftpPageButton,
             this.hostPageButton});
             this.toolBar.Name = "toolBar";
+            this.toolBar.Stretch = true;
             this.toolBar.ImageScalingSize = new System.Drawing.Size(24, 24);
             // 
             // downloadPageButton

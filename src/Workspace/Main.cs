@@ -22,6 +22,7 @@ namespace AldaVio.Workspace
     {
         private static readonly Dictionary<Page, Func<IPage>> pageFactory = new Dictionary<Page, Func<IPage>>
         {
+            { Page.HostManager, () => new HostManager.Presentation.HostManagerPage() },
         };
 
         private bool navigationPaneVisible = true;
@@ -33,6 +34,7 @@ namespace AldaVio.Workspace
             Pages = new Dictionary<Page, IPage>();
 
             EnableConditionManager.RegisterGroup("Log", typeof(LogState));
+            EnableConditionManager.RegisterGroup("HostManager", typeof(HostManagerState));
 
             LocalizationManager.Localize(this);
             ApplyLogOptions();
@@ -61,6 +63,10 @@ namespace AldaVio.Workspace
                 Control control = (Control)result;
                 control.Visible = false;
                 mainSplit.Panel1.Controls.Add(control);
+
+                IControl strips = result as IControl;
+                if (strips != null)
+                    strips.ContextMenu.Opening += (o, e) => EnableConditionManager.ApplyState(strips.ContextMenu.Items, result);
 
                 result.Initialize(this, logView);
                 EnvironmentViewState.LoadState(result);

@@ -44,6 +44,16 @@ namespace AldaVio.HostManager.Presentation
 
 		public void ProcessState()
 		{
+			// The columns follow the options the column menu and the options dialog change.
+			var options = Config.Query<HostManagerOptions>();
+			foreach (DataGridViewColumn column in hostGrid.Columns)
+			{
+				HostManagerColumns flag;
+				if (Enum.TryParse(column.Name, out flag))
+					column.Visible = (options.DisplayColumns & flag) == flag;
+			}
+			hostGrid.AllowUserToResizeColumns = options.AllowResizeColumns;
+			hostGrid.AllowUserToOrderColumns = options.AllowRegroupColumns;
 		}
 
 		public void Open()
