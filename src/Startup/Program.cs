@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using AldaVio.Configuration;
 using AldaVio.DownloadManager.Network;
 using AldaVio.DownloadManager.Network.ObjectModel;
+using AldaVio.DownloadManager.Network.Protocols.Ftp;
 using AldaVio.DownloadManager.Network.Protocols.Http;
 using AldaVio.Integration;
 using AldaVio.Integration.InternetExplorer;
@@ -41,6 +42,7 @@ namespace AldaVio.Startup
             RegisterIntegrations();
 
             DownloadProtocolManager.RegisterProtocol(new DownloadProtocol(new HttpProtocolProvider(), Config.Query<HttpOptions>()));
+            DownloadProtocolManager.RegisterProtocol(new DownloadProtocol(new FtpProtocolProvider(), Config.Query<FtpOptions>()));
 
             Environment = new ProgramEnvironment(new Main());
             if (properties.Minimize)
@@ -65,6 +67,7 @@ namespace AldaVio.Startup
             Config.Register<DownloadManager.Configuration.ActiveDownloadsOptions>();
             Config.Register<DownloadManager.Configuration.NotificationOptions>();
             Config.Register<HttpOptions>();
+            Config.Register<FtpOptions>();
             Config.Register<FtpManager.Configuration.FtpManagerOptions>();
             Config.Register<FtpManager.Configuration.ExplorerHistoryOptions>();
         }

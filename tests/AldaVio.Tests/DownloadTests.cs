@@ -15,6 +15,7 @@ using AldaVio.DownloadManager.Configuration;
 using AldaVio.DownloadManager.FileSystem.Disk;
 using AldaVio.DownloadManager.Network;
 using AldaVio.DownloadManager.Network.ObjectModel;
+using AldaVio.DownloadManager.Network.Protocols.Ftp;
 using AldaVio.DownloadManager.Network.Protocols.Http;
 using AldaVio.DownloadManager.Presentation;
 using AldaVio.Logging;
@@ -75,6 +76,44 @@ namespace AldaVio.Tests
                 // Each segment is asked for from where it stopped; finished ones are not asked for.
                 var expected = saved.Where(s => s.Read < s.Length).Select(s => "GET bytes=" + (s.Offset + s.Read) + "-" + (s.Offset + s.Length - 1));
                 Assert.Equal(expected.OrderBy(r => r), server.Requests.Where(r => r.StartsWith("GET")).OrderBy(r => r));
+            }
+        }
+
+        [Fact]
+        public void FtpDownloadWithCredentialsFinishesInSegmentsAfterAPause()
+        {
+            TestEnvironment.Initialize();
+            string folder = TestEnvironment.NewFolder();
+            byte[] data = new byte[3 * 1024 * 1024];
+            new Random(5).NextBytes(data);
+            File.WriteAllBytes(Path.Combine(folder, "file.bin"), data);
+
+            var options = Config.Query<QueueManagerOptions>();
+            var previous = options.TrafficUsage;
+            try
+            {
+                using (var server = new FtpServer(folder, "ann", "secret"))
+                {
+                    // Low traffic usage slows the connections down enough to pause them.
+                    options.TrafficUsage = TrafficUsage.Low;
+                    var download = Run(new Uri(server.Root, "file.bin").ToString(), p => p.Credentials = new Credentials("ann", "secret"));
+                    WaitUntil(() => download.Properties.State.BytesRead > 300000);
+                    Host.OnUi(() => download.Process.Pause());
+                    Thread.Sleep(500);
+
+                    var saved = download.Properties.State.Segments;
+                    Assert.True(saved.Count > 1);
+                    Assert.Contains(saved, s => s.Offset > 0 && s.Read > 0 && s.Read < s.Length);
+
+                    options.TrafficUsage = previous;
+                    Host.OnUi(() => download.Process.Start());
+                    Assert.Equal(DownloadStatus.Finished, Wait(download.Process, DownloadStatus.Finished));
+                    Assert.Equal(data, File.ReadAllBytes(download.Properties.State.FileLocation));
+                }
+            }
+            finally
+            {
+                options.TrafficUsage = previous;
             }
         }
 
@@ -175,7 +214,7 @@ namespace AldaVio.Tests
         public void SavedQueueIsReadBackWithCredentialsAndSegments()
         {
             TestEnvironment.Initialize();
-            Host.RegisterHttp();
+            Host.RegisterProtocols();
             var options = Config.Query<QueueManagerOptions>();
             string previousPath = options.QueueDefinitionPath;
             string path = Path.Combine(TestEnvironment.NewFolder(), "queue.xml");
@@ -269,8 +308,13 @@ namespace AldaVio.Tests
         /// </summary>
         private static Download Run(FileServer server, Action<DownloadProperties> configure)
         {
+            return Run(server.Url, configure);
+        }
+
+        private static Download Run(string url, Action<DownloadProperties> configure)
+        {
             Host.Start();
-            var download = new Download { Properties = new DownloadProperties { Url = new Uri(server.Url) } };
+            var download = new Download { Properties = new DownloadProperties { Url = new Uri(url) } };
             download.Properties.GeneralOptions.DownloadPath = TestEnvironment.NewFolder();
             configure(download.Properties);
 
@@ -319,19 +363,21 @@ namespace AldaVio.Tests
         {
             private static Main form;
 
-            public static void RegisterHttp()
+            public static void RegisterProtocols()
             {
                 lock (typeof(Host))
                 {
                     if (DownloadProtocolManager.IdentifyProtocol(new Uri("http://127.0.0.1/")) == null)
                         DownloadProtocolManager.RegisterProtocol(new DownloadProtocol(new HttpProtocolProvider(), Config.Query<HttpOptions>()));
+                    if (DownloadProtocolManager.IdentifyProtocol(new Uri("ftp://127.0.0.1/")) == null)
+                        DownloadProtocolManager.RegisterProtocol(new DownloadProtocol(new FtpProtocolProvider(), Config.Query<FtpOptions>()));
                 }
             }
 
             public static void Start()
             {
                 TestEnvironment.Initialize();
-                RegisterHttp();
+                RegisterProtocols();
                 lock (typeof(Host))
                 {
                     if (form != null)

@@ -60,9 +60,15 @@ namespace AldaVio.DownloadManager.Network.Protocols.Http
             Discovered = false;
         }
 
+        /// <summary>
+        /// An adapter negotiates HTTP requests only; another protocol's request (FTP) goes through
+        /// untouched.
+        /// </summary>
         public void Negotiate(IDownloadRequest request)
         {
-            InternalNegotiate((HttpDownloadRequest)request);
+            HttpDownloadRequest http = request as HttpDownloadRequest;
+            if (http != null)
+                InternalNegotiate(http);
         }
 
         /// <summary>

@@ -2,67 +2,25 @@ using System;
 using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
-using System.Threading;
 using AldaVio.DownloadManager.Network.ObjectModel;
-using AldaVio.Logging;
-using AldaVio.Startup.ExceptionHandling;
 
 namespace AldaVio.DownloadManager.Network.Protocols.Http
 {
     /// <summary>
-    /// Asks the adapter's discovery link about the file. A server error counts toward the
-    /// download's error limit and is retried after its retry time until the limit is reached.
+    /// Asks the adapter's discovery link about the file.
     /// </summary>
-    internal sealed class HttpServerConnection : DownloadTask, IServerConnection
+    internal sealed class HttpServerConnection : ServerConnection
     {
         public HttpServerConnection(IDownloadProcess process)
             : base(process)
         {
         }
 
-        public IConnectionInformation EstablishConnection()
-        {
-            LogHelper logger = new LogHelper(Process.Log) { ResourcePrefix = "Downloads" };
-
-            while (true)
-            {
-                try
-                {
-                    return Discover();
-                }
-                catch (WebException ex)
-                {
-                    ExceptionManager.Log(ex, Properties.Url);
-                    logger.ReportError("ErrorShort", ex.Message);
-
-                    State.ErrorCount++;
-                    logger.ReportImportant("ErrorCount", State.ErrorCount);
-                    if (State.ErrorCount >= (int)Properties.GeneralOptions.ErrorLimit)
-                    {
-                        logger.ReportError("ErrorLimitExceed", (int)Properties.GeneralOptions.ErrorLimit);
-                        return null;
-                    }
-
-                    logger.ReportWarning("ConnectionRetry", (int)Properties.GeneralOptions.RetryTime / 1000);
-                    Thread.Sleep((int)Properties.GeneralOptions.RetryTime);
-
-                    if (((DownloadProcess)Process).Status != DownloadStatus.Started)
-                        return null;
-                }
-                catch (Exception ex)
-                {
-                    ExceptionManager.Log(ex, Properties.Url);
-                    logger.ReportError("ErrorShort", ex.Message);
-                    return null;
-                }
-            }
-        }
-
         /// <summary>
         /// The download is then read from the adapter's download link, or from the link the
         /// server redirected the discovery to.
         /// </summary>
-        private IConnectionInformation Discover()
+        protected override IConnectionInformation Discover()
         {
             HttpDownloadAdapter adapter = (HttpDownloadAdapter)((DownloadProcess)Process).Adapter;
             HttpDownloadProtocol protocol = new HttpDownloadProtocol();
