@@ -8,6 +8,7 @@ using AldaVio.Integration;
 using AldaVio.Integration.InternetExplorer;
 using AldaVio.Integration.Opera;
 using AldaVio.Logging.Configuration;
+using AldaVio.Startup.Activation;
 using AldaVio.Startup.CommandLine;
 using AldaVio.Startup.ExceptionHandling;
 using AldaVio.Workspace;
@@ -36,6 +37,28 @@ namespace AldaVio.Startup
             ExceptionManager.LogFile = properties.ErrorLog;
             Application.ThreadException += (o, e) => ExceptionManager.Log(e.Exception);
 
+            IProgramChannel channel;
+            try
+            {
+                channel = ExecutionChannel.CreateChannel<ServiceChannel>();
+            }
+            catch (Exception)
+            {
+                // Another instance holds the service channel: it is handed the link and comes to
+                // the front, and this one ends.
+                IProgramChannel client = ExecutionChannel.CreateChannel<ClientChannel>();
+                IActivationService service = client.DiscoverService();
+                if (service != null)
+                {
+                    service.AddUrl(properties.Url);
+                    service.Activate();
+                }
+                ((IDisposable)client).Dispose();
+                if (service != null)
+                    return;
+                channel = null;
+            }
+
             RegisterOptions();
             Config.Initialize();
             RegisterIntegrations();
@@ -45,8 +68,12 @@ namespace AldaVio.Startup
             Environment = new ProgramEnvironment(new Main());
             if (properties.Minimize)
                 Environment.MainForm.WindowState = FormWindowState.Minimized;
+            if (!String.IsNullOrEmpty(properties.Url))
+                Environment.MainForm.BeginInvoke(new MethodInvoker(() => new ActivationService().AddUrl(properties.Url)));
 
             Application.Run(Environment.MainForm);
+            if (channel != null)
+                ((IDisposable)channel).Dispose();
         }
 
         /// <summary>

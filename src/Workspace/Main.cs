@@ -22,6 +22,7 @@ namespace AldaVio.Workspace
     {
         private static readonly Dictionary<Page, Func<IPage>> pageFactory = new Dictionary<Page, Func<IPage>>
         {
+            { Page.DownloadManager, () => new DownloadManager.Presentation.DownloadPage() },
             { Page.HostManager, () => new HostManager.Presentation.HostManagerPage() },
         };
 
@@ -35,6 +36,7 @@ namespace AldaVio.Workspace
 
             EnableConditionManager.RegisterGroup("Log", typeof(LogState));
             EnableConditionManager.RegisterGroup("HostManager", typeof(HostManagerState));
+            EnableConditionManager.RegisterGroup("DownloadManager", typeof(DownloadManagerState));
 
             LocalizationManager.Localize(this);
             ApplyLogOptions();

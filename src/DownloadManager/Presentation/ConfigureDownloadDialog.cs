@@ -310,6 +310,7 @@ namespace AldaVio.DownloadManager.Presentation
 
             _downloads.AddRange(downs);
             BuildLinkList();
+            SingleLinkMode = _downloads.Count < 2;
 
             PropertyControls[CurrentDownload].DisableAutoUpdate = false;
             // Selecting the last item makes the last of the appended downloads current.

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
 using System.IO;
@@ -14,6 +15,19 @@ namespace AldaVio.DownloadManager.Presentation
 		public GeneralPropertiesControl()
 		{
 			InitializeComponent();
+			// Mono keeps the error icons as controls of the panel, each behind the box it overlaps
+			// (IconPadding -20) and placed before the boxes are scaled: they are brought forward and
+			// placed again once loaded, and IsValid leaves them out.
+			foreach (Control icon in panel.Controls.Cast<Control>().Where(IsErrorIcon).ToList())
+				icon.BringToFront();
+			Load += (o, e) =>
+			{
+				foreach (Control box in new Control[] { linkTextBox, folderTextBox, renameTextBox, userNameTextBox, passwordTextBox })
+				{
+					errorProvider.SetIconPadding(box, errorProvider.GetIconPadding(box) + 1);
+					errorProvider.SetIconPadding(box, errorProvider.GetIconPadding(box) - 1);
+				}
+			};
 			UrlAnalyzer = new UrlAnalyzer(false);
 		}
 
@@ -21,7 +35,7 @@ namespace AldaVio.DownloadManager.Presentation
 		{
 			// Old error icons are cleared first. Checking stops at the first failure, so at most
 			// one error is shown.
-			foreach (Control ctr in panel.Controls)
+			foreach (Control ctr in panel.Controls.Cast<Control>().Where(c => !IsErrorIcon(c)).ToList())
 				errorProvider.SetError(ctr, null);
 
 			//the credential validation
@@ -36,6 +50,11 @@ namespace AldaVio.DownloadManager.Presentation
 			if (!ValidateTextField(renameTextBox)) return false;
 
 			return true;
+		}
+
+		private static bool IsErrorIcon(Control control)
+		{
+			return control.GetType().DeclaringType == typeof(ErrorProvider);
 		}
 
 		private void credentialsCheckBox_CheckedChanged(object sender, System.EventArgs e)

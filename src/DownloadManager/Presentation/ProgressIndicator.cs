@@ -190,7 +190,8 @@ namespace AldaVio.DownloadManager.Presentation
 
 		/// <summary>
 		/// Writes only changed values; the cell must be a DataGridViewBaseCell of the same T, or
-		/// the cast throws.
+		/// the cast throws. ReportStep runs on the download's threads, so the value is written on
+		/// the main form's thread (Mono's grid cannot be changed from another thread).
 		/// </summary>
 		private void ChangeCellValue<T>(string key, T value)
 		{
@@ -199,7 +200,7 @@ namespace AldaVio.DownloadManager.Presentation
 			{
 				try
 				{
-					cell.Value = value;
+					SafeInvoke(() => cell.Value = value);
 				}
 				catch (Exception)
 				{
