@@ -1,0 +1,241 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using AldaVio.Configuration;
+using AldaVio.Configuration.ComponentModel;
+using AldaVio.DownloadManager;
+using AldaVio.DownloadManager.Network.ObjectModel;
+using AldaVio.DownloadManager.Presentation;
+using AldaVio.Startup;
+using AldaVio.Startup.Activation;
+using AldaVio.Startup.Resources;
+using AldaVio.Workspace;
+using Microsoft.Win32;
+using Xunit;
+
+namespace AldaVio.Tests
+{
+    public class DownloadPageTests
+    {
+        [Fact]
+        public void PastedLinksGiveOneDownloadEach()
+        {
+            TestEnvironment.Initialize();
+            TestEnvironment.OnUiThread(() =>
+            {
+                var page = new GeneralPropertiesControl();
+                List<DownloadProperties> downloads = null;
+                page.UpdateLinkList += (o, e) => downloads = e.Properties;
+
+                page.Link = "http://127.0.0.1/a.zip\r\nhttp://ann:secret@127.0.0.1/b.zip\r\n";
+
+                Assert.Equal(new[] { "http://127.0.0.1/a.zip", "http://ann:secret@127.0.0.1/b.zip" }, downloads.Select(d => d.Url.ToString()));
+                Assert.Null(downloads[0].Credentials);
+                Assert.Equal("ann", downloads[1].Credentials.UserName);
+                Assert.Equal("secret", downloads[1].Credentials.Password);
+            });
+        }
+
+        [Fact]
+        public void LinkHandedToTheRunningWindowIsConfiguredAndQueued()
+        {
+            TestEnvironment.Initialize();
+            ProgramEnvironment previous = Program.Environment;
+            Main form = null;
+            var ready = new ManualResetEvent(false);
+            var ui = new Thread(() =>
+            {
+                form = new Main();
+                form.CreateControl();
+                Program.Environment = new ProgramEnvironment(form);
+                ready.Set();
+                Application.Run(form);
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            ready.WaitOne();
+            try
+            {
+                const string link = "http://127.0.0.1/handed.zip";
+                // The page takes in the queue at its first state update.
+                OnUi(form, () => { form.CurrentPage.ProcessState(); return 0; });
+                var service = new ActivationService();
+                service.AddUrl("not a link");
+                Assert.Empty(OnUi(form, () => Application.OpenForms.OfType<ConfigureDownloadDialog>().ToList()));
+
+                var call = new Thread(() => service.AddUrl(link));
+                call.Start();
+                ConfigureDownloadDialog dialog = null;
+                for (int i = 0; i < 200 && dialog == null; i++)
+                {
+                    Thread.Sleep(50);
+                    dialog = OnUi(form, () => Application.OpenForms.OfType<ConfigureDownloadDialog>().FirstOrDefault(d => d.Visible));
+                }
+
+                Assert.NotNull(dialog);
+                Assert.True(call.IsAlive);
+                Assert.IsType<DownloadPage>(OnUi(form, () => form.CurrentPage));
+                Assert.Equal(link, OnUi(form, () => dialog.PropertyControls.Values.Single().Link));
+
+                int rows = OnUi(form, () => form.CurrentPage.DisplayControl.Rows.Count);
+                OnUi(form, () => { ((Button)dialog.AcceptButton).PerformClick(); return 0; });
+                Assert.True(call.Join(10000));
+
+                DataGridViewRow row = OnUi(form, () => form.CurrentPage.DisplayControl.Rows.Cast<DataGridViewRow>().Last());
+                Assert.Equal(rows + 1, OnUi(form, () => form.CurrentPage.DisplayControl.Rows.Count));
+                Assert.Equal(link, row.Cells["Url"].Value);
+                Assert.Equal(DownloadStatus.Default.ToDisplayString(), row.Cells["Status"].Value);
+                Assert.Contains(QueueManager.Instance.Downloads, d => d.Url.ToString() == link);
+            }
+            finally
+            {
+                form.Invoke((MethodInvoker)form.Close);
+                ui.Join(10000);
+                Program.Environment = previous;
+            }
+        }
+
+        [Fact]
+        public void ClosedMainWindowLeavesOptionsAndLayout()
+        {
+            TestEnvironment.Initialize();
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(ApplicationRegistry.KeyName.Substring("HKEY_CURRENT_USER\\".Length), true))
+            {
+                if (key != null)
+                    key.DeleteValue("Form.CurrentPage", false);
+            }
+            string config = Path.Combine(Config.ConfigPath, "config2.xml");
+            File.Delete(config);
+
+            TestEnvironment.OnUiThread(() =>
+            {
+                var form = new Main();
+                form.Show();
+                TestEnvironment.Pump(300);
+                Assert.IsType<DownloadPage>(form.CurrentPage);
+                form.Close();
+            });
+
+            Assert.True(File.Exists(config));
+            Assert.Equal(1, ApplicationRegistry.GetValue<int>("Form.CurrentPage", -1));
+            Assert.True(ApplicationRegistry.GetValue<int>("Form.Width", 0) > 0);
+            Assert.NotNull(ApplicationRegistry.GetValue<string>("DownloadManager.Url.Width", null));
+        }
+
+        [Fact]
+        public void TypedLineBreakAsksForAnEmptyDownloadButAPastedOneDoesNot()
+        {
+            TestEnvironment.Initialize();
+            var analyzer = new UrlAnalyzer(false);
+            analyzer.ChangeState("http://127.0.0.1/a.zi", null);
+
+            AnalysisResult typed = analyzer.AnalyzeInput(new CurrentData { InputValue = "http://127.0.0.1/a.zip\r\n" });
+            Assert.Equal(RequiredActions.AddEmptyDownload, typed.Actions);
+            Assert.Equal("http://127.0.0.1/a.zip", typed.InputValue);
+
+            analyzer.ChangeState(String.Empty, null);
+            AnalysisResult pasted = analyzer.AnalyzeInput(new CurrentData { InputValue = "http://127.0.0.1/a.zip\r\n" });
+            Assert.Equal(RequiredActions.UpdateLink | RequiredActions.SetRenameValue, pasted.Actions);
+            Assert.Equal("a.zip", pasted.RenameValue);
+        }
+
+        [Fact]
+        public void TypedTextThatIsNoLinkStaysAsInputWhilePastedTextIsDropped()
+        {
+            TestEnvironment.Initialize();
+            var analyzer = new UrlAnalyzer(false);
+            analyzer.ChangeState("http://127.0.0.1/a.zip\r\nhttp://127.0.0.1/b.zip\r\nht", null);
+            AnalysisResult typed = analyzer.AnalyzeInput(new CurrentData { InputValue = "http://127.0.0.1/a.zip\r\nhttp://127.0.0.1/b.zip\r\nhtt", RenameValue = "" });
+            Assert.Equal(RequiredActions.UpdateLinkList | RequiredActions.ClearRenameValue, typed.Actions);
+            Assert.Equal(new Uri[] { new Uri("http://127.0.0.1/a.zip"), new Uri("http://127.0.0.1/b.zip"), null }, typed.Downloads.Select(d => d.Url));
+            Assert.Equal("htt", typed.InputValue);
+
+            analyzer.ChangeState(String.Empty, null);
+            AnalysisResult pasted = analyzer.AnalyzeInput(new CurrentData { InputValue = "http://127.0.0.1/a.zip\r\nnot a link\r\n", RenameValue = "mine.zip" });
+            Assert.Equal(RequiredActions.UpdateLinkList, pasted.Actions);
+            Assert.Single(pasted.Downloads);
+            Assert.Null(pasted.InputValue);
+
+            analyzer.ChangeState(String.Empty, null);
+            AnalysisResult nothing = analyzer.AnalyzeInput(new CurrentData { InputValue = "no link\r\nnor this\r\n" });
+            Assert.Equal(RequiredActions.UpdateInput, nothing.Actions);
+            Assert.Equal("no linknor this", nothing.InputValue);
+        }
+
+        [Fact]
+        public void LinkUserInfoSetsCredentialsAndLosingItClearsThem()
+        {
+            TestEnvironment.Initialize();
+            var analyzer = new UrlAnalyzer(false);
+            analyzer.ChangeState(String.Empty, null);
+
+            AnalysisResult result = analyzer.AnalyzeInput(new CurrentData { InputValue = "ftp://ann:secret@127.0.0.1/f.iso" });
+            Assert.Equal(RequiredActions.SetCredentials | RequiredActions.SetRenameValue | RequiredActions.UpdateLink, result.Actions);
+            Assert.Equal("ann", result.Credentials.UserName);
+            Assert.Equal("secret", result.Credentials.Password);
+
+            result = analyzer.AnalyzeInput(new CurrentData { InputValue = "ftp", HasCredentials = true, RenameValue = "f.iso" });
+            Assert.Equal(RequiredActions.ClearCredentials | RequiredActions.ClearRenameValue, result.Actions);
+        }
+
+        [Theory]
+        [InlineData("", true)]
+        [InlineData("b.zip", true)]
+        [InlineData("B.ZIP (2)", true)]
+        [InlineData("mine.zip", false)]
+        public void RenameCountsAsGeneratedWhenItFollowsTheLastLink(string rename, bool generated)
+        {
+            TestEnvironment.Initialize();
+            var analyzer = new UrlAnalyzer(false);
+            analyzer.ChangeState(String.Empty, new Uri("http://127.0.0.1/b.zip"));
+
+            AnalysisResult result = analyzer.AnalyzeInput(new CurrentData { InputValue = "http://127.0.0.1/c.zip", RenameValue = rename });
+
+            Assert.Equal(generated, (result.Actions & RequiredActions.SetRenameValue) != 0);
+        }
+
+        [Fact]
+        public void InvalidFieldsShowTheirError()
+        {
+            TestEnvironment.Initialize();
+            string folder = TestEnvironment.NewFolder();
+            TestEnvironment.OnUiThread(() =>
+            {
+                var page = new GeneralPropertiesControl { DownloadPath = folder };
+                var errors = (ErrorProvider)typeof(GeneralPropertiesControl).GetField("errorProvider", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+                Func<string, string> error = name => errors.GetError((Control)typeof(GeneralPropertiesControl).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page));
+
+                Assert.False(page.IsValid());
+                Assert.Equal(StringTable.GetString("AddDownload.UriRequired"), error("linkTextBox"));
+
+                page.DisableAutoUpdate = true;
+                page.Link = "no link";
+                Assert.False(page.IsValid());
+                Assert.Equal(StringTable.GetString("AddDownload.UriInvalid"), error("linkTextBox"));
+
+                page.Link = "http://127.0.0.1/a.zip";
+                page.DownloadPath = Path.Combine(folder, "missing");
+                Assert.False(page.IsValid());
+                Assert.Equal(StringTable.GetString("AddDownload.PathInvalid"), error("folderTextBox"));
+                Assert.True(String.IsNullOrEmpty(error("linkTextBox")));
+
+                page.DownloadPath = folder;
+                page.Credentials = new Core.Network.Credentials("ann", "");
+                Assert.False(page.IsValid());
+                Assert.Equal(StringTable.GetString("AddDownload.PasswordRequired"), error("passwordTextBox"));
+
+                page.Credentials = new Core.Network.Credentials("ann", "secret");
+                Assert.True(page.IsValid());
+            });
+        }
+
+        private static T OnUi<T>(Control control, Func<T> function)
+        {
+            return (T)control.Invoke(function);
+        }
+    }
+}
