@@ -45,7 +45,7 @@ namespace AldaVio.Startup
             catch (Exception)
             {
                 // Another instance holds the service channel: it is handed the link and comes to
-                // the front, and this one ends.
+                // the front, and this one ends (when none answers, this one runs on its own).
                 IProgramChannel client = ExecutionChannel.CreateChannel<ClientChannel>();
                 IActivationService service = client.DiscoverService();
                 if (service != null)
@@ -68,6 +68,7 @@ namespace AldaVio.Startup
             Environment = new ProgramEnvironment(new Main());
             if (properties.Minimize)
                 Environment.MainForm.WindowState = FormWindowState.Minimized;
+            // This start's own link opens the add-download dialog as a handed one does.
             if (!String.IsNullOrEmpty(properties.Url))
                 Environment.MainForm.BeginInvoke(new MethodInvoker(() => new ActivationService().AddUrl(properties.Url)));
 
