@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using AldaVio.Configuration;
 using AldaVio.DownloadManager.Network;
+using AldaVio.DownloadManager.Network.Adapters;
 using AldaVio.DownloadManager.Network.ObjectModel;
 using AldaVio.DownloadManager.Network.Protocols.Http;
 using AldaVio.Integration;
@@ -41,6 +42,7 @@ namespace AldaVio.Startup
             RegisterIntegrations();
 
             DownloadProtocolManager.RegisterProtocol(new DownloadProtocol(new HttpProtocolProvider(), Config.Query<HttpOptions>()));
+            RegisterAdapters();
 
             Environment = new ProgramEnvironment(new Main());
             if (properties.Minimize)
@@ -77,6 +79,23 @@ namespace AldaVio.Startup
             IntegrationManager.Initialize();
             IntegrationManager.RegisterIntegration(new IntegrationAddin(Resources.StringTable.GetString("Integration.InternetExplorer"), new System.Drawing.Bitmap(32, 32), "Integration.InternetExplorer.Description", new InternetExplorerIntegration()));
             IntegrationManager.RegisterIntegration(new IntegrationAddin(Resources.StringTable.GetString("Integration.Opera"), new System.Drawing.Bitmap(32, 32), "Integration.Opera.Description", new OperaIntegration()));
+        }
+
+        /// <summary>
+        /// The site adapters the add-download dialog offers for links matching their pattern (VB Like).
+        /// </summary>
+        internal static void RegisterAdapters()
+        {
+            RegisterAdapter("clevver", "Adapters.Clevver", "http://*clevver.com/*", typeof(ClevverAdapter));
+            RegisterAdapter("googlevideo", "Adapters.GoogleVideo", "http://video.google.*/videoplay?*", typeof(GoogleVideoAdapter));
+            RegisterAdapter("megaupload", "Adapters.Megaupload", "http://*megaupload.com/?d=*", typeof(MegauploadAdapter));
+            RegisterAdapter("metacafe", "Adapters.Metacafe", "http://*metacafe.com/watch/*", typeof(MetacafeAdapter));
+            RegisterAdapter("vbulletin", "Adapters.Vbulletin", "http://*/attachment.php?*", typeof(VbulletinAdapter));
+        }
+
+        private static void RegisterAdapter(string key, string nameKey, string pattern, Type type)
+        {
+            DownloadAdapterManager.RegisterAdapter(new DownloadAdapterAddin(key, Resources.StringTable.GetString(nameKey), new System.Drawing.Bitmap(16, 16), pattern, type, null));
         }
     }
 }

@@ -256,7 +256,7 @@ namespace AldaVio.Tests
             public bool SupportRanges { get; set; }
         }
 
-        private sealed class Download
+        internal sealed class Download
         {
             public DownloadProperties Properties;
             public DownloadProcess Process;
@@ -269,8 +269,13 @@ namespace AldaVio.Tests
         /// </summary>
         private static Download Run(FileServer server, Action<DownloadProperties> configure)
         {
+            return Run(server.Url, configure);
+        }
+
+        internal static Download Run(string url, Action<DownloadProperties> configure)
+        {
             Host.Start();
-            var download = new Download { Properties = new DownloadProperties { Url = new Uri(server.Url) } };
+            var download = new Download { Properties = new DownloadProperties { Url = new Uri(url) } };
             download.Properties.GeneralOptions.DownloadPath = TestEnvironment.NewFolder();
             configure(download.Properties);
 
@@ -298,7 +303,7 @@ namespace AldaVio.Tests
         /// <summary>
         /// Waits for the status and for the file to be closed after it.
         /// </summary>
-        private static DownloadStatus Wait(DownloadProcess process, DownloadStatus status)
+        internal static DownloadStatus Wait(DownloadProcess process, DownloadStatus status)
         {
             WaitUntil(() => (process.Status == status || process.Status == DownloadStatus.Failed) && process.Properties.State.File == null);
             return process.Status;

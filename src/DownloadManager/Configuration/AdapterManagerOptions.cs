@@ -14,6 +14,7 @@ namespace AldaVio.DownloadManager.Configuration
         /// <summary>
         /// The keys of the adapters the add-download dialog does not offer.
         /// </summary>
+        [Editor("AdapterManagerOptions.DisabledAdapters", Editor = PropertyEditor.Custom, ColSpan = true, ControlType = typeof(AdapterListEditor))]
         [SaveRule(Rule = SaveRule.Collection, ChildType = typeof(string))]
         public List<string> DisabledAdapters { get; set; }
     }
