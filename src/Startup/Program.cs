@@ -4,6 +4,7 @@ using AldaVio.Configuration;
 using AldaVio.DownloadManager.Network;
 using AldaVio.DownloadManager.Network.Adapters;
 using AldaVio.DownloadManager.Network.ObjectModel;
+using AldaVio.DownloadManager.Network.Protocols.Ftp;
 using AldaVio.DownloadManager.Network.Protocols.Http;
 using AldaVio.Integration;
 using AldaVio.Integration.InternetExplorer;
@@ -42,6 +43,7 @@ namespace AldaVio.Startup
             RegisterIntegrations();
 
             DownloadProtocolManager.RegisterProtocol(new DownloadProtocol(new HttpProtocolProvider(), Config.Query<HttpOptions>()));
+            DownloadProtocolManager.RegisterProtocol(new DownloadProtocol(new FtpProtocolProvider(), Config.Query<FtpOptions>()));
             RegisterAdapters();
 
             Environment = new ProgramEnvironment(new Main());
@@ -67,6 +69,7 @@ namespace AldaVio.Startup
             Config.Register<DownloadManager.Configuration.ActiveDownloadsOptions>();
             Config.Register<DownloadManager.Configuration.NotificationOptions>();
             Config.Register<HttpOptions>();
+            Config.Register<FtpOptions>();
             Config.Register<FtpManager.Configuration.FtpManagerOptions>();
             Config.Register<FtpManager.Configuration.ExplorerHistoryOptions>();
         }

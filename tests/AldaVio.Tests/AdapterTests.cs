@@ -103,6 +103,7 @@ namespace AldaVio.Tests
                 Config.Save();
                 options.DisabledAdapters = new List<string>();
                 TestEnvironment.ForgetOptions();
+                Config.Initialize();
 
                 Assert.Equal(new[] { "metacafe" }, Config.Query<AdapterManagerOptions>().DisabledAdapters);
                 Assert.Equal(new[] { "default" }, Keys(MetacafeLink));
