@@ -295,7 +295,7 @@ namespace AldaVio.Tests
             public bool SupportRanges { get; set; }
         }
 
-        private sealed class Download
+        internal sealed class Download
         {
             public DownloadProperties Properties;
             public DownloadProcess Process;
@@ -311,7 +311,7 @@ namespace AldaVio.Tests
             return Run(server.Url, configure);
         }
 
-        private static Download Run(string url, Action<DownloadProperties> configure)
+        internal static Download Run(string url, Action<DownloadProperties> configure)
         {
             Host.Start();
             var download = new Download { Properties = new DownloadProperties { Url = new Uri(url) } };
@@ -342,7 +342,7 @@ namespace AldaVio.Tests
         /// <summary>
         /// Waits for the status and for the file to be closed after it.
         /// </summary>
-        private static DownloadStatus Wait(DownloadProcess process, DownloadStatus status)
+        internal static DownloadStatus Wait(DownloadProcess process, DownloadStatus status)
         {
             WaitUntil(() => (process.Status == status || process.Status == DownloadStatus.Failed) && process.Properties.State.File == null);
             return process.Status;
