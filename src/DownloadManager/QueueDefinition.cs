@@ -49,7 +49,7 @@ namespace AldaVio.DownloadManager
                 try
                 {
                     // The reader owns the file stream and closes it when disposed.
-                    using (Windows.XmlReader reader = Windows.XmlReader.Create(fileInfo.OpenRead()))
+                    using (Windows.XmlReader reader = Windows.XmlReader.Create(fileInfo.OpenRead(), new Windows.XmlReaderSettings { CloseInput = true }))
                     {
                         storage.ReadFromXml(reader);
                     }

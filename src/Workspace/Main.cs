@@ -24,6 +24,7 @@ namespace AldaVio.Workspace
         {
             { Page.DownloadManager, () => new DownloadManager.Presentation.DownloadPage() },
             { Page.HostManager, () => new HostManager.Presentation.HostManagerPage() },
+            { Page.FtpExplorer, () => new FtpManager.Presentation.FtpManagerPage() },
         };
 
         private bool navigationPaneVisible = true;
@@ -37,6 +38,7 @@ namespace AldaVio.Workspace
             EnableConditionManager.RegisterGroup("Log", typeof(LogState));
             EnableConditionManager.RegisterGroup("HostManager", typeof(HostManagerState));
             EnableConditionManager.RegisterGroup("DownloadManager", typeof(DownloadManagerState));
+            EnableConditionManager.RegisterGroup("FtpManager", typeof(FtpManager.Presentation.FtpManagerState));
 
             LocalizationManager.Localize(this);
             ApplyLogOptions();

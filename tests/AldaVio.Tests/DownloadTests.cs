@@ -235,6 +235,8 @@ namespace AldaVio.Tests
                 queue.Save();
 
                 var read = QueueDefinition.OpenQueue(path).Downloads;
+                // The queue is saved again after it was read (a sharing violation if the reader keeps it open).
+                File.Open(path, FileMode.Truncate).Dispose();
                 Assert.Equal(new[] { "http://127.0.0.1/a.zip", "http://127.0.0.1/c.iso" }, read.Select(d => d.Url.ToString()));
                 Assert.Equal("b.zip", read[0].NewName);
                 Assert.Null(read[0].Credentials);

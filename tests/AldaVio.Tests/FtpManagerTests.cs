@@ -4,11 +4,13 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Windows.Forms;
 using AldaVio.Configuration;
 using AldaVio.FtpManager;
 using AldaVio.FtpManager.Configuration;
 using AldaVio.FtpManager.Presentation;
+using AldaVio.HostManager.Configuration;
 using AldaVio.Logging;
 using Xunit;
 
@@ -123,6 +125,83 @@ namespace AldaVio.Tests
                     view.Form.Dispose();
                 });
             }
+        }
+
+        [Fact]
+        public void PageOpensAddressWithHostLoginListsItAndRemembersIt()
+        {
+            TestEnvironment.Initialize();
+            string folder = TestEnvironment.NewFolder();
+            File.WriteAllText(Path.Combine(folder, "a.txt"), "a");
+            File.WriteAllText(Path.Combine(folder, "b.txt"), "b");
+            var hosts = Config.Query<HostManagerOptions>().Hosts;
+            hosts.Add(new Host { HostName = "127.0.0.*", Credentials = new Core.Network.Credentials("ann", "pw") });
+            Config.Query<ExplorerHistoryOptions>().History.Clear();
+
+            using (var server = new FtpServer(folder, "ann", "pw"))
+            {
+                TestEnvironment.OnUiThread(() =>
+                {
+                    var form = new Form();
+                    var page = new FtpManagerPage();
+                    form.Controls.Add(page);
+                    page.Initialize(null, new DataGridView());
+                    page.Open();
+                    form.Show();
+                    var address = Private<ToolStripComboBox>(page, "addressCombo");
+                    address.Text = server.Root.ToString();
+                    Private<ToolStripButton>(page, "openButton").PerformClick();
+
+                    for (var end = DateTime.Now.AddSeconds(15); DateTime.Now < end && (page.DisplayControl.Rows.Count < 2 || FtpExplorer.Instance.IsWorking); )
+                        TestEnvironment.Pump(50);
+                    var names = page.DisplayControl.Rows.Cast<DataGridViewRow>().Select(r => ((FileNode)r.Tag).FileName).OrderBy(n => n);
+                    Assert.Equal(new[] { "a.txt", "b.txt" }, names);
+                    Assert.Equal("ann", page.CurrentCredentials.UserName);
+                    Assert.Equal(server.Root, Config.Query<ExplorerHistoryOptions>().History.Single().Url);
+                    Assert.Equal(server.Root.ToString(), address.Items.Cast<object>().Single().ToString());
+                    form.Dispose();
+                });
+            }
+            hosts.Clear();
+        }
+
+        [Fact]
+        public void PageHistoryFollowsItsSaveRuleAndSize()
+        {
+            TestEnvironment.Initialize();
+            var options = Config.Query<ExplorerHistoryOptions>();
+            TestEnvironment.OnUiThread(() =>
+            {
+                var page = new FtpManagerPage();
+                var address = Private<ToolStripComboBox>(page, "addressCombo");
+                Func<HistorySaveRule, string[], string[]> add = (rule, urls) =>
+                {
+                    options.HistorySaveRule = rule;
+                    options.History.Clear();
+                    page.RefreshHistory();
+                    foreach (string url in urls)
+                        typeof(FtpManagerPage).GetMethod("AddHistory", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { new HistoryItem(new Uri(url), "ann", "pw") });
+                    Assert.Equal(options.History.Select(h => h.ToString()), address.Items.Cast<object>().Select(i => i.ToString()));
+                    return options.History.Select(h => h.Url.AbsolutePath).ToArray();
+                };
+                string[] three = { "ftp://a.example.org/1", "ftp://a.example.org/1", "ftp://A.example.org/2" };
+
+                Assert.Equal(new[] { "/1", "/1", "/2" }, add(HistorySaveRule.All, three));
+                Assert.Equal(new[] { "/1", "/2" }, add(HistorySaveRule.OnlyDifferentLinks, three));
+                Assert.Equal(new[] { "/1", "/3" }, add(HistorySaveRule.OnlyDifferentDomains, three.Concat(new[] { "ftp://b.example.org/3" }).ToArray()));
+
+                options.HistorySize = HistorySize.Size10;
+                var kept = add(HistorySaveRule.OnlyDifferentLinks, Enumerable.Range(1, 12).Select(i => "ftp://a.example.org/" + i).ToArray());
+                Assert.Equal(Enumerable.Range(3, 10).Select(i => "/" + i), kept);
+                options.HistorySize = HistorySize.Size100;
+                options.History.Clear();
+                page.Dispose();
+            });
+        }
+
+        private static T Private<T>(object owner, string field)
+        {
+            return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
         /// <summary>

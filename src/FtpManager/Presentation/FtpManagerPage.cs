@@ -43,7 +43,16 @@ namespace AldaVio.FtpManager.Presentation
 		}
 		public void ProcessState()
 		{
-			
+			// The columns follow the options the column menu and the options dialog change.
+			var options = Config.Query<FtpManagerOptions>();
+			foreach (DataGridViewColumn column in ftpGrid.Columns)
+			{
+				ExplorerColumns flag;
+				if (Enum.TryParse(column.Name, out flag))
+					column.Visible = (options.ExplorerColumns & flag) == flag;
+			}
+			ftpGrid.AllowUserToResizeColumns = options.AllowResizeColumns;
+			ftpGrid.AllowUserToOrderColumns = options.AllowRegroupColumns;
 		}
 		public void Open()
 		{
@@ -65,6 +74,10 @@ namespace AldaVio.FtpManager.Presentation
 			openButton.Image = imageList1.Images["go"];
 			
 			RefreshHistory();
+			// The options dialog edits the history; the address list follows it.
+			EventHandler refreshHistory = (o, e) => RefreshHistory();
+			Config.ConfigurationChanged += refreshHistory;
+			Disposed += (o, e) => Config.ConfigurationChanged -= refreshHistory;
 		}
 		public Page PageType
 		{
