@@ -173,12 +173,14 @@ namespace AldaVio.Tests
             TestEnvironment.OnUiThread(() =>
             {
                 var page = new FtpManagerPage();
+                page.Initialize(null, new DataGridView());
                 var address = Private<ToolStripComboBox>(page, "addressCombo");
                 Func<HistorySaveRule, string[], string[]> add = (rule, urls) =>
                 {
                     options.HistorySaveRule = rule;
                     options.History.Clear();
-                    page.RefreshHistory();
+                    // As the options dialog announces its changes.
+                    Config.Update();
                     foreach (string url in urls)
                         typeof(FtpManagerPage).GetMethod("AddHistory", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { new HistoryItem(new Uri(url), "ann", "pw") });
                     Assert.Equal(options.History.Select(h => h.ToString()), address.Items.Cast<object>().Select(i => i.ToString()));
