@@ -39,6 +39,8 @@ namespace AldaVio.Tests
         public static void ForgetOptions()
         {
             Config.Options.Clear();
+            // The program always holds the recovery options, which a save reads.
+            Config.Query<RecoveryOptions>();
         }
 
         public static string NewFolder()
