@@ -24,6 +24,9 @@ namespace AldaVio.Startup
         [STAThread]
         static void Main(string[] args)
         {
+            // Mono reads this once, at its first Uri: links such as "/a.zip" are then relative,
+            // as on .NET, and not file paths (UrlSpider resolves them against their page).
+            System.Environment.SetEnvironmentVariable("MONO_URI_DOTNETRELATIVEORABSOLUTE", "true");
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 

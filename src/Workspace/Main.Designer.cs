@@ -30,6 +30,7 @@ namespace AldaVio.Workspace
             this.toolBarItem = new System.Windows.Forms.ToolStripMenuItem();
             this.navigationPaneItem = new System.Windows.Forms.ToolStripMenuItem();
             this.logItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.activeDownloadsItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolsMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.optionsItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolBar = new System.Windows.Forms.ToolStrip();
@@ -112,7 +113,8 @@ namespace AldaVio.Workspace
             this.statusBarItem,
             this.toolBarItem,
             this.navigationPaneItem,
-            this.logItem});
+            this.logItem,
+            this.activeDownloadsItem});
             this.viewMenu.Name = "viewMenu";
             this.viewMenu.Text = "$MainForm.View";
             // 
@@ -164,6 +166,13 @@ namespace AldaVio.Workspace
             this.logItem.Tag = "View,Log";
             this.logItem.Text = "$MainForm.Log";
             this.logItem.Click += new System.EventHandler(this.logItem_Click);
+            // 
+            // activeDownloadsItem
+            // 
+            this.activeDownloadsItem.Name = "activeDownloadsItem";
+            this.activeDownloadsItem.Tag = "View,ActiveDownloads";
+            this.activeDownloadsItem.Text = "$MainForm.ActiveDownloads";
+            this.activeDownloadsItem.Click += new System.EventHandler(this.activeDownloadsItem_Click);
             // 
             // toolsMenu
             // 
@@ -379,6 +388,7 @@ namespace AldaVio.Workspace
         private System.Windows.Forms.ToolStripMenuItem toolBarItem;
         private System.Windows.Forms.ToolStripMenuItem navigationPaneItem;
         private System.Windows.Forms.ToolStripMenuItem logItem;
+        private System.Windows.Forms.ToolStripMenuItem activeDownloadsItem;
         private System.Windows.Forms.ToolStripMenuItem toolsMenu;
         private System.Windows.Forms.ToolStripMenuItem optionsItem;
         private System.Windows.Forms.ToolStrip toolBar;

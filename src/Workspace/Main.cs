@@ -37,6 +37,8 @@ namespace AldaVio.Workspace
             EnableConditionManager.RegisterGroup("Log", typeof(LogState));
             EnableConditionManager.RegisterGroup("HostManager", typeof(HostManagerState));
             EnableConditionManager.RegisterGroup("DownloadManager", typeof(DownloadManagerState));
+            EnableConditionManager.RegisterCommon(typeof(VisibleElementsState));
+            EnableConditionManager.RegisterGroup("View", typeof(VisibleElementsState));
 
             LocalizationManager.Localize(this);
             ApplyLogOptions();
@@ -220,6 +222,10 @@ namespace AldaVio.Workspace
                 statusLabel.Text = CurrentPage.CurrentStatus;
             }
 
+            // The View conditions read this window through Program.Environment, which holds it
+            // once the constructor has returned.
+            if (Startup.Program.Environment == null || Startup.Program.Environment.MainForm != this)
+                return;
             EnableConditionManager.ApplyState(mainMenu.Items, CurrentPage);
             EnableConditionManager.ApplyState(toolBar.Items, CurrentPage);
         }
@@ -301,6 +307,14 @@ namespace AldaVio.Workspace
         private void logItem_Click(object sender, EventArgs e)
         {
             mainSplit.Panel2Collapsed = !mainSplit.Panel2Collapsed;
+        }
+
+        private void activeDownloadsItem_Click(object sender, EventArgs e)
+        {
+            if (DownloadManager.Presentation.ActiveDownloadsManager.WindowShown)
+                DownloadManager.Presentation.ActiveDownloadsManager.HideActiveDownloadsWindow();
+            else
+                DownloadManager.Presentation.ActiveDownloadsManager.ShowActiveDownloadsWindow();
         }
 
         private void logMenu_Opening(object sender, CancelEventArgs e)

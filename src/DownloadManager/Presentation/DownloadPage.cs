@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using AldaVio.Configuration;
+using AldaVio.Core.Runtime;
 using AldaVio.DownloadManager.Configuration;
 using AldaVio.DownloadManager.Network;
 using AldaVio.DownloadManager.Network.ObjectModel;
@@ -28,10 +29,15 @@ namespace AldaVio.DownloadManager.Presentation
 		private DataGridView _logControl;
 		private ILog _activeLog;
 		private bool queueLoaded;
+		private NavigationPane navigationPane;
+		private NotificationManager notifications;
+		private DownloadManagerDisplayOptions filter = Config.Query<DownloadManagerDisplayOptions>();
 
 		public DownloadPage()
 		{
 			InitializeComponent();
+			navigationPane = new NavigationPane(this);
+			downloadsMenuItem.DropDownItems.Insert(1, new ToolStripMenuItem().Initialize("DownloadPage.FindLinks", null, findLinksMenuItem_Click));
 			LocalizationManager.Localize(this);
 			ThemeManager.ApplyTheme(this);
 			Dock = DockStyle.Fill;
@@ -46,6 +52,7 @@ namespace AldaVio.DownloadManager.Presentation
 		{
 			this.parent = parent;
 			_logControl = logControl;
+			notifications = new NotificationManager(parent);
 			LoadQueue();
 		}
 
@@ -65,6 +72,52 @@ namespace AldaVio.DownloadManager.Presentation
 			LoadQueue();
 			foreach (DataGridViewRow row in downloadGrid.Rows)
 				UpdateDates(row);
+			ApplyFilter();
+		}
+
+		/// <summary>
+		/// Shows only the rows whose download matches the navigation pane's choices, as kept in
+		/// DownloadManagerDisplayOptions; the pane's note tells when some are hidden.
+		/// </summary>
+		private void ApplyFilter()
+		{
+			bool hidden = false;
+			foreach (DataGridViewRow row in downloadGrid.Rows)
+			{
+				DownloadProcess process = row.Tag as DownloadProcess;
+				bool visible = process == null || Matches(process, filter);
+				if (!visible && row.Selected)
+					row.Selected = false;
+				if (row.Visible != visible)
+					row.Visible = visible;
+				hidden |= !visible;
+			}
+			navigationPane.InfoVisible = hidden;
+		}
+
+		private static bool Matches(DownloadProcess process, DownloadManagerDisplayOptions filter)
+		{
+			if (filter.FilterStatus != FilterStatus.All && filter.FilterStatus.ToString() != process.Status.ToString())
+				return false;
+			if (filter.FilterFileType != FileType.All && filter.FilterFileType != process.FileType)
+				return false;
+
+			DownloadProperties properties = process.Properties;
+			DateTime time = (properties.CompletedTime != DateTime.MinValue ? properties.CompletedTime : properties.State.StartTime).Date;
+			DateTime today = DateTime.Today;
+			switch (filter.FilterTime)
+			{
+				case TimePeriod.Today: if (time != today) return false; break;
+				case TimePeriod.Yesterday: if (time != today.AddDays(-1)) return false; break;
+				case TimePeriod.LastWeek: if (time < today.AddDays(-7)) return false; break;
+				case TimePeriod.LastMonth: if (time < today.AddMonths(-1)) return false; break;
+			}
+
+			if (String.IsNullOrEmpty(filter.FilterTag))
+				return true;
+			char[] separators = new[] { ';', ',' };
+			string tags = properties.GeneralOptions.DownloadTag;
+			return !String.IsNullOrEmpty(tags) && tags.Split(separators).Intersect(filter.FilterTag.Split(separators)).Any();
 		}
 
 		/// <summary>
@@ -98,7 +151,13 @@ namespace AldaVio.DownloadManager.Presentation
 		public void AddDownloads(IEnumerable<DownloadProperties> downloads, bool scroll)
 		{
 			LoadQueue();
+			downloads = downloads.ToList();
 			AddRows(downloads, scroll);
+
+			if (downloads.Count() == 1)
+				notifications.ShowNotification(Notifications.DownloadAdded, downloads.First().GetDisplayName());
+			else if (downloads.Count() > 1)
+				notifications.ShowNotification(Notifications.ManyDownloadAdded, String.Empty);
 		}
 
 		private void AddRows(IEnumerable<DownloadProperties> downloads, bool scroll)
@@ -119,6 +178,7 @@ namespace AldaVio.DownloadManager.Presentation
 
 				var indicator = new ProgressIndicator(imageList, imageListSmall, row);
 				row.Tag = QueueManager.Instance.AddDownload(properties, indicator, new LogWrapper(new GridLog(parent.LogView)));
+				((DownloadProcess)row.Tag).StatusChanged += process_StatusChanged;
 				UpdateDates(row);
 			}
 
@@ -181,7 +241,7 @@ namespace AldaVio.DownloadManager.Presentation
 
 		public Control NavigationPane
 		{
-			get { return null; }
+			get { return navigationPane; }
 		}
 
 		public ILog ActiveLog
@@ -243,6 +303,24 @@ namespace AldaVio.DownloadManager.Presentation
 				_activeLog.Active = true;
 			else
 				_logControl.Rows.Clear();
+		}
+
+		/// <summary>
+		/// Runs on the download's thread; the notification manager moves to the window's.
+		/// </summary>
+		private void process_StatusChanged(object sender, EventArgs e)
+		{
+			DownloadProcess process = (DownloadProcess)sender;
+			if (process.Status == DownloadStatus.Finished)
+				notifications.ShowNotification(Notifications.DownloadCompleted, process.Properties.GetDisplayName());
+			else if (process.Status == DownloadStatus.Failed)
+				notifications.ShowNotification(Notifications.DownloadFailed, process.Properties.GetDisplayName());
+		}
+
+		private void findLinksMenuItem_Click(object sender, EventArgs e)
+		{
+			using (UrlSpiderDialog dialog = new UrlSpiderDialog())
+				dialog.ShowDialog(this);
 		}
 
 		private void addButton_Click(object sender, EventArgs e)
