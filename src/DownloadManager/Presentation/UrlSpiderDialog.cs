@@ -18,6 +18,16 @@ namespace AldaVio.DownloadManager.Presentation
 		public UrlSpiderDialog()
 		{
 			InitializeComponent();
+			// Mono keeps the error icon as a control of the form, behind the box it overlaps
+			// (IconPadding -20) and placed before the form is scaled: it is brought forward and
+			// placed again once loaded.
+			foreach (Control icon in Controls.Cast<Control>().Where(c => c.GetType().DeclaringType == typeof(ErrorProvider)).ToList())
+				icon.BringToFront();
+			Load += (o, e) =>
+			{
+				errorProvider.SetIconPadding(linkTextBox, errorProvider.GetIconPadding(linkTextBox) + 1);
+				errorProvider.SetIconPadding(linkTextBox, errorProvider.GetIconPadding(linkTextBox) - 1);
+			};
 			// Application.Idle is a static event, so this subscription keeps the form alive until
 			// OnClosed removes it.
 			Application.Idle += SetState;
