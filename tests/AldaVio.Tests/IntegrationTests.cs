@@ -13,7 +13,12 @@ namespace AldaVio.Tests
 {
     public class IntegrationTests
     {
-        private const string IeKey = @"HKEY_CURRENT_USER\Software\Microsoft\Internet Explorer\MenuExt\Download in Youtube Video Captor";
+        private static readonly string IeKey = Constant(typeof(InternetExplorerIntegration), "REGISTRY_KEY");
+
+        private static string Constant(System.Type type, string name)
+        {
+            return (string)type.GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+        }
         private static bool registered;
 
         [Fact]
@@ -93,7 +98,7 @@ namespace AldaVio.Tests
                 Assert.True(integration.Repair());
                 string[] lines = File.ReadAllLines(menu);
                 Assert.Equal(original.Length + 1, lines.Length);
-                Assert.Equal(string.Format("Item, \"Download in Youtube Video Captor\"=Execute program,\"{0}\",\"%l\"", Application.ExecutablePath), lines[5]);
+                Assert.Equal(string.Format(Constant(typeof(OperaIntegration), "MENU_ENTRY"), Application.ExecutablePath), lines[5]);
                 Assert.Equal(new[] { "Item, 67372 = Save link", "", "[Image Link Popup Menu]" }, new[] { lines[4], lines[6], lines[7] });
                 Assert.True(integration.IsInstalled());
 
