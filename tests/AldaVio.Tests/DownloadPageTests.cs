@@ -43,60 +43,38 @@ namespace AldaVio.Tests
         [Fact]
         public void LinkHandedToTheRunningWindowIsConfiguredAndQueued()
         {
-            TestEnvironment.Initialize();
-            ProgramEnvironment previous = Program.Environment;
-            Main form = null;
-            var ready = new ManualResetEvent(false);
-            var ui = new Thread(() =>
+            Main form = TestEnvironment.MainWindow();
+            TestEnvironment.OnUiThread(() => form.ChangeCurrentPage(Workspace.ComponentModel.Page.HostManager));
+            const string link = "http://127.0.0.1/handed.zip";
+            // The page takes in the queue at its first state update.
+            OnUi(form, () => { form.CurrentPage.ProcessState(); return 0; });
+            var service = new ActivationService();
+            service.AddUrl("not a link");
+            Assert.Empty(OnUi(form, () => Application.OpenForms.OfType<ConfigureDownloadDialog>().ToList()));
+
+            var call = new Thread(() => service.AddUrl(link));
+            call.Start();
+            ConfigureDownloadDialog dialog = null;
+            for (int i = 0; i < 200 && dialog == null; i++)
             {
-                form = new Main();
-                form.CreateControl();
-                Program.Environment = new ProgramEnvironment(form);
-                ready.Set();
-                Application.Run(form);
-            });
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
-            ready.WaitOne();
-            try
-            {
-                const string link = "http://127.0.0.1/handed.zip";
-                // The page takes in the queue at its first state update.
-                OnUi(form, () => { form.CurrentPage.ProcessState(); return 0; });
-                var service = new ActivationService();
-                service.AddUrl("not a link");
-                Assert.Empty(OnUi(form, () => Application.OpenForms.OfType<ConfigureDownloadDialog>().ToList()));
-
-                var call = new Thread(() => service.AddUrl(link));
-                call.Start();
-                ConfigureDownloadDialog dialog = null;
-                for (int i = 0; i < 200 && dialog == null; i++)
-                {
-                    Thread.Sleep(50);
-                    dialog = OnUi(form, () => Application.OpenForms.OfType<ConfigureDownloadDialog>().FirstOrDefault(d => d.Visible));
-                }
-
-                Assert.NotNull(dialog);
-                Assert.True(call.IsAlive);
-                Assert.IsType<DownloadPage>(OnUi(form, () => form.CurrentPage));
-                Assert.Equal(link, OnUi(form, () => dialog.PropertyControls.Values.Single().Link));
-
-                int rows = OnUi(form, () => form.CurrentPage.DisplayControl.Rows.Count);
-                OnUi(form, () => { ((Button)dialog.AcceptButton).PerformClick(); return 0; });
-                Assert.True(call.Join(10000));
-
-                DataGridViewRow row = OnUi(form, () => form.CurrentPage.DisplayControl.Rows.Cast<DataGridViewRow>().Last());
-                Assert.Equal(rows + 1, OnUi(form, () => form.CurrentPage.DisplayControl.Rows.Count));
-                Assert.Equal(link, row.Cells["Url"].Value);
-                Assert.Equal(DownloadStatus.Default.ToDisplayString(), row.Cells["Status"].Value);
-                Assert.Contains(QueueManager.Instance.Downloads, d => d.Url.ToString() == link);
+                Thread.Sleep(50);
+                dialog = OnUi(form, () => Application.OpenForms.OfType<ConfigureDownloadDialog>().FirstOrDefault(d => d.Visible));
             }
-            finally
-            {
-                form.Invoke((MethodInvoker)form.Close);
-                ui.Join(10000);
-                Program.Environment = previous;
-            }
+
+            Assert.NotNull(dialog);
+            Assert.True(call.IsAlive);
+            Assert.IsType<DownloadPage>(OnUi(form, () => form.CurrentPage));
+            Assert.Equal(link, OnUi(form, () => dialog.PropertyControls.Values.Single().Link));
+
+            int rows = OnUi(form, () => form.CurrentPage.DisplayControl.Rows.Count);
+            OnUi(form, () => { ((Button)dialog.AcceptButton).PerformClick(); return 0; });
+            Assert.True(call.Join(10000));
+
+            DataGridViewRow row = OnUi(form, () => form.CurrentPage.DisplayControl.Rows.Cast<DataGridViewRow>().Last());
+            Assert.Equal(rows + 1, OnUi(form, () => form.CurrentPage.DisplayControl.Rows.Count));
+            Assert.Equal(link, row.Cells["Url"].Value);
+            Assert.Equal(DownloadStatus.Default.ToDisplayString(), row.Cells["Status"].Value);
+            Assert.Contains(QueueManager.Instance.Downloads, d => d.Url.ToString() == link);
         }
 
         [Fact]

@@ -363,10 +363,9 @@ namespace AldaVio.Tests
         /// </summary>
         private static class Host
         {
-            private static Main form;
-
             public static void RegisterProtocols()
             {
+                TestEnvironment.Initialize();
                 lock (typeof(Host))
                 {
                     if (DownloadProtocolManager.IdentifyProtocol(new Uri("http://127.0.0.1/")) == null)
@@ -378,37 +377,13 @@ namespace AldaVio.Tests
 
             public static void Start()
             {
-                TestEnvironment.Initialize();
                 RegisterProtocols();
-                lock (typeof(Host))
-                {
-                    if (form != null)
-                        return;
-                    var ready = new ManualResetEvent(false);
-                    var thread = new Thread(() =>
-                    {
-                        form = new Main();
-                        form.CreateControl();
-                        Program.Environment = new ProgramEnvironment(form);
-                        ready.Set();
-                        Application.Run();
-                    }) { IsBackground = true };
-                    thread.SetApartmentState(ApartmentState.STA);
-                    thread.Start();
-                    ready.WaitOne();
-                }
+                TestEnvironment.MainWindow();
             }
 
             public static void OnUi(Action action)
             {
-                Exception failure = null;
-                form.Invoke((MethodInvoker)(() =>
-                {
-                    try { action(); }
-                    catch (Exception ex) { failure = ex; }
-                }));
-                if (failure != null)
-                    throw new Exception("UI thread failed", failure);
+                TestEnvironment.OnUiThread(action);
             }
         }
 

@@ -50,23 +50,59 @@ namespace AldaVio.Tests
             return path;
         }
 
+        private static System.Windows.Forms.Control uiThread;
+        private static Workspace.Main mainWindow;
+
         /// <summary>
-        /// Runs a test's windows on a thread of their own, as the program's UI thread, and rethrows
-        /// what failed there.
+        /// Runs a test's windows on the one UI thread of the run, as the program has one, and
+        /// rethrows what failed there.
         /// </summary>
         public static void OnUiThread(Action action)
         {
+            lock (syncRoot)
+            {
+                if (uiThread == null)
+                {
+                    var ready = new ManualResetEvent(false);
+                    var thread = new Thread(() =>
+                    {
+                        uiThread = new System.Windows.Forms.Control();
+                        IntPtr handle = uiThread.Handle;
+                        ready.Set();
+                        System.Windows.Forms.Application.Run();
+                    }) { IsBackground = true };
+                    thread.SetApartmentState(ApartmentState.STA);
+                    thread.Start();
+                    ready.WaitOne();
+                }
+            }
+
             Exception failure = null;
-            var thread = new Thread(() =>
+            uiThread.Invoke((System.Windows.Forms.MethodInvoker)(() =>
             {
                 try { action(); }
                 catch (Exception ex) { failure = ex; }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
+            }));
             if (failure != null)
                 throw new Exception("UI thread failed", failure);
+        }
+
+        /// <summary>
+        /// The program's main window of the run (Program.Environment's), made once on the UI thread.
+        /// </summary>
+        public static Workspace.Main MainWindow()
+        {
+            Initialize();
+            OnUiThread(() =>
+            {
+                if (mainWindow == null)
+                {
+                    mainWindow = new Workspace.Main();
+                    mainWindow.CreateControl();
+                    Startup.Program.Environment = new Startup.ProgramEnvironment(mainWindow);
+                }
+            });
+            return mainWindow;
         }
 
         /// <summary>

@@ -82,14 +82,7 @@ namespace AldaVio.Tests
         public static void OnUi(Action<Main, DownloadPage> action)
         {
             Start();
-            Exception failure = null;
-            form.Invoke((MethodInvoker)(() =>
-            {
-                try { action(form, (DownloadPage)form.LoadPage(Page.DownloadManager)); }
-                catch (Exception ex) { failure = ex; }
-            }));
-            if (failure != null)
-                throw new Exception("UI thread failed", failure);
+            TestEnvironment.OnUiThread(() => action(form, (DownloadPage)form.LoadPage(Page.DownloadManager)));
         }
 
         public static DownloadProperties NewDownload(string url, DownloadStatus status, string tag = null)
@@ -129,18 +122,8 @@ namespace AldaVio.Tests
                 if (DownloadProtocolManager.IdentifyProtocol(new Uri("http://127.0.0.1/")) == null)
                     DownloadProtocolManager.RegisterProtocol(new DownloadProtocol(new HttpProtocolProvider(), Config.Query<HttpOptions>()));
 
-                var ready = new ManualResetEvent(false);
-                var thread = new Thread(() =>
-                {
-                    form = new Main();
-                    Program.Environment = new ProgramEnvironment(form);
-                    form.ChangeCurrentPage(Page.DownloadManager);
-                    ready.Set();
-                    Application.Run();
-                }) { IsBackground = true };
-                thread.SetApartmentState(ApartmentState.STA);
-                thread.Start();
-                ready.WaitOne();
+                form = TestEnvironment.MainWindow();
+                TestEnvironment.OnUiThread(() => form.ChangeCurrentPage(Page.DownloadManager));
             }
         }
     }
