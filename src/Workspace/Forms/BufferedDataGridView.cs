@@ -41,6 +41,25 @@ namespace AldaVio.Workspace.Forms
             base.OnKeyUp(e);
         }
 
+        protected override void WndProc(ref Message m)
+        {
+            // Mono opens the grid's own menu over the rows too: a row with a menu of its own shows
+            // that one, as it does on Windows.
+            const int WM_CONTEXTMENU = 0x007B;
+            if (m.Msg == WM_CONTEXTMENU)
+            {
+                System.Drawing.Point point = PointToClient(Cursor.Position);
+                HitTestInfo hit = HitTest(point.X, point.Y);
+                if (hit.RowIndex >= 0 && Rows[hit.RowIndex].ContextMenuStrip != null)
+                {
+                    Rows[hit.RowIndex].ContextMenuStrip.Show(this, point);
+                    return;
+                }
+            }
+
+            base.WndProc(ref m);
+        }
+
         public event EventHandler EnterPressed;
 
         private void OnEnterPressed()
