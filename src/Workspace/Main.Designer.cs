@@ -346,7 +346,7 @@ namespace AldaVio.Workspace
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(1240, 700);
+            this.ClientSize = new System.Drawing.Size(1070, 620);
             this.Controls.Add(this.toolContainer);
             this.Controls.Add(this.statusStrip);
             this.MainMenuStrip = this.mainMenu;
