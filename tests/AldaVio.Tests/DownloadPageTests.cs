@@ -41,6 +41,24 @@ namespace AldaVio.Tests
         }
 
         [Fact]
+        public void TypedLineBreakAddsAnEmptyDownload()
+        {
+            TestEnvironment.Initialize();
+            TestEnvironment.OnUiThread(() =>
+            {
+                var page = new GeneralPropertiesControl();
+                bool added = false;
+                page.AddEmptyDownload += (o, e) => added = true;
+
+                page.Link = "http://127.0.0.1/a.zip";
+                page.Link += "\n";
+
+                Assert.True(added);
+                Assert.Equal("http://127.0.0.1/a.zip", page.Link);
+            });
+        }
+
+        [Fact]
         public void LinkHandedToTheRunningWindowIsConfiguredAndQueued()
         {
             Main form = TestEnvironment.MainWindow();

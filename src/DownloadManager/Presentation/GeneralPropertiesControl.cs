@@ -118,7 +118,8 @@ namespace AldaVio.DownloadManager.Presentation
 			{
 				RenameValue = renameTextBox.Text,
 				HasCredentials = userNameTextBox.Text.Length > 0,
-				InputValue = linkTextBox.Text
+				// Mono's text box breaks lines with \n alone; the analyzer reads typed breaks as \r\n.
+				InputValue = string.Join("\r\n", linkTextBox.Lines)
 			});
 
 			// Clearing runs before setting, so when the analyzer asks for both, the credentials
