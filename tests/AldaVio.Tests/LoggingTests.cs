@@ -12,7 +12,8 @@ namespace AldaVio.Tests
     public class LoggingTests
     {
         /// <summary>
-        /// Runs the action with a GridLog on a shown grid with the log panel's four columns.
+        /// Runs the action with a GridLog on a shown grid of the log panel's kind, with its four
+        /// columns.
         /// </summary>
         private static void WithLog(System.Action<GridLog, DataGridView> action)
         {
@@ -21,7 +22,7 @@ namespace AldaVio.Tests
             {
                 using (var form = new Form())
                 {
-                    var grid = new DataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false };
+                    var grid = new Workspace.Forms.BufferedDataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false };
                     foreach (string name in new[] { "Number", "Date", "Time", "Message" })
                         grid.Columns.Add(name, name);
                     form.Controls.Add(grid);
@@ -61,6 +62,22 @@ namespace AldaVio.Tests
             Assert.Equal("<td colspan=3>&nbsp;</td><td>line two<br> </td>", rows[3]);
             Assert.EndsWith("<td>third 3</td>", rows[4]);
             Assert.EndsWith("</table></body></html>", html);
+        }
+
+        [Fact]
+        public void NewEntriesScrollIntoView()
+        {
+            TestEnvironment.Initialize();
+            Config.Query<LogOptions>().ScrollRule = LogScroll.Always;
+            WithLog((log, grid) =>
+            {
+                for (int i = 0; i < 40; i++)
+                    log.AddEntry(LogEntryType.Information, "entry {0}", i);
+                TestEnvironment.Pump(300);
+
+                // The row at the top of the grid is one of the last entries'.
+                Assert.Equal(grid.Rows.Count - grid.DisplayedRowCount(false), grid.HitTest(10, grid.ColumnHeadersHeight + 2).RowIndex);
+            });
         }
 
         [Theory]

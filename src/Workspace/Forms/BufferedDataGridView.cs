@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace AldaVio.Workspace.Forms
@@ -58,6 +59,31 @@ namespace AldaVio.Workspace.Forms
             }
 
             base.WndProc(ref m);
+        }
+
+        /// <summary>
+        /// Mono keeps FirstDisplayedScrollingRowIndex without scrolling there; its grid scrolls in
+        /// OnVScrollBarScroll, which .NET lacks. A row set there since the last paint is scrolled
+        /// to as the scroll bar would.
+        /// </summary>
+        private static readonly MethodInfo monoScroll = typeof(DataGridView).GetMethod("OnVScrollBarScroll", BindingFlags.Instance | BindingFlags.NonPublic);
+        private int scrolledTo = -1;
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            // After the paint, which sets the scroll bar's range.
+            base.OnPaint(e);
+
+            int row = FirstDisplayedScrollingRowIndex;
+            if (monoScroll != null && row != scrolledTo && row >= 0 && row < Rows.Count)
+            {
+                scrolledTo = row;
+                int top = 0;
+                for (int i = 0; i < row; i++)
+                    top += Rows[i].Height;
+                VerticalScrollBar.Value = Math.Min(top, VerticalScrollBar.Maximum);
+                monoScroll.Invoke(this, new object[] { VerticalScrollBar, new ScrollEventArgs(ScrollEventType.ThumbPosition, VerticalScrollBar.Value) });
+            }
         }
 
         public event EventHandler EnterPressed;
