@@ -134,6 +134,25 @@ namespace AldaVio.Tests
             }
         }
 
+        [Fact]
+        public void PausedWhileTheServerIsAskedAgainStaysPaused()
+        {
+            using (var server = new FileServer(1000) { NotFound = true })
+            {
+                var download = Run(server, p =>
+                {
+                    p.GeneralOptions.ErrorLimit = (ErrorLimit)5;
+                    p.GeneralOptions.RetryTime = RetryTime.Sec1;
+                });
+                WaitUntil(() => server.Requests.Length == 1);
+                download.Process.Pause();
+
+                Thread.Sleep(1500);
+                Assert.Equal(DownloadStatus.Paused, download.Process.Status);
+                Assert.Single(server.Requests);
+            }
+        }
+
         [Theory]
         [InlineData(RemoveFileCondition.AbortedOnly, false)]
         [InlineData(RemoveFileCondition.Never, true)]

@@ -162,7 +162,9 @@ namespace AldaVio.DownloadManager.Network
 
             if (ConnectionInformation == null)
             {
-                ChangeStatus(DownloadStatus.Failed);
+                // A pause or abort while the server was asked again keeps its status.
+                if (Status == DownloadStatus.Started)
+                    ChangeStatus(DownloadStatus.Failed);
                 return;
             }
 
