@@ -166,6 +166,32 @@ namespace AldaVio.Tests
         }
 
         [Fact]
+        public void LoginSetForAnAddressVisitedWithoutOneComesBackWithIt()
+        {
+            TestEnvironment.Initialize();
+            var history = Config.Query<ExplorerHistoryOptions>().History;
+            history.Clear();
+            var root = new Uri("ftp://127.0.0.1:2121/");
+            // As the options file gives back an address saved without a login.
+            history.Add(new HistoryItem(root, (Core.Network.Credentials)null));
+            TestEnvironment.OnUiThread(() =>
+            {
+                using (var page = new FtpManagerPage())
+                {
+                    page.Initialize(null, new DataGridView());
+                    var address = Private<ToolStripComboBox>(page, "addressCombo");
+                    // What the login dialog does on OK.
+                    typeof(FtpManagerPage).GetMethod("UpdateHistory", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { root.ToString(), new Core.Network.Credentials("ann", "pw") });
+
+                    // Listing a folder writes its address, which picks the history entry.
+                    address.Text = root.ToString();
+                    Assert.Equal("ann", page.CurrentCredentials.UserName);
+                }
+            });
+            history.Clear();
+        }
+
+        [Fact]
         public void PageHistoryFollowsItsSaveRuleAndSize()
         {
             TestEnvironment.Initialize();

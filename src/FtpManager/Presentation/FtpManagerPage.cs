@@ -205,13 +205,15 @@ namespace AldaVio.FtpManager.Presentation
 		
 		private string StripCredentials(string uri, Credentials cred)
 		{
-			if (uri != null && cred != null)
+			if (uri != null && cred != null && !string.IsNullOrEmpty(cred.UserName))
 			{
 				var plainUri = uri.Replace(cred.UserName + ":", string.Empty).Replace(cred.Password + "@", string.Empty);
 				return plainUri;
 			}
 			
-			return string.Empty;
+			// An address without a login is already plain, so a history entry saved without one
+			// is found and takes the login set later.
+			return uri ?? string.Empty;
 		}
 		
 		private void openButton_Click(object sender, EventArgs e)
