@@ -68,19 +68,4 @@ namespace AldaVio.FtpManager.Configuration
         [EnumName("RetryMode.Retry5")]
         Retry5 = 5
     }
-
-    /// <summary>
-    /// The value is in milliseconds.
-    /// </summary>
-    public enum Timeout
-    {
-        [EnumName("Timeout.Sec10")]
-        Sec10 = 10000,
-        [EnumName("Timeout.Sec30")]
-        Sec30 = 30000,
-        [EnumName("Timeout.Sec60")]
-        Sec60 = 60000,
-        [EnumName("Timeout.Sec120")]
-        Sec120 = 120000
-    }
 }

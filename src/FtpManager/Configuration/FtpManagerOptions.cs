@@ -1,5 +1,6 @@
 using AldaVio.Configuration.ComponentModel;
 using AldaVio.Core.Network;
+using AldaVio.DownloadManager.Configuration;
 
 namespace AldaVio.FtpManager.Configuration
 {

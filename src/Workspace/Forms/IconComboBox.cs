@@ -18,21 +18,7 @@ namespace AldaVio.Workspace.Forms
 
         protected override void OnDrawItem(DrawItemEventArgs e)
         {
-            e.DrawBackground();
-            if (e.Index >= 0 && e.Index < Items.Count)
-            {
-                object item = Items[e.Index];
-                IconListEntry entry = item as IconListEntry;
-                Image image = entry != null && entry.Icon != null ? entry.Icon : DefaultImage;
-                int x = e.Bounds.X + 2;
-                if (image != null)
-                {
-                    e.Graphics.DrawImage(image, x, e.Bounds.Y + (e.Bounds.Height - 16) / 2, 16, 16);
-                    x += 20;
-                }
-                TextRenderer.DrawText(e.Graphics, GetItemText(item), e.Font, new Point(x, e.Bounds.Y + 1), e.ForeColor);
-            }
-            e.DrawFocusRectangle();
+            IconListBox.DrawItem(e, e.Index >= 0 && e.Index < Items.Count ? Items[e.Index] : null, GetItemText, DefaultImage);
             base.OnDrawItem(e);
         }
     }

@@ -18,22 +18,29 @@ namespace AldaVio.Workspace.Forms
 
         protected override void OnDrawItem(DrawItemEventArgs e)
         {
+            DrawItem(e, e.Index >= 0 && e.Index < Items.Count ? Items[e.Index] : null, GetItemText, DefaultImage);
+            base.OnDrawItem(e);
+        }
+
+        /// <summary>
+        /// Draws an item of an icon list or combo box: its icon, or the default image, and its text.
+        /// </summary>
+        internal static void DrawItem(DrawItemEventArgs e, object item, System.Func<object, string> text, Image defaultImage)
+        {
             e.DrawBackground();
-            if (e.Index >= 0 && e.Index < Items.Count)
+            if (item != null)
             {
-                object item = Items[e.Index];
                 IconListEntry entry = item as IconListEntry;
-                Image image = entry != null && entry.Icon != null ? entry.Icon : DefaultImage;
+                Image image = entry != null && entry.Icon != null ? entry.Icon : defaultImage;
                 int x = e.Bounds.X + 2;
                 if (image != null)
                 {
                     e.Graphics.DrawImage(image, x, e.Bounds.Y + (e.Bounds.Height - 16) / 2, 16, 16);
                     x += 20;
                 }
-                TextRenderer.DrawText(e.Graphics, GetItemText(item), e.Font, new Point(x, e.Bounds.Y + 1), e.ForeColor);
+                TextRenderer.DrawText(e.Graphics, text(item), e.Font, new Point(x, e.Bounds.Y + 1), e.ForeColor);
             }
             e.DrawFocusRectangle();
-            base.OnDrawItem(e);
         }
     }
 }
