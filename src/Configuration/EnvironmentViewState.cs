@@ -172,7 +172,10 @@ namespace AldaVio.Configuration
             }
             else if (recoveryOption.WindowPositionSave == WindowPositionSaveOption.Restore)
             {
-                // When the keys are missing, the form keeps its current location.
+                // When the keys are missing, the form keeps its current location and start
+                // position; a saved location is used as it is, not centred.
+                if (ApplicationRegistry.GetValue<string>("Form.Location.X", null) != null)
+                    form.StartPosition = FormStartPosition.Manual;
                 int x = ApplicationRegistry.GetValue<int>("Form.Location.X", form.Location.X);
                 int y = ApplicationRegistry.GetValue<int>("Form.Location.Y", form.Location.Y);
                 form.Location = new System.Drawing.Point(x, y);

@@ -10,6 +10,7 @@ using AldaVio.Logging;
 using AldaVio.Logging.Configuration;
 using AldaVio.Startup.Resources;
 using AldaVio.Workspace.ComponentModel;
+using AldaVio.Workspace.Configuration;
 using AldaVio.Workspace.State;
 
 namespace AldaVio.Workspace
@@ -18,7 +19,7 @@ namespace AldaVio.Workspace
     /// The main window: menu and toolbar, the current page with its navigation pane on the left,
     /// the log grid under it and the status bar. Pages are created once, on first use.
     /// </summary>
-    public partial class Main : Form
+    public partial class Main : Form, IControl
     {
         private static readonly Dictionary<Page, Func<IPage>> pageFactory = new Dictionary<Page, Func<IPage>>
         {
@@ -48,6 +49,12 @@ namespace AldaVio.Workspace
             Config.ConfigurationChanged += applyLogOptions;
             Disposed += (o, e) => Config.ConfigurationChanged -= applyLogOptions;
 
+            // The strips start where the Workspace options put them; a layout saved elsewhere
+            // moves them on.
+            DockStrip(toolBar, ThemeManager.ToolbarPosition);
+            DockStrip(mainMenu, ThemeManager.MenuPosition);
+            ThemeManager.ApplyTheme(this);
+
             EnvironmentViewState.LoadState(this);
             FitTopStripPanel();
             stateTimer.Start();
@@ -73,6 +80,7 @@ namespace AldaVio.Workspace
                 IControl strips = result as IControl;
                 if (strips != null)
                     strips.ContextMenu.Opening += (o, e) => EnableConditionManager.ApplyState(strips.ContextMenu.Items, result);
+                ActivateShortcuts(result, false);
 
                 result.Initialize(this, logView);
                 EnvironmentViewState.LoadState(result);
@@ -96,6 +104,7 @@ namespace AldaVio.Workspace
                 if (CurrentPage.ActiveLog != null)
                     CurrentPage.ActiveLog.Active = false;
                 ((Control)CurrentPage).Visible = false;
+                ActivateShortcuts(CurrentPage, false);
                 ToolStripManager.RevertMerge(mainMenu);
                 ToolStripManager.RevertMerge(toolBar);
             }
@@ -106,6 +115,7 @@ namespace AldaVio.Workspace
             IControl strips = next as IControl;
             if (strips != null)
             {
+                ActivateShortcuts(next, true);
                 ToolStripManager.Merge(strips.MainMenu, mainMenu);
                 ToolStripManager.Merge(strips.ToolBar, toolBar);
             }
@@ -155,6 +165,24 @@ namespace AldaVio.Workspace
         public ToolStripContainer ToolContainer
         {
             get { return toolContainer; }
+        }
+
+        MenuStrip IControl.MainMenu
+        {
+            get { return mainMenu; }
+        }
+
+        ContextMenuStrip IControl.ContextMenu
+        {
+            get { return logMenu; }
+        }
+
+        /// <summary>
+        /// The window has no column menu of its own; the log's menu stands for it.
+        /// </summary>
+        ContextMenuStrip IControl.ColumnsMenu
+        {
+            get { return logMenu; }
         }
 
         public DataGridView LogView
@@ -241,6 +269,33 @@ namespace AldaVio.Workspace
             ToolStripPanel panel = toolContainer.TopToolStripPanel;
             panel.AutoSize = false;
             panel.Height = (panel.Contains(mainMenu) ? mainMenu.Height : 0) + (panel.Contains(toolBar) && toolBarShown ? toolBar.Height : 0);
+        }
+
+        /// <summary>
+        /// Mono hands a shortcut to every menu item of the window, a hidden page's among them (a
+        /// merged item keeps its page's menu as owner): a page's menu lies in the window, and its
+        /// context menu is enabled, only while the page is current.
+        /// </summary>
+        private static void ActivateShortcuts(IPage page, bool active)
+        {
+            IControl strips = page as IControl;
+            if (strips == null)
+                return;
+            if (active)
+                ((Control)page).Controls.Add(strips.MainMenu);
+            else
+                ((Control)page).Controls.Remove(strips.MainMenu);
+            strips.ContextMenu.Enabled = active;
+        }
+
+        private void DockStrip(ToolStrip strip, StripPosition position)
+        {
+            if (position == StripPosition.Bottom)
+                toolContainer.BottomToolStripPanel.Controls.Add(strip);
+            else if (position == StripPosition.Left)
+                toolContainer.LeftToolStripPanel.Controls.Add(strip);
+            else if (position == StripPosition.Right)
+                toolContainer.RightToolStripPanel.Controls.Add(strip);
         }
 
         private void ApplyLogOptions()

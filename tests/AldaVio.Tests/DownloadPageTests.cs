@@ -96,7 +96,7 @@ namespace AldaVio.Tests
         }
 
         [Fact]
-        public void ClosedMainWindowLeavesOptionsAndLayout()
+        public void ClosedMainWindowLeavesOptionsAndLayoutAndComesBackWhereItWas()
         {
             TestEnvironment.Initialize();
             using (RegistryKey key = Registry.CurrentUser.OpenSubKey(ApplicationRegistry.KeyName.Substring("HKEY_CURRENT_USER\\".Length), true))
@@ -113,7 +113,13 @@ namespace AldaVio.Tests
                 form.Show();
                 TestEnvironment.Pump(300);
                 Assert.IsType<DownloadPage>(form.CurrentPage);
+                form.Location = new System.Drawing.Point(60, 50);
                 form.Close();
+
+                form = new Main();
+                TestEnvironment.Pump(300);
+                Assert.Equal(new System.Drawing.Point(60, 50), form.Location);
+                form.Dispose();
             });
 
             Assert.True(File.Exists(config));

@@ -1,7 +1,13 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using AldaVio.Configuration;
+using AldaVio.HostManager.Configuration;
+using AldaVio.HostManager.Presentation;
 using AldaVio.Workspace;
+using AldaVio.Workspace.Configuration;
 using AldaVio.Workspace.ComponentModel;
 using AldaVio.Workspace.State;
 using Xunit;
@@ -27,6 +33,42 @@ namespace AldaVio.Tests
                 Assert.True(form.StatusBarVisible);
                 form.Dispose();
             });
+        }
+
+        [Fact]
+        public void PageShortcutsActOnlyOnTheCurrentPage()
+        {
+            TestEnvironment.Initialize();
+            var hosts = Config.Query<HostManagerOptions>().Hosts;
+            hosts.Clear();
+            hosts.Add(new Host { HostName = "a.example.org" });
+            Config.Query<WorkspaceOptions>().PromptDialogs = PromptDialogs.None;
+            TestEnvironment.OnUiThread(() =>
+            {
+                var form = new Main();
+                var page = (HostManagerPage)form.ChangeCurrentPage(Page.HostManager);
+                int opened = 0;
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (o, e) => Application.OpenForms.OfType<HostPropertiesDialog>().ToList().ForEach(d => { opened++; d.Close(); });
+                timer.Start();
+                var processCmdKey = typeof(Form).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic);
+                Action registerShortcut = () => processCmdKey.Invoke(form, new object[] { Message.Create(form.Handle, 0x100, (IntPtr)Keys.A, IntPtr.Zero), Keys.Control | Keys.A });
+
+                form.ChangeCurrentPage(Page.FtpExplorer);
+                registerShortcut();
+                Assert.Equal(0, opened);
+                form.ChangeCurrentPage(Page.HostManager);
+                registerShortcut();
+                Assert.Equal(1, opened);
+
+                page.DisplayControl.Rows[0].Selected = true;
+                page.ContextMenu.Items["removeHostItem"].PerformClick();
+                Assert.Equal(0, page.DisplayControl.Rows.Count);
+                Assert.Empty(hosts);
+                timer.Dispose();
+                form.Dispose();
+            });
+            Config.Query<WorkspaceOptions>().PromptDialogs = PromptDialogs.RemoveHost | PromptDialogs.ClearLog;
         }
 
         private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)

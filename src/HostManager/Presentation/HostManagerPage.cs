@@ -399,6 +399,7 @@ namespace AldaVio.HostManager.Presentation
 			this.toolStripMenuItem2.Size = new Size(300, 22);
 			this.toolStripMenuItem2.Tag = "HostManager,HasCurrentAny";
 			this.toolStripMenuItem2.Text = "$HostManager.CopyItems";
+			this.toolStripMenuItem2.Click += new EventHandler(this.copyHostNameToolStripMenuItem_Click);
 			// 
 			// toolStripMenuItem3
 			// 
@@ -408,6 +409,7 @@ namespace AldaVio.HostManager.Presentation
 			this.toolStripMenuItem3.Size = new Size(300, 22);
 			this.toolStripMenuItem3.Tag = "HostManager,HasAny";
 			this.toolStripMenuItem3.Text = "$HostManager.CopyItemsAll";
+			this.toolStripMenuItem3.Click += new EventHandler(this.copyAllHostNamesToolStripMenuItem_Click);
 			// 
 			// toolStripMenuItem4
 			// 
@@ -422,6 +424,7 @@ namespace AldaVio.HostManager.Presentation
 			this.removeHostItem.Size = new Size(300, 22);
 			this.removeHostItem.Tag = "HostManager,HasCurrentAny";
 			this.removeHostItem.Text = "$HostManager.Remove";
+			this.removeHostItem.Click += new EventHandler(this.removeSelectedHostToolStripMenuItem_Click);
 			// 
 			// propertiesToolStripMenuItem
 			// 

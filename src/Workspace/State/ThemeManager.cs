@@ -36,11 +36,12 @@ namespace AldaVio.Workspace.State
             cont.ContextMenu.RenderMode = mode;
             cont.ColumnsMenu.RenderMode = mode;
 
-            // Strip panels are only reachable through the environment's main form, so they are
-            // skipped when there is no environment.
-            if (Program.Environment != null)
+            // Strip panels are reachable through the main window, the one given or the
+            // environment's, so they are skipped when there is neither.
+            Main main = cont as Main ?? (Program.Environment != null ? Program.Environment.MainForm : null);
+            if (main != null)
             {
-                ToolStripContainer container = Program.Environment.MainForm.ToolContainer;
+                ToolStripContainer container = main.ToolContainer;
                 container.TopToolStripPanel.RenderMode = mode;
                 container.BottomToolStripPanel.RenderMode = mode;
                 container.LeftToolStripPanel.RenderMode = mode;
