@@ -40,7 +40,6 @@ namespace AldaVio.Startup
             }
 
             ExceptionManager.LogFile = properties.ErrorLog;
-            Application.ThreadException += (o, e) => ExceptionManager.Log(e.Exception);
 
             IProgramChannel channel;
             try

@@ -235,6 +235,61 @@ namespace AldaVio.Tests
             });
         }
 
+        [Fact]
+        public void DialogOpenedWithALinkTakesATypedSecondOne()
+        {
+            var queued = QueueTwoLinksThroughTheDialog(dialog => { });
+
+            Assert.Equal(new[] { "http://127.0.0.1/one.zip", "http://127.0.0.1/two.zip" }, queued.Select(d => d.Url.ToString()));
+        }
+
+        [Fact]
+        public void SettingsAppliedToAllWithoutALoginGiveEveryDownloadTheFolder()
+        {
+            string folder = TestEnvironment.NewFolder();
+            var queued = QueueTwoLinksThroughTheDialog(dialog =>
+            {
+                dialog.PropertyControls.Values.Last().DownloadPath = folder;
+                ((CheckBox)dialog.Controls.Find("applyAllCheckBox", true).Single()).Checked = true;
+            });
+
+            Assert.Equal(new[] { folder, folder }, queued.Select(d => d.GeneralOptions.DownloadPath));
+            Assert.All(queued, d => Assert.Null(d.Credentials));
+        }
+
+        /// <summary>
+        /// Opens the add-download dialog with one link as the download page does, types a line
+        /// break and a second link, lets settings change the dialog and clicks OK.
+        /// </summary>
+        private static List<DownloadProperties> QueueTwoLinksThroughTheDialog(Action<ConfigureDownloadDialog> settings)
+        {
+            Main form = TestEnvironment.MainWindow();
+            var page = OnUi(form, () => (DownloadPage)form.ChangeCurrentPage(Workspace.ComponentModel.Page.DownloadManager));
+            OnUi(form, () => { page.ProcessState(); return 0; });
+            int before = QueueManager.Instance.Downloads.Count;
+            var opened = new DownloadProperties { Url = new Uri("http://127.0.0.1/one.zip") };
+            form.BeginInvoke(new MethodInvoker(() => page.ConfigureDownloads(new[] { opened })));
+            ConfigureDownloadDialog dialog = null;
+            for (int i = 0; i < 200 && dialog == null; i++)
+            {
+                Thread.Sleep(50);
+                dialog = OnUi(form, () => Application.OpenForms.OfType<ConfigureDownloadDialog>().FirstOrDefault(d => d.Visible));
+            }
+
+            OnUi(form, () =>
+            {
+                dialog.PropertyControls.Values.Single().Link += "\n";
+                foreach (char c in "http://127.0.0.1/two.zip")
+                    dialog.PropertyControls.Values.Last().Link += c;
+                settings(dialog);
+                ((Button)dialog.AcceptButton).PerformClick();
+                return 0;
+            });
+            for (int i = 0; i < 200 && OnUi(form, () => dialog.Visible); i++)
+                Thread.Sleep(50);
+            return QueueManager.Instance.Downloads.Skip(before).ToList();
+        }
+
         private static T OnUi<T>(Control control, Func<T> function)
         {
             return (T)control.Invoke(function);

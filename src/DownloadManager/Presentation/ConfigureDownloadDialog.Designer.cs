@@ -38,7 +38,6 @@ namespace AldaVio.DownloadManager.Presentation
             this.acceptButton.TabIndex = 100;
             this.acceptButton.Text = "AddDownload.AcceptButton";
             this.acceptButton.UseVisualStyleBackColor = true;
-            this.acceptButton.Click += new System.EventHandler(this.acceptButton_Click);
             // 
             // cancelButton
             // 

@@ -140,6 +140,8 @@ namespace AldaVio.DownloadManager.Presentation
                 generalPage.UpdateLink += (o, e) => UpdateLink();
                 generalPage.HostRecognized += (o, e) => ProcessHost(e.Host);
                 generalPage.Link = properties.Url != null ? properties.Url.ToString() : string.Empty;
+                // The page's analyzer is told the link it was filled with, as if it had been typed.
+                generalPage.UrlAnalyzer.ChangeState(generalPage.Link, properties.Url);
                 generalPage.DownloadPath = properties.GeneralOptions.DownloadPath;
                 generalPage.NewName = properties.NewName;
                 generalPage.Adapter = properties.Adapter;
@@ -317,16 +319,9 @@ namespace AldaVio.DownloadManager.Presentation
             linksList.SelectedIndex = linksList.Items.Count - 1;
         }
 
-        private void acceptButton_Click(object sender, EventArgs e)
-        {
-            if (applyAllCheckBox.Checked)
-                ApplyCurrentSettingsForAll();
-        }
-
         /// <summary>
-        /// The accept button's Click handler, including apply-to-all, runs before this. An invalid
-        /// current page on OK cancels the close so the user can correct it. Validate also switches
-        /// to the first tab.
+        /// An invalid current page on OK cancels the close so the user can correct it. Validate
+        /// also switches to the first tab.
         /// </summary>
         private void ConfigureDownloadDialog_FormClosing(object sender, FormClosingEventArgs e)
         {
@@ -358,6 +353,10 @@ namespace AldaVio.DownloadManager.Presentation
 
 
             Renderer.ApplyChanges();
+            // Applied last, so the other downloads' pages and tabs do not write their own
+            // settings over the current one's.
+            if (applyAllCheckBox.Checked)
+                ApplyCurrentSettingsForAll();
         }
 
         void ReadDownload(DownloadProperties properties)
@@ -427,15 +426,16 @@ namespace AldaVio.DownloadManager.Presentation
 
         /// <summary>
         /// The current download is included in the loop. Each download gets its own Credentials
-        /// instance rather than sharing the page's object.
+        /// instance rather than sharing the page's object, or none without a login.
         /// </summary>
         void ApplyCurrentSettingsForAll()
         {
             if (!PropertyControls[CurrentDownload].IsValid())
                 return;
+            var credentials = PropertyControls[CurrentDownload].Credentials;
             foreach (var down in Downloads)
             {
-                down.Credentials = new AldaVio.Core.Network.Credentials(PropertyControls[CurrentDownload].Credentials.FullUserName, PropertyControls[CurrentDownload].Credentials.Password);
+                down.Credentials = credentials == null ? null : new AldaVio.Core.Network.Credentials(credentials.FullUserName, credentials.Password);
                 down.GeneralOptions.DownloadPath = PropertyControls[CurrentDownload].DownloadPath;
                 GroupSetProperties(Renderer.QueryOptions(CurrentDownload.GeneralOptions), down.GeneralOptions);
                 foreach (var opt in CurrentDownload.ProtocolOptions)
