@@ -219,8 +219,10 @@ namespace AldaVio.Configuration
                 return new Uri(val);
             if (pi.PropertyType == typeof(System.IO.FileInfo))
                 return new System.IO.FileInfo(val);
+            // A colour without a name is written as its ARGB in hexadecimal, as Color.Name gives it.
+            int argb;
             if (pi.PropertyType == typeof(System.Drawing.Color))
-                return System.Drawing.Color.FromName(val);
+                return Int32.TryParse(val, System.Globalization.NumberStyles.HexNumber, null, out argb) ? System.Drawing.Color.FromArgb(argb) : System.Drawing.Color.FromName(val);
 
             return Convert.ChangeType(val, pi.PropertyType);
         }

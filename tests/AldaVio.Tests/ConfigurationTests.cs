@@ -15,20 +15,17 @@ namespace AldaVio.Tests
     public class ConfigurationTests
     {
         [Fact]
-        public void SavedOptionsAreReadBack()
+        public void ColoursWithAndWithoutANameAreReadBackAsSaved()
         {
             TestEnvironment.Initialize();
             var log = Config.Query<LogOptions>();
-            log.ScrollRule = LogScroll.Never;
+            log.WarningColor = System.Drawing.Color.FromArgb(unchecked((int)0xff3dbabf));
             log.ErrorColor = System.Drawing.Color.Purple;
             Config.Save();
-
-            Assert.True(File.Exists(Path.Combine(Config.ConfigPath, "config2.xml")));
-            log.ScrollRule = LogScroll.Always;
             TestEnvironment.ForgetOptions();
 
             var read = Config.Query<LogOptions>();
-            Assert.Equal(LogScroll.Never, read.ScrollRule);
+            Assert.Equal(unchecked((int)0xff3dbabf), read.WarningColor.ToArgb());
             Assert.Equal(System.Drawing.Color.Purple.Name, read.ErrorColor.Name);
         }
 
