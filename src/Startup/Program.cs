@@ -31,15 +31,9 @@ namespace AldaVio.Startup
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
-            CommandLineParser parser = new CommandLineParser();
-            CommandLineProperties properties = parser.Parse<CommandLineProperties>(args);
-            if (parser.Errors.Count > 0)
-            {
-                MessageBox.Show(parser.Errors.ToString(), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            CommandLineProperties properties = ReadCommandLine(args);
+            if (properties == null)
                 return;
-            }
-
-            ExceptionManager.LogFile = properties.ErrorLog;
 
             IProgramChannel channel;
             try
@@ -81,6 +75,24 @@ namespace AldaVio.Startup
             Application.Run(Environment.MainForm);
             if (channel != null)
                 ((IDisposable)channel).Dispose();
+        }
+
+        /// <summary>
+        /// The command line's link and switches; problems are shown and give null. The errors
+        /// ExceptionManager receives go to the -log file.
+        /// </summary>
+        internal static CommandLineProperties ReadCommandLine(string[] args)
+        {
+            CommandLineParser parser = new CommandLineParser();
+            CommandLineProperties properties = parser.Parse<CommandLineProperties>(args);
+            if (parser.Errors.Count > 0)
+            {
+                MessageBox.Show(parser.Errors.ToString(), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return null;
+            }
+
+            ExceptionManager.LogFile = properties.ErrorLog;
+            return properties;
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -41,58 +42,45 @@ namespace AldaVio.Tests
         }
 
         [Fact]
-        public void TypedLineBreakAddsAnEmptyDownload()
-        {
-            TestEnvironment.Initialize();
-            TestEnvironment.OnUiThread(() =>
-            {
-                var page = new GeneralPropertiesControl();
-                bool added = false;
-                page.AddEmptyDownload += (o, e) => added = true;
-
-                page.Link = "http://127.0.0.1/a.zip";
-                page.Link += "\n";
-
-                Assert.True(added);
-                Assert.Equal("http://127.0.0.1/a.zip", page.Link);
-            });
-        }
-
-        [Fact]
-        public void LinkHandedToTheRunningWindowIsConfiguredAndQueued()
+        public void LinkOfALaterStartIsHandedToTheRunningWindowAndQueued()
         {
             Main form = TestEnvironment.MainWindow();
             TestEnvironment.OnUiThread(() => form.ChangeCurrentPage(Workspace.ComponentModel.Page.HostManager));
             const string link = "http://127.0.0.1/handed.zip";
             // The page takes in the queue at its first state update.
             OnUi(form, () => { form.CurrentPage.ProcessState(); return 0; });
-            var service = new ActivationService();
-            service.AddUrl("not a link");
+            new ActivationService().AddUrl("not a link");
             Assert.Empty(OnUi(form, () => Application.OpenForms.OfType<ConfigureDownloadDialog>().ToList()));
 
-            var call = new Thread(() => service.AddUrl(link));
-            call.Start();
-            ConfigureDownloadDialog dialog = null;
-            for (int i = 0; i < 200 && dialog == null; i++)
+            // This process holds the channel as the first start does; a later start of the program
+            // hands its link over and ends once the dialog is closed.
+            var channel = (IDisposable)ExecutionChannel.CreateChannel<ServiceChannel>();
+            var later = Process.Start(new ProcessStartInfo("mono", "\"" + typeof(Program).Assembly.Location + "\" " + link) { UseShellExecute = false });
+            try
             {
-                Thread.Sleep(50);
-                dialog = OnUi(form, () => Application.OpenForms.OfType<ConfigureDownloadDialog>().FirstOrDefault(d => d.Visible));
+                ConfigureDownloadDialog dialog = TestEnvironment.WaitFor(() => Application.OpenForms.OfType<ConfigureDownloadDialog>().FirstOrDefault(d => d.Visible));
+                Assert.NotNull(dialog);
+                Assert.False(later.HasExited);
+                Assert.IsType<DownloadPage>(OnUi(form, () => form.CurrentPage));
+                Assert.Equal(link, OnUi(form, () => dialog.PropertyControls.Values.Single().Link));
+
+                int rows = OnUi(form, () => form.CurrentPage.DisplayControl.Rows.Count);
+                OnUi(form, () => { ((Button)dialog.AcceptButton).PerformClick(); return 0; });
+                Assert.True(later.WaitForExit(20000));
+                Assert.Equal(0, later.ExitCode);
+
+                DataGridViewRow row = OnUi(form, () => form.CurrentPage.DisplayControl.Rows.Cast<DataGridViewRow>().Last());
+                Assert.Equal(rows + 1, OnUi(form, () => form.CurrentPage.DisplayControl.Rows.Count));
+                Assert.Equal(link, row.Cells["Url"].Value);
+                Assert.Equal(DownloadStatus.Default.ToDisplayString(), row.Cells["Status"].Value);
+                Assert.Contains(QueueManager.Instance.Downloads, d => d.Url.ToString() == link);
             }
-
-            Assert.NotNull(dialog);
-            Assert.True(call.IsAlive);
-            Assert.IsType<DownloadPage>(OnUi(form, () => form.CurrentPage));
-            Assert.Equal(link, OnUi(form, () => dialog.PropertyControls.Values.Single().Link));
-
-            int rows = OnUi(form, () => form.CurrentPage.DisplayControl.Rows.Count);
-            OnUi(form, () => { ((Button)dialog.AcceptButton).PerformClick(); return 0; });
-            Assert.True(call.Join(10000));
-
-            DataGridViewRow row = OnUi(form, () => form.CurrentPage.DisplayControl.Rows.Cast<DataGridViewRow>().Last());
-            Assert.Equal(rows + 1, OnUi(form, () => form.CurrentPage.DisplayControl.Rows.Count));
-            Assert.Equal(link, row.Cells["Url"].Value);
-            Assert.Equal(DownloadStatus.Default.ToDisplayString(), row.Cells["Status"].Value);
-            Assert.Contains(QueueManager.Instance.Downloads, d => d.Url.ToString() == link);
+            finally
+            {
+                if (!later.HasExited)
+                    later.Kill();
+                channel.Dispose();
+            }
         }
 
         [Fact]
@@ -105,7 +93,9 @@ namespace AldaVio.Tests
                     key.DeleteValue("Form.CurrentPage", false);
             }
             string config = Path.Combine(Config.ConfigPath, "config2.xml");
-            File.Delete(config);
+            // Marked old, not deleted: options not yet read would then find no file.
+            if (File.Exists(config))
+                File.SetLastWriteTimeUtc(config, new DateTime(2000, 1, 1));
 
             TestEnvironment.OnUiThread(() =>
             {
@@ -122,7 +112,7 @@ namespace AldaVio.Tests
                 form.Dispose();
             });
 
-            Assert.True(File.Exists(config));
+            Assert.True(File.GetLastWriteTimeUtc(config).Year > 2000);
             Assert.Equal(1, ApplicationRegistry.GetValue<int>("Form.CurrentPage", -1));
             Assert.True(ApplicationRegistry.GetValue<int>("Form.Width", 0) > 0);
             Assert.NotNull(ApplicationRegistry.GetValue<string>("DownloadManager.Url.Width", null));
@@ -269,13 +259,7 @@ namespace AldaVio.Tests
             int before = QueueManager.Instance.Downloads.Count;
             var opened = new DownloadProperties { Url = new Uri("http://127.0.0.1/one.zip") };
             form.BeginInvoke(new MethodInvoker(() => page.ConfigureDownloads(new[] { opened })));
-            ConfigureDownloadDialog dialog = null;
-            for (int i = 0; i < 200 && dialog == null; i++)
-            {
-                Thread.Sleep(50);
-                dialog = OnUi(form, () => Application.OpenForms.OfType<ConfigureDownloadDialog>().FirstOrDefault(d => d.Visible));
-            }
-
+            ConfigureDownloadDialog dialog = TestEnvironment.WaitFor(() => Application.OpenForms.OfType<ConfigureDownloadDialog>().FirstOrDefault(d => d.Visible));
             OnUi(form, () =>
             {
                 dialog.PropertyControls.Values.Single().Link += "\n";

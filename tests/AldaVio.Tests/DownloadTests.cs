@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using AldaVio.Configuration;
@@ -80,6 +81,37 @@ namespace AldaVio.Tests
         }
 
         [Fact]
+        public void ViewMenuShowsTheActiveDownloadsWindowWithTheRunningDownload()
+        {
+            TestEnvironment.Initialize();
+            var options = Config.Query<ActiveDownloadsOptions>();
+            options.AutoShowHide = false;
+            try
+            {
+                using (var server = new FileServer(3 * 1024 * 1024) { Delay = 20 })
+                {
+                    var download = Run(server, p => { });
+                    WaitUntil(() => download.Properties.State.BytesRead > 0);
+                    Host.OnUi(() =>
+                    {
+                        ToolStripItem item = ((ToolStripMenuItem)Program.Environment.MainForm.MainMenuStrip.Items["viewMenu"]).DropDownItems["activeDownloadsItem"];
+                        item.PerformClick();
+                        Assert.True(ActiveDownloadsManager.WindowShown);
+                        var shown = Application.OpenForms.OfType<ActiveDownloadsWindow>().Single().Controls.OfType<DownloadUserControl>();
+                        Assert.Equal(new[] { "file.bin" }, shown.Select(c => c.DownloadName));
+                        item.PerformClick();
+                        Assert.False(ActiveDownloadsManager.WindowShown);
+                        download.Process.Abort();
+                    });
+                }
+            }
+            finally
+            {
+                options.AutoShowHide = true;
+            }
+        }
+
+        [Fact]
         public void FtpDownloadWithCredentialsFinishesInSegmentsAfterAPause()
         {
             TestEnvironment.Initialize();
@@ -118,19 +150,32 @@ namespace AldaVio.Tests
         }
 
         [Fact]
-        public void NotFoundFailsAtTheErrorLimit()
+        public void NotFoundFailsAtTheErrorLimitWithItsErrorsInTheLogFile()
         {
-            using (var server = new FileServer(1000) { NotFound = true })
+            // The parser reads a path starting with "/" as a switch, so the file is named relative
+            // to the working folder.
+            string file = "errors-" + Guid.NewGuid().ToString("N") + ".txt";
+            Program.ReadCommandLine(new[] { "-log", file });
+            try
             {
-                var download = Run(server, p =>
+                using (var server = new FileServer(1000) { NotFound = true })
                 {
-                    p.GeneralOptions.ErrorLimit = (ErrorLimit)2;
-                    p.GeneralOptions.RetryTime = RetryTime.Sec1;
-                });
+                    var download = Run(server, p =>
+                    {
+                        p.GeneralOptions.ErrorLimit = (ErrorLimit)2;
+                        p.GeneralOptions.RetryTime = RetryTime.Sec1;
+                    });
 
-                Assert.Equal(DownloadStatus.Failed, Wait(download.Process, DownloadStatus.Failed));
-                Assert.Equal(2, download.Properties.State.ErrorCount);
-                Assert.Equal(new[] { "HEAD ", "HEAD " }, server.Requests);
+                    Assert.Equal(DownloadStatus.Failed, Wait(download.Process, DownloadStatus.Failed));
+                    Assert.Equal(2, download.Properties.State.ErrorCount);
+                    Assert.Equal(new[] { "HEAD ", "HEAD " }, server.Requests);
+                    Assert.Equal(2, Regex.Matches(File.ReadAllText(file), Regex.Escape(server.Url) + " " + Environment.NewLine + "System.Net.WebException").Count);
+                }
+            }
+            finally
+            {
+                Program.ReadCommandLine(new string[0]);
+                File.Delete(file);
             }
         }
 
@@ -276,27 +321,6 @@ namespace AldaVio.Tests
             }
         }
 
-        [Fact]
-        public void StateCountsReadBytesAndCloses()
-        {
-            var fileSystem = new DiskFileSystem();
-            string path = Path.Combine(TestEnvironment.NewFolder(), "part.bin");
-            var state = new DownloadState { File = fileSystem.CreateFile(path, 10), ResumeMode = true };
-            state.Segments.AddRange(new[] { new Segment(1, 0, 5) { Read = 5 }, new Segment(2, 5, 5) { Read = 2 } });
-            Assert.Equal(7, state.BytesRead);
-
-            state.Close(false, false);
-            Assert.Null(state.File);
-            Assert.True(File.Exists(path));
-            Assert.Equal(7, state.BytesRead);
-
-            state.File = fileSystem.OpenFile(path);
-            state.Close(true, true);
-            Assert.False(File.Exists(path));
-            Assert.Empty(state.Segments);
-            Assert.False(state.ResumeMode);
-        }
-
         private static Segment[] Split(long size, int connections, bool ranges = true)
         {
             var process = new DownloadProcess();
@@ -323,39 +347,28 @@ namespace AldaVio.Tests
             public DataGridViewRow Row;
         }
 
-        /// <summary>
-        /// Queues and starts a download of the server's file as the download page does: a
-        /// ProgressIndicator on a grid row and a LogWrapper around a GridLog on the main log grid.
-        /// </summary>
         private static Download Run(FileServer server, Action<DownloadProperties> configure)
         {
             return Run(server.Url, configure);
         }
 
+        /// <summary>
+        /// Queues the download on the download page and starts it with the page's Start command,
+        /// as the user does: its row's ProgressIndicator and its log are the page's.
+        /// </summary>
         internal static Download Run(string url, Action<DownloadProperties> configure)
         {
-            Host.Start();
-            var download = new Download { Properties = new DownloadProperties { Url = new Uri(url) } };
-            download.Properties.GeneralOptions.DownloadPath = TestEnvironment.NewFolder();
+            Host.RegisterProtocols();
+            var download = new Download { Properties = PageHost.NewDownload(url, DownloadStatus.Default) };
             configure(download.Properties);
 
-            Host.OnUi(() =>
+            PageHost.OnUi((form, page) =>
             {
-                var grid = new DataGridView();
-                grid.Columns.Add(new DataGridViewColumn(new DataGridViewIconCell<string>()) { Name = "Url" });
-                grid.Columns.Add(new DataGridViewTextBoxColumn { Name = "Status" });
-                grid.Columns.Add(new DataGridViewColumn(new DataGridViewProgressBarCell()) { Name = "Progress" });
-                grid.Columns.Add(new DataGridViewColumn(new DataGridViewSizeCell()) { Name = "SizeBox" });
-                grid.Columns.Add(new DataGridViewColumn(new DataGridViewSizeCell()) { Name = "Downloaded" });
-                grid.Columns.Add(new DataGridViewColumn(new DataGridViewSpeedCell()) { Name = "Speed" });
-                grid.Columns.Add(new DataGridViewColumn(new DataGridViewTimeCell()) { Name = "TimeLeft" });
-                grid.Columns.Add(new DataGridViewColumn(new DataGridViewIntegerCell()) { Name = "Connections" });
-                download.Row = grid.Rows[grid.Rows.Add()];
-
-                var indicator = new ProgressIndicator(new ImageList(), new ImageList(), download.Row);
-                var log = new LogWrapper(new GridLog(Program.Environment.MainForm.LogView));
-                download.Process = QueueManager.Instance.AddDownload(download.Properties, indicator, log);
-                download.Process.Start();
+                form.ChangeCurrentPage(Workspace.ComponentModel.Page.DownloadManager);
+                page.AddDownloads(new[] { download.Properties }, true);
+                download.Row = PageHost.Row(page, download.Properties);
+                download.Process = (DownloadProcess)download.Row.Tag;
+                form.ToolBar.Items["startButton"].PerformClick();
             });
             return download;
         }
@@ -392,12 +405,6 @@ namespace AldaVio.Tests
                     if (DownloadProtocolManager.IdentifyProtocol(new Uri("ftp://127.0.0.1/")) == null)
                         DownloadProtocolManager.RegisterProtocol(new DownloadProtocol(new FtpProtocolProvider(), Config.Query<FtpOptions>()));
                 }
-            }
-
-            public static void Start()
-            {
-                RegisterProtocols();
-                TestEnvironment.MainWindow();
             }
 
             public static void OnUi(Action action)

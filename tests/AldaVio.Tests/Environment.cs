@@ -106,6 +106,20 @@ namespace AldaVio.Tests
         }
 
         /// <summary>
+        /// What the function finds on the UI thread within ten seconds, or null.
+        /// </summary>
+        public static T WaitFor<T>(Func<T> find) where T : class
+        {
+            T found = null;
+            for (int i = 0; i < 200 && found == null; i++)
+            {
+                Thread.Sleep(50);
+                OnUiThread(() => found = find());
+            }
+            return found;
+        }
+
+        /// <summary>
         /// Lets the window process its messages for a while.
         /// </summary>
         public static void Pump(int milliseconds)

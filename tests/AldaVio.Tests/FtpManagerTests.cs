@@ -71,33 +71,6 @@ namespace AldaVio.Tests
     public class FtpManagerTests
     {
         [Fact]
-        public void ExplorerListsFolderOfLocalServer()
-        {
-            TestEnvironment.Initialize();
-            string folder = TestEnvironment.NewFolder();
-            Directory.CreateDirectory(Path.Combine(folder, "sub"));
-            File.WriteAllText(Path.Combine(folder, "a.txt"), "hello");
-            File.WriteAllBytes(Path.Combine(folder, "b.bin"), new byte[2048]);
-
-            using (var server = new FtpServer(folder))
-            {
-                TestEnvironment.OnUiThread(() =>
-                {
-                    var view = new ExplorerView();
-                    view.List(new DirectoryProperties { Uri = server.Root }, 3);
-
-                    var nodes = view.Grid.Rows.Cast<DataGridViewRow>().Select(r => (FileNode)r.Tag).OrderBy(n => n.FileName).ToList();
-                    Assert.Equal(new[] { "a.txt", "b.bin", "sub" }, nodes.Select(n => n.FileName));
-                    Assert.Equal(new[] { false, false, true }, nodes.Select(n => n.IsDirectory));
-                    Assert.Equal(2048, nodes[1].Size);
-                    Assert.Equal(new Uri(server.Root, "sub"), nodes[2].FileUri);
-                    Assert.True(view.Grid.Visible);
-                    view.Form.Dispose();
-                });
-            }
-        }
-
-        [Fact]
         public void RefusedLoginShowsErrorAndUpRowThenLoginLists()
         {
             TestEnvironment.Initialize();

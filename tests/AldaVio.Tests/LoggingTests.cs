@@ -1,10 +1,14 @@
+using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using AldaVio.Configuration;
 using AldaVio.Logging;
 using AldaVio.Logging.Configuration;
+using AldaVio.Workspace.ComponentModel;
+using AldaVio.Workspace.Configuration;
 using Xunit;
 
 namespace AldaVio.Tests
@@ -33,19 +37,35 @@ namespace AldaVio.Tests
         }
 
         [Fact]
-        public void LogIsSavedAsCsvAndHtml()
+        public void LogMenuClearsCopiesAndSavesTheCurrentPagesLog()
         {
+            Workspace.Main form = TestEnvironment.MainWindow();
             string folder = TestEnvironment.NewFolder();
-            WithLog((log, grid) =>
+            Config.Query<WorkspaceOptions>().PromptDialogs = PromptDialogs.None;
+            TestEnvironment.OnUiThread(() =>
             {
+                form.ChangeCurrentPage(Page.FtpExplorer);
+                ToolStripItemCollection menu = form.LogView.ContextMenuStrip.Items;
+                form.CurrentPage.ActiveLog.AddEntry(LogEntryType.Information, "earlier");
+                menu["clearLogItem"].PerformClick();
+                Assert.Equal(0, form.LogView.Rows.Count);
+
+                ILog log = form.CurrentPage.ActiveLog;
                 log.AddEntry(LogEntryType.Information, "first");
                 log.AddEntry(new LogEntry(LogEntryType.Error, "line one\r\nline two"));
                 log.AddEntry(LogEntryType.Success, "third {0}", 3);
-                Assert.Equal(4, grid.Rows.Count);
+                Assert.Equal(4, form.LogView.Rows.Count);
+                form.LogView.ClearSelection();
+                form.LogView.Rows[0].Selected = true;
+                menu["copyLogItem"].PerformClick();
+                Assert.EndsWith("\tfirst" + System.Environment.NewLine, Clipboard.GetText());
+                menu["copyAllLogItem"].PerformClick();
+                Assert.EndsWith("\tthird 3" + System.Environment.NewLine, Clipboard.GetText());
 
-                log.Save(LogSaveType.CommaDelimited, new FileInfo(Path.Combine(folder, "log.csv")));
-                log.Save(LogSaveType.Html, new FileInfo(Path.Combine(folder, "log.html")));
+                Save(menu["saveLogItem"], Path.Combine(folder, "log.csv"), 2);
+                Save(menu["saveLogItem"], Path.Combine(folder, "log.html"), 3);
             });
+            Config.Query<WorkspaceOptions>().PromptDialogs = PromptDialogs.RemoveHost | PromptDialogs.ClearLog;
 
             string[] csv = File.ReadAllLines(Path.Combine(folder, "log.csv"));
             Assert.Equal(4, csv.Length);
@@ -62,6 +82,30 @@ namespace AldaVio.Tests
             Assert.Equal("<td colspan=3>&nbsp;</td><td>line two<br> </td>", rows[3]);
             Assert.EndsWith("<td>third 3</td>", rows[4]);
             Assert.EndsWith("</table></body></html>", html);
+        }
+
+        /// <summary>
+        /// Clicks the item and gives (Mono's) save dialog it opens the file and the file type at
+        /// the index.
+        /// </summary>
+        private static void Save(ToolStripItem item, string file, int type)
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (o, e) =>
+            {
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().DeclaringType == typeof(CommonDialog));
+                if (form == null)
+                    return;
+                timer.Stop();
+                object dialog = form.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                Func<string, object> field = name => typeof(FileDialog).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                ((ComboBox)field("fileTypeComboBox")).SelectedIndex = type - 1;
+                ((ComboBox)field("fileNameComboBox")).Text = file;
+                ((Button)field("openSaveButton")).PerformClick();
+            };
+            timer.Start();
+            item.PerformClick();
+            timer.Dispose();
         }
 
         [Fact]

@@ -36,6 +36,7 @@ namespace AldaVio.Tests
 
             Assert.Equal("AldaVio Download Manager", StringTable.GetString("$MainForm.Title"));
             Assert.Equal("Missing.Key", StringTable.GetString("Missing.Key"));
+            Assert.Equal("Errors so far: 2", StringTable.GetString("Downloads.ErrorCount", 2));
             string[] sizes = StringTable.GetString("DataSize.Sizes").Split(';');
             Assert.Equal(1.5f.ToString("F") + " " + sizes[1], new DataSize(1536).ToString());
             Assert.Equal("512 " + sizes[0], new DataSize(512).ToString());

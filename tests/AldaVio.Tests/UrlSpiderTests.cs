@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using AldaVio.DownloadManager.Network;
 using AldaVio.DownloadManager.Presentation;
+using AldaVio.Startup.Resources;
 using Xunit;
 
 namespace AldaVio.Tests
@@ -15,14 +16,58 @@ namespace AldaVio.Tests
     public class UrlSpiderTests
     {
         [Fact]
-        public void ScanOfALocalPageGivesItsZipLinksAsAbsoluteUris()
+        public void DialogFromTheDownloadsMenuListsAPagesLinksToCopyOrDownload()
         {
             string html = "<a href=\"a.zip\">a</a> <img src='pictures/b.png'> <a href=\"files/c.zip\">c</a>";
             using (var server = new PageServer("text/html", Encoding.UTF8.GetBytes(html)))
             {
-                var links = new HtmlPageScanner().Scan(new Uri(server.Root + "dir/page.html"), "*.zip");
-                Assert.Equal(new[] { server.Root + "dir/a.zip", server.Root + "dir/files/c.zip" }, links.Select(u => u.AbsoluteUri));
+                string[] links = { server.Root + "dir/a.zip", server.Root + "dir/files/c.zip" };
+                CrawlAndClick(server.Root + "dir/page.html", "copyButton");
+                string copied = null;
+                TestEnvironment.OnUiThread(() => copied = Clipboard.GetText());
+                Assert.Equal(links, copied.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
+
+                CrawlAndClick(server.Root + "dir/page.html", "downloadButton");
+                ConfigureDownloadDialog dialog = TestEnvironment.WaitFor(() => Application.OpenForms.OfType<ConfigureDownloadDialog>().FirstOrDefault(d => d.Visible));
+                TestEnvironment.OnUiThread(() =>
+                {
+                    Assert.Equal(links, dialog.Downloads.Select(d => d.Url.ToString()));
+                    ((Button)dialog.CancelButton).PerformClick();
+                });
             }
+        }
+
+        /// <summary>
+        /// Opens the dialog from the download page's Downloads menu, lists the page's zip links,
+        /// checks them all and clicks the button.
+        /// </summary>
+        private static void CrawlAndClick(string page, string button)
+        {
+            Workspace.Main form = TestEnvironment.MainWindow();
+            TestEnvironment.OnUiThread(() =>
+            {
+                form.ChangeCurrentPage(Workspace.ComponentModel.Page.DownloadManager);
+                var downloads = (ToolStripMenuItem)form.MainMenuStrip.Items["downloadsMenuItem"];
+                ToolStripItem find = downloads.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == StringTable.GetString("DownloadPage.FindLinks"));
+                form.BeginInvoke(new MethodInvoker(find.PerformClick));
+            });
+            UrlSpiderDialog dialog = TestEnvironment.WaitFor(() => Application.OpenForms.OfType<UrlSpiderDialog>().FirstOrDefault(d => d.Visible));
+            TestEnvironment.OnUiThread(() =>
+            {
+                dialog.Controls.Find("linkTextBox", true).Single().Text = page;
+                dialog.Controls.Find("maskTextBox", true).Single().Text = "*.zip";
+                ((Button)dialog.Controls.Find("crawlButton", true).Single()).PerformClick();
+            });
+            var list = TestEnvironment.WaitFor(() => dialog.Controls.Find("linkListBox", true).Cast<CheckedListBox>().SingleOrDefault(l => l.Items.Count > 0));
+            TestEnvironment.OnUiThread(() =>
+            {
+                for (int i = 0; i < list.Items.Count; i++)
+                    list.SetItemChecked(i, true);
+            });
+            // Copy and Download are enabled when the window is next idle.
+            var click = TestEnvironment.WaitFor(() => dialog.Controls.Find(button, true).Cast<Button>().SingleOrDefault(b => b.Enabled));
+            // Download opens the add-download dialog before the click returns.
+            dialog.BeginInvoke(new MethodInvoker(click.PerformClick));
         }
 
         [Fact]

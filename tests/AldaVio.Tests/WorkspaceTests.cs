@@ -6,10 +6,10 @@ using System.Windows.Forms;
 using AldaVio.Configuration;
 using AldaVio.HostManager.Configuration;
 using AldaVio.HostManager.Presentation;
+using AldaVio.FtpManager.Presentation;
 using AldaVio.Workspace;
 using AldaVio.Workspace.Configuration;
 using AldaVio.Workspace.ComponentModel;
-using AldaVio.Workspace.State;
 using Xunit;
 
 namespace AldaVio.Tests
@@ -17,26 +17,37 @@ namespace AldaVio.Tests
     public class WorkspaceTests
     {
         [Fact]
-        public void MainWindowShowsLocalizedMenusToolbarAndLog()
+        public void ViewMenuSwitchesPagesWithTheirOwnLocalizedMenusAndToolbar()
         {
-            TestEnvironment.Initialize();
+            Main form = TestEnvironment.MainWindow();
             TestEnvironment.OnUiThread(() =>
             {
-                var form = new Main();
-                form.Show();
-                TestEnvironment.Pump(300);
+                var view = (ToolStripMenuItem)form.MainMenuStrip.Items["viewMenu"];
+                Func<List<string>> texts = () => Items(form.MainMenuStrip.Items).Concat(Items(form.ToolBar.Items)).Select(i => (i.Text ?? "").Replace("&", "")).ToList();
 
-                var texts = Items(form.MainMenuStrip.Items).Concat(Items(form.ToolBar.Items)).Select(i => i.Text).ToList();
-                Assert.Contains("Host Manager", texts);
-                Assert.DoesNotContain(texts, t => t.StartsWith("$"));
+                view.DropDownItems["ftpPageItem"].PerformClick();
+                Assert.IsType<FtpManagerPage>(form.CurrentPage);
+                Assert.Contains("Explorer", texts());
+                Assert.DoesNotContain("Downloads", texts());
+                view.DropDownItems["hostPageItem"].PerformClick();
+                Assert.Contains("Hosts", texts());
+                Assert.Contains("Register", texts());
+                Assert.DoesNotContain("Explorer", texts());
+                Assert.DoesNotContain(texts(), t => t.StartsWith("$"));
+                EnableConditionManager.ApplyState(form.MainMenuStrip.Items, form.CurrentPage);
+                Assert.True(((ToolStripMenuItem)view.DropDownItems["hostPageItem"]).Checked);
+                Assert.False(((ToolStripMenuItem)view.DropDownItems["ftpPageItem"]).Checked);
+
+                view.DropDownItems["downloadPageItem"].PerformClick();
+                Assert.Contains("Downloads", texts());
+                Assert.DoesNotContain("Hosts", texts());
                 Assert.Equal(new[] { "No.", "Time", "Message" }, form.LogView.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText));
                 Assert.True(form.StatusBarVisible);
-                form.Dispose();
             });
         }
 
         [Fact]
-        public void PageShortcutsActOnlyOnTheCurrentPage()
+        public void PageShortcutsAndTagsActOnlyOnTheCurrentPage()
         {
             TestEnvironment.Initialize();
             var hosts = Config.Query<HostManagerOptions>().Hosts;
@@ -61,7 +72,14 @@ namespace AldaVio.Tests
                 registerShortcut();
                 Assert.Equal(1, opened);
 
+                // The Remove button's tag enables it only with a selected host.
+                page.DisplayControl.ClearSelection();
+                EnableConditionManager.ApplyState(form.ToolBar.Items, page);
+                Assert.False(form.ToolBar.Items["removeHostButton"].Enabled);
                 page.DisplayControl.Rows[0].Selected = true;
+                EnableConditionManager.ApplyState(form.ToolBar.Items, page);
+                Assert.True(form.ToolBar.Items["removeHostButton"].Enabled);
+
                 page.ContextMenu.Items["removeHostItem"].PerformClick();
                 Assert.Equal(0, page.DisplayControl.Rows.Count);
                 Assert.Empty(hosts);
@@ -80,44 +98,6 @@ namespace AldaVio.Tests
                     foreach (var child in Items(((ToolStripDropDownItem)item).DropDownItems))
                         yield return child;
             }
-        }
-
-        public static class SampleState
-        {
-            public static bool Any;
-
-            [EnableCondition(EnableConditions.HasAny)]
-            public static State HasAny(IPage page)
-            {
-                return Any ? State.Enabled : State.Disabled;
-            }
-
-            [EnableCondition(EnableConditions.Log)]
-            public static State Log(IPage page)
-            {
-                return State.Checked;
-            }
-        }
-
-        [Fact]
-        public void TagConditionsSetEnabledAndChecked()
-        {
-            EnableConditionManager.RegisterGroup("Sample", typeof(SampleState));
-            var strip = new ToolStrip();
-            var both = new ToolStripMenuItem { Tag = "Sample,HasAny,Log" };
-            var plain = new ToolStripMenuItem { Tag = "" };
-            var menu = new ToolStripMenuItem { DropDownItems = { both } };
-            strip.Items.AddRange(new ToolStripItem[] { menu, plain });
-
-            SampleState.Any = false;
-            EnableConditionManager.ApplyState(strip.Items, null);
-            Assert.False(both.Enabled);
-            Assert.True(both.Checked);
-
-            SampleState.Any = true;
-            EnableConditionManager.ApplyState(strip.Items, null);
-            Assert.True(both.Enabled);
-            Assert.True(plain.Enabled);
         }
     }
 }
