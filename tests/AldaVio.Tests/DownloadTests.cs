@@ -46,7 +46,7 @@ namespace AldaVio.Tests
                 else
                     Assert.Equal(new[] { "GET " }, gets);
 
-                Host.OnUi(() =>
+                TestEnvironment.OnUiThread(() =>
                 {
                     Assert.Equal(100, ((DataGridViewProgressBarCell)download.Row.Cells["Progress"]).CurrentValue);
                     Assert.Equal(DownloadStatus.Finished.ToDisplayString(), download.Row.Cells["Status"].Value);
@@ -61,7 +61,7 @@ namespace AldaVio.Tests
             {
                 var download = Run(server, p => { });
                 WaitUntil(() => download.Properties.State.BytesRead > 300000);
-                Host.OnUi(() => download.Process.Pause());
+                TestEnvironment.OnUiThread(() => download.Process.Pause());
                 Thread.Sleep(500);
 
                 var saved = download.Properties.State.Segments.Select(s => new { s.Offset, s.Length, s.Read }).ToArray();
@@ -70,7 +70,7 @@ namespace AldaVio.Tests
                 server.Delay = 0;
                 server.ClearRequests();
 
-                Host.OnUi(() => download.Process.Start());
+                TestEnvironment.OnUiThread(() => download.Process.Start());
                 Assert.Equal(DownloadStatus.Finished, Wait(download.Process, DownloadStatus.Finished));
                 Assert.Equal(server.Data, File.ReadAllBytes(download.Properties.State.FileLocation));
 
@@ -92,7 +92,7 @@ namespace AldaVio.Tests
                 {
                     var download = Run(server, p => { });
                     WaitUntil(() => download.Properties.State.BytesRead > 0);
-                    Host.OnUi(() =>
+                    TestEnvironment.OnUiThread(() =>
                     {
                         ToolStripItem item = ((ToolStripMenuItem)Program.Environment.MainForm.MainMenuStrip.Items["viewMenu"]).DropDownItems["activeDownloadsItem"];
                         item.PerformClick();
@@ -130,7 +130,7 @@ namespace AldaVio.Tests
                     options.TrafficUsage = TrafficUsage.Low;
                     var download = Run(new Uri(server.Root, "file.bin").ToString(), p => p.Credentials = new Credentials("ann", "secret"));
                     WaitUntil(() => download.Properties.State.BytesRead > 300000);
-                    Host.OnUi(() => download.Process.Pause());
+                    TestEnvironment.OnUiThread(() => download.Process.Pause());
                     Thread.Sleep(500);
 
                     var saved = download.Properties.State.Segments;
@@ -138,7 +138,7 @@ namespace AldaVio.Tests
                     Assert.Contains(saved, s => s.Offset > 0 && s.Read > 0 && s.Read < s.Length);
 
                     options.TrafficUsage = previous;
-                    Host.OnUi(() => download.Process.Start());
+                    TestEnvironment.OnUiThread(() => download.Process.Start());
                     Assert.Equal(DownloadStatus.Finished, Wait(download.Process, DownloadStatus.Finished));
                     Assert.Equal(data, File.ReadAllBytes(download.Properties.State.FileLocation));
                 }
@@ -215,7 +215,7 @@ namespace AldaVio.Tests
                     WaitUntil(() => download.Properties.State.BytesRead > 0);
                     string file = download.Properties.State.FileLocation;
 
-                    Host.OnUi(() => download.Process.Abort());
+                    TestEnvironment.OnUiThread(() => download.Process.Abort());
                     Assert.Equal(DownloadStatus.Aborted, Wait(download.Process, DownloadStatus.Aborted));
                     Assert.Equal(kept, File.Exists(file));
                     Assert.Empty(download.Properties.State.Segments);
@@ -278,7 +278,7 @@ namespace AldaVio.Tests
         public void SavedQueueIsReadBackWithCredentialsAndSegments()
         {
             TestEnvironment.Initialize();
-            Host.RegisterProtocols();
+            PageHost.RegisterProtocols();
             var options = Config.Query<QueueManagerOptions>();
             string previousPath = options.QueueDefinitionPath;
             string path = Path.Combine(TestEnvironment.NewFolder(), "queue.xml");
@@ -358,7 +358,7 @@ namespace AldaVio.Tests
         /// </summary>
         internal static Download Run(string url, Action<DownloadProperties> configure)
         {
-            Host.RegisterProtocols();
+            PageHost.RegisterProtocols();
             var download = new Download { Properties = PageHost.NewDownload(url, DownloadStatus.Default) };
             configure(download.Properties);
 
@@ -387,30 +387,6 @@ namespace AldaVio.Tests
             var end = DateTime.Now.AddSeconds(30);
             while (!condition() && DateTime.Now < end)
                 Thread.Sleep(50);
-        }
-
-        /// <summary>
-        /// The program's UI thread for the download tests: the main window, whose thread the
-        /// progress indicators and the Active Downloads window use, pumping for the whole run.
-        /// </summary>
-        private static class Host
-        {
-            public static void RegisterProtocols()
-            {
-                TestEnvironment.Initialize();
-                lock (typeof(Host))
-                {
-                    if (DownloadProtocolManager.IdentifyProtocol(new Uri("http://127.0.0.1/")) == null)
-                        DownloadProtocolManager.RegisterProtocol(new DownloadProtocol(new HttpProtocolProvider(), Config.Query<HttpOptions>()));
-                    if (DownloadProtocolManager.IdentifyProtocol(new Uri("ftp://127.0.0.1/")) == null)
-                        DownloadProtocolManager.RegisterProtocol(new DownloadProtocol(new FtpProtocolProvider(), Config.Query<FtpOptions>()));
-                }
-            }
-
-            public static void OnUi(Action action)
-            {
-                TestEnvironment.OnUiThread(action);
-            }
         }
 
         /// <summary>

@@ -7,6 +7,7 @@ using AldaVio.DownloadManager;
 using AldaVio.DownloadManager.Configuration;
 using AldaVio.DownloadManager.Network;
 using AldaVio.DownloadManager.Network.ObjectModel;
+using AldaVio.DownloadManager.Network.Protocols.Ftp;
 using AldaVio.DownloadManager.Network.Protocols.Http;
 using AldaVio.DownloadManager.Presentation;
 using AldaVio.Startup;
@@ -112,6 +113,21 @@ namespace AldaVio.Tests
             });
         }
 
+        /// <summary>
+        /// The HTTP and FTP protocols, registered once as Program.Main does.
+        /// </summary>
+        public static void RegisterProtocols()
+        {
+            TestEnvironment.Initialize();
+            lock (typeof(PageHost))
+            {
+                if (DownloadProtocolManager.IdentifyProtocol(new Uri("http://127.0.0.1/")) == null)
+                    DownloadProtocolManager.RegisterProtocol(new DownloadProtocol(new HttpProtocolProvider(), Config.Query<HttpOptions>()));
+                if (DownloadProtocolManager.IdentifyProtocol(new Uri("ftp://127.0.0.1/")) == null)
+                    DownloadProtocolManager.RegisterProtocol(new DownloadProtocol(new FtpProtocolProvider(), Config.Query<FtpOptions>()));
+            }
+        }
+
         private static void Start()
         {
             TestEnvironment.Initialize();
@@ -119,9 +135,7 @@ namespace AldaVio.Tests
             {
                 if (form != null)
                     return;
-                if (DownloadProtocolManager.IdentifyProtocol(new Uri("http://127.0.0.1/")) == null)
-                    DownloadProtocolManager.RegisterProtocol(new DownloadProtocol(new HttpProtocolProvider(), Config.Query<HttpOptions>()));
-
+                RegisterProtocols();
                 form = TestEnvironment.MainWindow();
                 TestEnvironment.OnUiThread(() => form.ChangeCurrentPage(Page.DownloadManager));
             }
