@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using AldaVio.Configuration;
 using AldaVio.DownloadManager.Network;
@@ -64,6 +65,7 @@ namespace AldaVio.Startup
             DownloadProtocolManager.RegisterProtocol(new DownloadProtocol(new HttpProtocolProvider(), Config.Query<HttpOptions>()));
             DownloadProtocolManager.RegisterProtocol(new DownloadProtocol(new FtpProtocolProvider(), Config.Query<FtpOptions>()));
             RegisterAdapters();
+            LoadOptions();
 
             Environment = new ProgramEnvironment(new Main());
             if (properties.Minimize)
@@ -114,6 +116,16 @@ namespace AldaVio.Startup
             Config.Register<FtpOptions>();
             Config.Register<FtpManager.Configuration.FtpManagerOptions>();
             Config.Register<FtpManager.Configuration.ExplorerHistoryOptions>();
+        }
+
+        /// <summary>
+        /// Reads every registered options class from config2.xml, so the save at exit writes all
+        /// of them and not only those this start happened to use.
+        /// </summary>
+        internal static void LoadOptions()
+        {
+            foreach (var registration in Config.RegisteredOptions.ToArray())
+                Config.Query(registration.Id);
         }
 
         /// <summary>

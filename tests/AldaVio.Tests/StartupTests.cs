@@ -1,4 +1,7 @@
+using System.Linq;
+using AldaVio.Configuration;
 using AldaVio.Core.Network;
+using AldaVio.HostManager.Configuration;
 using AldaVio.Startup.CommandLine;
 using AldaVio.Startup.Resources;
 using Xunit;
@@ -40,6 +43,28 @@ namespace AldaVio.Tests
             string[] sizes = StringTable.GetString("DataSize.Sizes").Split(';');
             Assert.Equal(1.5f.ToString("F") + " " + sizes[1], new DataSize(1536).ToString());
             Assert.Equal("512 " + sizes[0], new DataSize(512).ToString());
+        }
+
+        [Fact]
+        public void LaterStartThatDoesNotUseTheHostsKeepsThemInItsSave()
+        {
+            TestEnvironment.Initialize();
+            var hosts = Config.Query<HostManagerOptions>().Hosts;
+            hosts.Clear();
+            hosts.Add(new Host { HostName = "kept.example.org" });
+            Config.Save();
+
+            // The next start reads the options again and saves them at exit, host page unopened
+            // (a read adds to the list, so the list each start begins with is empty here).
+            hosts.Clear();
+            TestEnvironment.ForgetOptions();
+            Startup.Program.LoadOptions();
+            Config.Save();
+            hosts.Clear();
+            TestEnvironment.ForgetOptions();
+
+            Assert.Equal("kept.example.org", Config.Query<HostManagerOptions>().Hosts.Single().HostName);
+            hosts.Clear();
         }
     }
 }
