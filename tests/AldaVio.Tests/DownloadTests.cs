@@ -92,13 +92,22 @@ namespace AldaVio.Tests
                 {
                     var download = Run(server, p => { });
                     WaitUntil(() => download.Properties.State.BytesRead > 0);
+                    ToolStripItem item = null;
                     TestEnvironment.OnUiThread(() =>
                     {
-                        ToolStripItem item = ((ToolStripMenuItem)Program.Environment.MainForm.MainMenuStrip.Items["viewMenu"]).DropDownItems["activeDownloadsItem"];
+                        item = ((ToolStripMenuItem)Program.Environment.MainForm.MainMenuStrip.Items["viewMenu"]).DropDownItems["activeDownloadsItem"];
                         item.PerformClick();
                         Assert.True(ActiveDownloadsManager.WindowShown);
-                        var shown = Application.OpenForms.OfType<ActiveDownloadsWindow>().Single().Controls.OfType<DownloadUserControl>();
-                        Assert.Equal(new[] { "file.bin" }, shown.Select(c => c.DownloadName));
+                    });
+                    // The download's next progress step names its entry.
+                    var shown = TestEnvironment.WaitFor(() =>
+                    {
+                        var controls = Application.OpenForms.OfType<ActiveDownloadsWindow>().Single().Controls.OfType<DownloadUserControl>().ToList();
+                        return controls.Any() && controls.All(c => c.DownloadName != "") ? controls : null;
+                    });
+                    Assert.Equal(new[] { "file.bin" }, shown.Select(c => c.DownloadName));
+                    TestEnvironment.OnUiThread(() =>
+                    {
                         item.PerformClick();
                         Assert.False(ActiveDownloadsManager.WindowShown);
                         download.Process.Abort();
