@@ -62,6 +62,32 @@ namespace AldaVio.Tests
         }
 
         [Fact]
+        public void VbulletinDownloadWithoutLoginAsksTheLinkItself()
+        {
+            using (var sites = new Sites())
+            {
+                var download = DownloadTests.Run(ForumLink, p => sites.Use(p, "vbulletin"));
+
+                Assert.Equal(DownloadStatus.Finished, DownloadTests.Wait(download.Process, DownloadStatus.Finished));
+                Assert.Equal(new[] { "HEAD " + ForumLink + " 200", "GET " + ForumLink + " 200" }, sites.Requests);
+                Assert.Contains("You are not logged in", File.ReadAllText(download.Properties.State.FileLocation));
+            }
+        }
+
+        [Fact]
+        public void ClevverLinkEndingInASlashDownloadsTheVideoNamedAfterThePage()
+        {
+            using (var sites = new Sites())
+            {
+                var download = DownloadTests.Run("http://www.clevver.com/video/1234/some-news/", p => sites.Use(p, "clevver"));
+
+                Assert.Equal(DownloadStatus.Finished, DownloadTests.Wait(download.Process, DownloadStatus.Finished));
+                Assert.Equal("some-news.flv", Path.GetFileName(download.Properties.State.FileLocation));
+                Assert.Equal(Sites.Media("/flv/1234.flv"), File.ReadAllBytes(download.Properties.State.FileLocation));
+            }
+        }
+
+        [Fact]
         public void MatchingAdaptersComeBeforeTheOnesForEveryLinkAndTheDefaultLast()
         {
             RegisterAdapters();

@@ -81,6 +81,25 @@ namespace AldaVio.Tests
         }
 
         [Fact]
+        public void ResumedDownloadWhoseFileIsGoneIsDownloadedAgainWhole()
+        {
+            using (var server = new FileServer(3 * 1024 * 1024))
+            {
+                // Paused with its first segment finished, and its file deleted since.
+                var download = Run(server, p =>
+                {
+                    p.State.PreviousStatus = DownloadStatus.Paused;
+                    p.State.FileLocation = Path.Combine(TestEnvironment.NewFolder(), "file.bin");
+                    p.State.ContentLength = server.Data.Length;
+                    p.State.Segments.AddRange(new[] { new Segment(1, 0, 1024 * 1024) { Read = 1024 * 1024 }, new Segment(2, 1024 * 1024, 2 * 1024 * 1024) { Read = 1000 } });
+                });
+
+                Assert.Equal(DownloadStatus.Finished, Wait(download.Process, DownloadStatus.Finished));
+                Assert.Equal(server.Data, File.ReadAllBytes(download.Properties.State.FileLocation));
+            }
+        }
+
+        [Fact]
         public void ViewMenuShowsTheActiveDownloadsWindowWithTheRunningDownload()
         {
             TestEnvironment.Initialize();

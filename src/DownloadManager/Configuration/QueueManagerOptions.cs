@@ -67,7 +67,7 @@ namespace AldaVio.DownloadManager.Configuration
     }
 
     /// <summary>
-    /// When a stopped download's file is deleted; DownloadProcess reads 0 as deleting on abort.
+    /// When a stopped download's file is deleted.
     /// </summary>
     public enum RemoveFileCondition
     {

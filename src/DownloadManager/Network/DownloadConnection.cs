@@ -161,10 +161,10 @@ namespace AldaVio.DownloadManager.Network
 
             TimeStamp = DateTime.Now;
 
-            // Each pass reads at most SECTION_SIZE bytes, or whatever remains of the segment if
+            // Each pass reads at most SectionSize bytes, or whatever remains of the segment if
             // that is less. A negative remainder means the segment has been over-read, so the
             // connection is finished instead.
-            long sectionLength = (Segment.Length - Segment.Read) > SECTION_SIZE ? SECTION_SIZE : (Segment.Length - Segment.Read);
+            long sectionLength = (Segment.Length - Segment.Read) > SectionSize ? SectionSize : (Segment.Length - Segment.Read);
             if (sectionLength < 0)
             {
                 FinilizeConnection();
@@ -319,9 +319,8 @@ namespace AldaVio.DownloadManager.Network
                 {
                     // With TrafficUsage taken as bytes per second: budget 2,000,000 split over 2
                     // downloads is 1000 bytes per millisecond, so a 100000-byte read earns 100 ms,
-                    // minus the 40 ms the read already took, leaving a 60 ms wait. A per-download
-                    // share under 1000 makes the divisor zero and throws.
-                    var nextRead = read / ((int)priorityA / priorityB / 1000) - (int)waitSpan.TotalMilliseconds;
+                    // minus the 40 ms the read already took, leaving a 60 ms wait.
+                    var nextRead = (int)(read * 1000L * priorityB / (int)priorityA) - (int)waitSpan.TotalMilliseconds;
                     return (nextRead > 0) ? nextRead : 0;
                 }
             }

@@ -190,9 +190,11 @@ namespace AldaVio.DownloadManager.Network
 
             Logger.ReportVerbose("PrepareSegments");
 
+            // A failure CreateFile already handled, a pause or an abort keeps its status.
             if (!CreateFile())
             {
-                ChangeStatus(DownloadStatus.Failed);
+                if (Status == DownloadStatus.Started)
+                    ChangeStatus(DownloadStatus.Failed);
                 return;
             }
 
@@ -224,8 +226,8 @@ namespace AldaVio.DownloadManager.Network
             {
                 case DownloadStatus.Aborted:
                     this.Logger.ReportError("Aborted");
-                    // RemoveFile value 0 or AbortedOnly deletes the file when aborting.
-                    Clean(true, (int)queueOptions.RemoveFile == 0 || queueOptions.RemoveFile == RemoveFileCondition.AbortedOnly);
+                    // FailedAborted or AbortedOnly deletes the file when aborting.
+                    Clean(true, queueOptions.RemoveFile == RemoveFileCondition.FailedAborted || queueOptions.RemoveFile == RemoveFileCondition.AbortedOnly);
 
                     this.Indicator.ReportStep(0, 0);
                     break;
@@ -306,9 +308,10 @@ namespace AldaVio.DownloadManager.Network
                 c.Stop();
 
                 Logger.ReportImportant("ConnectionTerminated", c.Segment.Id, c.Segment.Offset, c.Segment.Offset + c.Segment.Length);
+                return true;
             }
 
-            return c.Active;
+            return false;
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -487,6 +490,7 @@ namespace AldaVio.DownloadManager.Network
 
                     Properties.State.ResumeMode = false;
                     Properties.State.Segments.Clear();
+                    CompleteConnectionsCount = 0;
 
                     return CreateFile();
                 }
@@ -735,7 +739,7 @@ namespace AldaVio.DownloadManager.Network
                 {
                     --ActiveConnectionsCount;
                 }
-                else if (connection != null && OpenConnection(connection))
+                else if (connection != null && open && OpenConnection(connection))
                 {
                     ++ActiveConnectionsCount;
                 }

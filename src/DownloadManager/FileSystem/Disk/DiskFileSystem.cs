@@ -50,8 +50,16 @@ namespace AldaVio.DownloadManager.FileSystem.Disk
 			if (length.HasValue)
 			{
 				// Preallocates the full size so segments can be written at any offset in any
-				// order.
-				f.SetLength(length.Value);
+				// order; the file is closed again when that fails.
+				try
+				{
+					f.SetLength(length.Value);
+				}
+				catch
+				{
+					f.Close();
+					throw;
+				}
 			}
 
 			return new RealFile(new FileInfo(qualifier), f, this);

@@ -34,12 +34,14 @@ namespace AldaVio.DownloadManager.Network.Adapters
         /// </returns>
         protected override AdapterResult InternalAnalyze (HttpHeaders headers, HttpDownloadResponse response)
         {
+            Uri videoUrl;
             if (VideoUrl == null)
-                VideoUrl = new Uri(AnalyzeResponse(response));
+                VideoUrl = Uri.TryCreate(AnalyzeResponse(response), UriKind.Absolute, out videoUrl) ? videoUrl : null;
             else if (String.IsNullOrEmpty(Process.Properties.NewName))
                 Process.Properties.NewName = GenerateFileName();
 
-            return AdapterResult.Default;
+            // An answer without a video path (an error reply) fails the download.
+            return VideoUrl == null ? AdapterResult.Failed : AdapterResult.Default;
         }
 
         private String AnalyzeResponse(HttpDownloadResponse response)
@@ -61,7 +63,7 @@ namespace AldaVio.DownloadManager.Network.Adapters
 
         private String GenerateFileName()
         {
-            String val = Process.Properties.Url.OriginalString;
+            String val = Process.Properties.Url.OriginalString.TrimEnd('/');
             int ch = val.LastIndexOf('/');
 
             if (ch != -1)

@@ -42,21 +42,19 @@ namespace AldaVio.DownloadManager.Network.Adapters
 
         private void ParseProperties(string source)
         {
-            const string uriPropStart = "videoUrl"; // Url Start tag
-            // Trim treats this as a set of characters, removing any of '\', 'x', '3', 'd', '2',
-            // '6' from both ends.
-            const string mods = @"\x3d26"; // Characters trimmed from the Url
-            const string uriPropEnd = "thumbnailUrl"; // Url End tag
+            const string uriPropStart = @"videoUrl\x3d"; // Url Start tag, with its escaped '='
+            const string uriPropEnd = @"\x26thumbnailUrl"; // Url End tag, with its escaped '&'
 
             // Mark the start of the Uri with the extra tag subtracted
-            int startIndex = source.IndexOf(uriPropStart) + uriPropStart.Length;
+            int startIndex = source.IndexOf(uriPropStart);
 
-            // Mark the end of the Uri
-            int endIndex = source.IndexOf(uriPropEnd, startIndex);
+            // Mark the end of the Uri; a page without both tags leaves VideoUrl unknown
+            int endIndex = startIndex == -1 ? -1 : source.IndexOf(uriPropEnd, startIndex += uriPropStart.Length);
+            if (endIndex == -1) return;
 
             // Setting VideoUrl stops later analyses from reparsing and switches discovery to HEAD.
             VideoUrl = new Uri(HttpUtility.UrlDecode(
-                    source.Substring(startIndex, endIndex - startIndex).Trim(mods.ToCharArray())
+                    source.Substring(startIndex, endIndex - startIndex)
                     )
                 );
         }

@@ -51,9 +51,13 @@ namespace AldaVio.DownloadManager.Network.Adapters
         {
             const string varFlashvars = "flashvars";
 
-            // Properties are read from the text after the first "flashvars" up to the next '>'.
-            string data = source.Substring(source.IndexOf(varFlashvars) + varFlashvars.Length);
+            // Properties are read from the text after the first "flashvars" up to the next '>' (or
+            // the end); a page without "flashvars" gives none.
+            int tokenStart = source.IndexOf(varFlashvars);
+            if (tokenStart == -1) return;
+            string data = source.Substring(tokenStart + varFlashvars.Length);
             int tokenEnd = data.IndexOf(">");
+            if (tokenEnd == -1) tokenEnd = data.Length;
             // Surrounding '=', '&' and quote characters are trimmed, the text URL-decoded, then
             // split into name=value pairs.
             string[] props = HttpUtility.UrlDecode(data.Substring(0, tokenEnd).Trim('=', '&', '"')).Split(new char[] { '&' }, StringSplitOptions.RemoveEmptyEntries);

@@ -33,10 +33,12 @@ namespace AldaVio.DownloadManager.Network.Adapters
         protected override AdapterResult InternalNegotiate(HttpDownloadRequest request)
         {
             request.Request.UserAgent += string.Format("; AdapterHash={0}", this.UserAgentKey);
-            // Until a cookie is held, the login form is posted, which needs non-null Credentials;
+            // Until a cookie is held, the login form is posted when there are credentials;
             // afterwards the cookie is sent instead.
             if (String.IsNullOrEmpty(CookieString))
             {
+                if (!HasCredentials)
+                    return AdapterResult.Default;
                 request.Form = new HttpForm();
                 request.Form.SetField("do", "login");
                 request.Form.SetField("vb_login_username", Process.Properties.Credentials.UserName);
@@ -49,7 +51,8 @@ namespace AldaVio.DownloadManager.Network.Adapters
 
         private Uri ObtainDiscoveryUri()
         {
-            if (!string.IsNullOrEmpty(CookieString))
+            // Without credentials there is no login, so the link itself is asked.
+            if (!string.IsNullOrEmpty(CookieString) || !HasCredentials)
             {
                 return Process.Properties.Url;
             }
