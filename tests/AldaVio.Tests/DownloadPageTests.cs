@@ -9,8 +9,10 @@ using System.Windows.Forms;
 using AldaVio.Configuration;
 using AldaVio.Configuration.ComponentModel;
 using AldaVio.DownloadManager;
+using AldaVio.DownloadManager.Configuration;
 using AldaVio.DownloadManager.Network.ObjectModel;
 using AldaVio.DownloadManager.Presentation;
+using AldaVio.HostManager.Configuration;
 using AldaVio.Startup;
 using AldaVio.Startup.Activation;
 using AldaVio.Startup.Resources;
@@ -247,11 +249,37 @@ namespace AldaVio.Tests
             Assert.All(queued, d => Assert.Null(d.Credentials));
         }
 
+        [Fact]
+        public void HostOfATypedLinkLeavesTheSettingsTheUserChanged()
+        {
+            TestEnvironment.Initialize();
+            var hosts = Config.Query<HostManagerOptions>().Hosts;
+            hosts.Clear();
+            var host = new Host { HostName = "127.0.0.1" };
+            host.GeneralOptions.Priority = DownloadPriority.High;
+            host.GeneralOptions.ErrorLimit = ErrorLimit.Errors5;
+            hosts.Add(host);
+            try
+            {
+                var queued = QueueTwoLinksThroughTheDialog(dialog => { }, dialog =>
+                    dialog.Renderer.QueryOptions(dialog.Downloads.Last().GeneralOptions).Controls.OfType<IEditor>()
+                        .Single(e => e.RelatedProperty.Name == "ErrorLimit").Value = ErrorLimit.Errors1);
+
+                Assert.Equal(DownloadPriority.High, queued[1].GeneralOptions.Priority);
+                Assert.Equal(ErrorLimit.Errors1, queued[1].GeneralOptions.ErrorLimit);
+            }
+            finally
+            {
+                hosts.Clear();
+            }
+        }
+
         /// <summary>
         /// Opens the add-download dialog with one link as the download page does, types a line
-        /// break and a second link, lets settings change the dialog and clicks OK.
+        /// break, lets beforeSecondLink change the new download's settings, types a second link,
+        /// lets settings change the dialog and clicks OK.
         /// </summary>
-        private static List<DownloadProperties> QueueTwoLinksThroughTheDialog(Action<ConfigureDownloadDialog> settings)
+        private static List<DownloadProperties> QueueTwoLinksThroughTheDialog(Action<ConfigureDownloadDialog> settings, Action<ConfigureDownloadDialog> beforeSecondLink = null)
         {
             Main form = TestEnvironment.MainWindow();
             var page = OnUi(form, () => (DownloadPage)form.ChangeCurrentPage(Workspace.ComponentModel.Page.DownloadManager));
@@ -263,6 +291,8 @@ namespace AldaVio.Tests
             OnUi(form, () =>
             {
                 dialog.PropertyControls.Values.Single().Link += "\n";
+                if (beforeSecondLink != null)
+                    beforeSecondLink(dialog);
                 foreach (char c in "http://127.0.0.1/two.zip")
                     dialog.PropertyControls.Values.Last().Link += c;
                 settings(dialog);

@@ -36,7 +36,7 @@ namespace AldaVio.DownloadManager.Presentation
 		/// </summary>
 		public static void ShowActiveDownloadsWindow()
 		{
-			AdjustHeight();
+			window.SafeExecute(AdjustHeight);
 
 			ApplyChanges();
 

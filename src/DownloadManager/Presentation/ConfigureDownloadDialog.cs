@@ -109,10 +109,10 @@ namespace AldaVio.DownloadManager.Presentation
                 CurrentDownload = _downloads[0];
 
             AddPropertyPages(CurrentDownload);
+            BuildLinkList();
             if (linksList.Items.Count > 0)
                 linksList.SelectedIndex = 0;
 
-            BuildLinkList();
             // The designer texts are string-table keys, which are translated here on load.
             Text = StringTable.GetString(Text);
             acceptButton.Text = StringTable.GetString(acceptButton.Text);
@@ -190,7 +190,8 @@ namespace AldaVio.DownloadManager.Presentation
                 return;
 
             // DownloadPath is left out because it is edited on the general page and is never
-            // rendered on the option tabs.
+            // rendered on the option tabs. A value the user changed from the download's own, and
+            // did not leave empty, is kept.
             foreach (Control ctl in panel.Controls)
                 if (ctl is IEditor && ((IEditor)ctl).RelatedProperty.Name != "DownloadPath")
                 {
@@ -198,7 +199,7 @@ namespace AldaVio.DownloadManager.Presentation
 
                     var val = ied.RelatedProperty.GetValue(options, null);
 
-                    if (!(ied.Value != null && ied.Value.Equals(val) && IsEmpty(ied.RelatedProperty.PropertyType, val)))
+                    if (!(ied.Value != null && !ied.Value.Equals(val) && !IsEmpty(ied.RelatedProperty.PropertyType, ied.Value)))
                         ied.Value = ied.RelatedProperty.GetValue(hostOptions, null);
                 }
 

@@ -69,13 +69,14 @@ namespace AldaVio.DownloadManager.Presentation
 			if (Uri.TryCreate(linkTextBox.Text, UriKind.Absolute, out uri) && !String.IsNullOrEmpty(uri.UserInfo))
 			{
 				// Stops the link handler from re-analysing the rewritten link and pushing its
-				// credentials back into these boxes.
+				// credentials back into these boxes; a link handler running around this keeps it set.
+				bool disableAutoUpdate = DisableAutoUpdate;
 				DisableAutoUpdate = true;
 				if (!String.IsNullOrEmpty(passwordTextBox.Text) && !String.IsNullOrEmpty(userNameTextBox.Text))
 					linkTextBox.Text = linkTextBox.Text.Replace(uri.UserInfo, String.Format("{0}:{1}", userNameTextBox.Text, passwordTextBox.Text));
 				else if (!String.IsNullOrEmpty(userNameTextBox.Text))
 					linkTextBox.Text = linkTextBox.Text.Replace(uri.UserInfo, userNameTextBox.Text);
-				DisableAutoUpdate = false;
+				DisableAutoUpdate = disableAutoUpdate;
 			}
 		}
 
@@ -201,7 +202,7 @@ namespace AldaVio.DownloadManager.Presentation
 
 			if (uri != null)
 			{
-				adapterCombo.DefaultImage = Image.FromStream(typeof(GeneralPropertiesControl).Assembly.GetManifestResourceStream("AldaVio.Images.web.png"));
+				adapterCombo.DefaultImage = adapterCombo.DefaultImage ?? Image.FromStream(typeof(GeneralPropertiesControl).Assembly.GetManifestResourceStream("AldaVio.Images.web.png"));
 
 				foreach (var adapter in DownloadAdapterManager.ObtainAdaptersInformation(uri))
 				{
@@ -226,6 +227,7 @@ namespace AldaVio.DownloadManager.Presentation
 				catch (SecurityException) { }
 				catch (PathTooLongException) { }
 				catch (ArgumentException) { }
+				catch (NotSupportedException) { }
 
 				if (dirInfo == null || !dirInfo.Exists)
 					return ReturnError(tb, Startup.Resources.StringTable.GetString("AddDownload.PathInvalid"));
@@ -321,7 +323,7 @@ namespace AldaVio.DownloadManager.Presentation
 		{
 			get
 			{
-				return linkTextBox.Enabled;
+				return linkTextBox.ReadOnly;
 			}
 			set
 			{

@@ -100,7 +100,7 @@ namespace AldaVio.DownloadManager.Presentation
 			{
 				// A tag field may use either ';' or ',' as separator. The dictionary keeps each
 				// tag listed once across all downloads, so "a;b" and "b,c" give a, b, c.
-				var tags = dp.Properties.GeneralOptions.DownloadTag.Split(new[] { ';', ',' });
+				var tags = dp.Properties.GeneralOptions.DownloadTag.Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries);
 				foreach (var tag in tags)
 				{
 					if (added.ContainsKey(tag)) continue;

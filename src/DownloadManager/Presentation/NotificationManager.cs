@@ -1,6 +1,7 @@
 #region
 
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using AldaVio.Configuration;
@@ -15,6 +16,7 @@ namespace AldaVio.DownloadManager.Presentation;
 public sealed class NotificationManager
 {
     private const int ANIMATION_TIME = 4000;
+    private readonly List<int> slots = new List<int>();
 
     public NotificationManager(Workspace.Main mainForm)
     {
@@ -54,16 +56,20 @@ public sealed class NotificationManager
         notification.DownloadDisplayName = text;
 
         var x = Screen.PrimaryScreen.WorkingArea.X + Screen.PrimaryScreen.WorkingArea.Width - notification.Width;
-        // Each open notification raises the next one by a full window height, so they stack upward
-        // from the bottom of the working area.
+        // Each open notification takes the lowest free slot, one window height each, so they stack
+        // upward from the bottom of the working area.
+        var slot = 0;
+        while (slots.Contains(slot))
+            slot++;
+        slots.Add(slot);
         var y = Screen.PrimaryScreen.WorkingArea.Y + Screen.PrimaryScreen.WorkingArea.Height - notification.Height -
-                notification.Height * PositionOffset;
+                notification.Height * slot;
 
         notification.Location = new Point(x, y);
         notification.Show(MainForm);
-        // Closing a window frees its slot, so the next window is placed one height lower. Windows
-        // that are still open do not move.
-        notification.FormClosed += (o, e) => { PositionOffset--; };
+        // Closing a window frees its slot for the next window. Windows that are still open do not
+        // move.
+        notification.FormClosed += (o, e) => { slots.Remove(slot); PositionOffset--; };
         notification.ShowDownloadPage += (o, e) =>
         {
             MainForm.DisplayForm();
@@ -109,9 +115,8 @@ public sealed class NotificationManager
                     // This holds full opacity for DisplayTime minus ANIMATION_TIME (4000 ms)
                     // before fading out. The two fades take about that long, so the total time
                     // stays close to DisplayTime. For example, a DisplayTime of 10000 holds for
-                    // 6000 ms. A DisplayTime below 4000 gives a negative interval, which the timer
-                    // rejects.
-                    timer.Interval = (int)opt.DisplayTime - ANIMATION_TIME;
+                    // 6000 ms. A DisplayTime of 4000 or less holds for 1 ms.
+                    timer.Interval = Math.Max(1, (int)opt.DisplayTime - ANIMATION_TIME);
                 }
                 else if (opacity <= 0)
                 {

@@ -418,6 +418,10 @@ namespace AldaVio.DownloadManager.Presentation
 					// IGNORE: Possible if the main form has closed while control threads
 					// were still running.
 				}
+				catch (InvalidOperationException)
+				{
+					// IGNORE: So is a main form disposed or without its handle.
+				}
 			}
 		}
 

@@ -38,8 +38,10 @@ namespace AldaVio.DownloadManager.Presentation
 			if (!Validate())
 				return;
 
-			// Parameters
-			Thread thread = new Thread(() => Scan(new Uri(linkTextBox.Text), maskTextBox.Text));
+			// Parameters, read here on the dialog's thread
+			Uri page = new Uri(linkTextBox.Text);
+			String mask = maskTextBox.Text;
+			Thread thread = new Thread(() => Scan(page, mask));
 
 			// The UI changes
 			marque.Visible = true;
