@@ -133,14 +133,17 @@ namespace AldaVio.Logging
                             }
                         }
                         // Trimming runs per physical row, so the cap counts rows, not entries; a
-                        // 3-line entry takes 3 slots. It also runs when Active is false, removing
-                        // grid row 0 on the assumption that grid and list stay aligned.
+                        // 3-line entry takes 3 slots. It also runs when Active is false, but grid
+                        // row 0 is removed only while the grid shows this log.
                         if (rows.Count > (int)AldaVio.Configuration.Config.Query<AldaVio.Logging.Configuration.LogOptions>().MaxEntry)
                         {
                             rows.RemoveAt(0);
-                            grid.Rows.RemoveAt(0);
+                            if (Active)
+                                grid.Rows.RemoveAt(0);
                         }
                     });
+                else if (rows.Count > (int)AldaVio.Configuration.Config.Query<AldaVio.Logging.Configuration.LogOptions>().MaxEntry)
+                    rows.RemoveAt(0);
 
                 first = false;
             }

@@ -57,10 +57,10 @@ namespace AldaVio.Logging
 
         private void WriteCsv(DataGridViewRow tr, StringBuilder sb, bool finish)
         {
-            // Fields are separated by semicolons and wrapped in quotes. Embedded quotes are not
-            // escaped.
+            // Fields are separated by semicolons and wrapped in quotes. Quotes in the message are
+            // doubled.
             if (tr != null)
-                sb.AppendFormat("\"{0}\";\"{1}\";\"{2}\";\"{3}\"\r\n", tr.Cells[0].Value as string, tr.Cells[1].Value as string, tr.Cells[2].Value as string, (tr.Cells[3].Value as string).TrimStart(new char[] { }));
+                sb.AppendFormat("\"{0}\";\"{1}\";\"{2}\";\"{3}\"\r\n", tr.Cells[0].Value as string, tr.Cells[1].Value as string, tr.Cells[2].Value as string, (tr.Cells[3].Value as string).TrimStart(new char[] { }).Replace("\"", "\"\""));
         }
 
         private void WriteTab(DataGridViewRow tr, StringBuilder sb, bool finish)
@@ -75,11 +75,12 @@ namespace AldaVio.Logging
             if (tr == null && !finish)
                 sb.AppendFormat("<html><body><table border=1><tr><th>{0}</th><th>{1}</th><th>{2}</th><th>{3}</th></tr>", StringTable.GetString("Log.Number"), StringTable.GetString("Log.Date"), StringTable.GetString("Log.Time"), StringTable.GetString("Log.Message"));
             else if (tr == null && finish)
-                sb.Append("</table></body></html>");
+                sb.Append((lastLong ? "</td></tr>" : "") + "</table></body></html>");
             else
             {
                 string number = tr.Cells[0].Value as string;
-                string value = (tr.Cells[3].Value as string).TrimStart(new char[] { });
+                // The message is HTML-encoded, so its markup characters show as text.
+                string value = System.Net.WebUtility.HtmlEncode((tr.Cells[3].Value as string).TrimStart(new char[] { }));
 
                 // A row with an empty number cell is a continuation line, which opens one cell
                 // spanning the first three columns and appends each following line into it.

@@ -53,14 +53,14 @@ namespace AldaVio.Tests
                 ILog log = form.CurrentPage.ActiveLog;
                 log.AddEntry(LogEntryType.Information, "first");
                 log.AddEntry(new LogEntry(LogEntryType.Error, "line one\r\nline two"));
-                log.AddEntry(LogEntryType.Success, "third {0}", 3);
+                log.AddEntry(LogEntryType.Success, "third {0}", "<3>");
                 Assert.Equal(4, form.LogView.Rows.Count);
                 form.LogView.ClearSelection();
                 form.LogView.Rows[0].Selected = true;
                 menu["copyLogItem"].PerformClick();
                 Assert.EndsWith("\tfirst" + System.Environment.NewLine, Clipboard.GetText());
                 menu["copyAllLogItem"].PerformClick();
-                Assert.EndsWith("\tthird 3" + System.Environment.NewLine, Clipboard.GetText());
+                Assert.EndsWith("\tthird <3>" + System.Environment.NewLine, Clipboard.GetText());
 
                 Save(menu["saveLogItem"], Path.Combine(folder, "log.csv"), 2);
                 Save(menu["saveLogItem"], Path.Combine(folder, "log.html"), 3);
@@ -72,7 +72,7 @@ namespace AldaVio.Tests
             Assert.Matches("^\"1\";\"[0-9-]+\";\"[^\"]+\";\"first\"$", csv[0]);
             Assert.Matches("^\"2\";\"[0-9-]+\";\"[^\"]+\";\"line one\"$", csv[1]);
             Assert.Equal("\"\";\"\";\"\";\"line two\"", csv[2]);
-            Assert.Matches("^\"3\";\"[0-9-]+\";\"[^\"]+\";\"third 3\"$", csv[3]);
+            Assert.Matches("^\"3\";\"[0-9-]+\";\"[^\"]+\";\"third <3>\"$", csv[3]);
 
             string html = File.ReadAllText(Path.Combine(folder, "log.html"));
             var rows = Regex.Matches(html, "<tr>(.*?)</tr>", RegexOptions.Singleline).Cast<Match>().Select(m => Regex.Replace(m.Groups[1].Value, "\\s+", " ")).ToList();
@@ -80,7 +80,7 @@ namespace AldaVio.Tests
             Assert.Equal("<th>No.</th><th>Date</th><th>Time</th><th>Message</th>", rows[0]);
             Assert.Matches("^<td>2</td><td>[0-9-]+</td><td>[^<]+</td><td>line one</td>$", rows[2]);
             Assert.Equal("<td colspan=3>&nbsp;</td><td>line two<br> </td>", rows[3]);
-            Assert.EndsWith("<td>third 3</td>", rows[4]);
+            Assert.EndsWith("<td>third &lt;3&gt;</td>", rows[4]);
             Assert.EndsWith("</table></body></html>", html);
         }
 
@@ -106,6 +106,32 @@ namespace AldaVio.Tests
             timer.Start();
             item.PerformClick();
             timer.Dispose();
+        }
+
+        [Fact]
+        public void InactiveLogPastItsMaximumLeavesTheShownLogsRows()
+        {
+            WithLog((log, grid) =>
+            {
+                var options = Config.Query<LogOptions>();
+                options.MaxEntry = MaxEntry.Entry100;
+                try
+                {
+                    log.AddEntry(LogEntryType.Information, "shown");
+                    var hidden = new GridLog(grid);
+                    for (int i = 0; i <= 100; i++)
+                        hidden.AddEntry(LogEntryType.Information, "hidden {0}", i);
+                    Assert.Equal(new[] { "shown" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[3].Value));
+
+                    hidden.Active = true;
+                    Assert.Equal(100, grid.Rows.Count);
+                    Assert.Equal("hidden 1", grid.Rows[0].Cells[3].Value);
+                }
+                finally
+                {
+                    options.MaxEntry = MaxEntry.Entry500;
+                }
+            });
         }
 
         [Fact]
