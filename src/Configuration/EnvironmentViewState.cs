@@ -152,6 +152,7 @@ namespace AldaVio.Configuration
                 form.ToolContainer.BottomToolStripPanel.Controls.Add(form.MainMenuStrip);
             }
 
+            LoadGridState(form.LogView, "Form");
             form.Visible = true;
         }
 

@@ -42,7 +42,7 @@ namespace AldaVio.Configuration
             tlayout.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
             tlayout.Dock = DockStyle.Fill;
 
-            int count = 0; int tabCount = 0;
+            int count = 0; int tabCount = 0; int rowStart = 0;
 
             if (!SkipHeader)
             {
@@ -69,8 +69,12 @@ namespace AldaVio.Configuration
             
                 var leftSide = count++ % 2 == 0 || attr.ColSpan;
                 int rowSpan = 3 - (attr.SkipLabel ? 1 : 0) - (String.IsNullOrEmpty(attr.Description) ? 1 : 0);
+                // A left-side property starts new rows; a right-side one shares them, from the
+                // same first row, and adds rows when it needs more.
                 if (leftSide)
-                    tlayout.RowCount += rowSpan;
+                    tlayout.RowCount = (rowStart = tlayout.RowCount) + rowSpan;
+                else
+                    tlayout.RowCount = Math.Max(tlayout.RowCount, rowStart + rowSpan);
 
                 CheckBox cb = null;
 
@@ -81,7 +85,7 @@ namespace AldaVio.Configuration
                     cb.Text = StringTable.GetString(attr.DisplayName) + ":";
                     cb.TabIndex = tabCount++;
                     cb.Margin = new Padding(3, 12, 3, 0);
-                    tlayout.Controls.Add(cb, leftSide ? 0 : 2, tlayout.RowCount - rowSpan);
+                    tlayout.Controls.Add(cb, leftSide ? 0 : 2, rowStart);
                 }
                 else if (!attr.SkipLabel)
                 {
@@ -90,7 +94,7 @@ namespace AldaVio.Configuration
                     label.Text = StringTable.GetString(attr.DisplayName) + ":";
                     label.TabIndex = tabCount++;
                     label.Margin = new Padding(0, 12, 3, 0);
-                    tlayout.Controls.Add(label, leftSide ? 0 : 2, tlayout.RowCount - rowSpan);
+                    tlayout.Controls.Add(label, leftSide ? 0 : 2, rowStart);
                 }
 
                 object originalValue = pi.GetValue(optionClass, null);
@@ -134,7 +138,7 @@ namespace AldaVio.Configuration
                     control.Dock = DockStyle.Top;
                 }
 
-                tlayout.Controls.Add(control, leftSide ? 0 : 2, tlayout.RowCount - rowSpan + 1);
+                tlayout.Controls.Add(control, leftSide ? 0 : 2, rowStart + (attr.SkipLabel ? 0 : 1));
 
                 if (rowSpan == 3)
                 {
@@ -142,16 +146,17 @@ namespace AldaVio.Configuration
                     label.AutoSize = true;
                     label.Text = StringTable.GetString(attr.Description);
                     label.Margin = new Padding(2, 0, 2, 6);
-                    tlayout.Controls.Add(label, leftSide ? 0 : 2, tlayout.RowCount - 1);
+                    tlayout.Controls.Add(label, leftSide ? 0 : 2, rowStart + rowSpan - 1);
                    
                     if(attr.ColSpan)
                         tlayout.SetColumnSpan(label, 3);
                 }
 
+                // A full-width property leaves the count even, so the next one starts on the left.
                 if (attr.ColSpan)
                 {
                     tlayout.SetColumnSpan(control, 3);
-                    count++;
+                    count += count % 2;
                 }
 
                 foreach (var key in dependentControls.Keys)

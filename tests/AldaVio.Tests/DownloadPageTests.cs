@@ -106,11 +106,13 @@ namespace AldaVio.Tests
                 TestEnvironment.Pump(300);
                 Assert.IsType<DownloadPage>(form.CurrentPage);
                 form.Location = new System.Drawing.Point(60, 50);
+                form.LogView.Columns["Date"].Width = 123;
                 form.Close();
 
                 form = new Main();
                 TestEnvironment.Pump(300);
                 Assert.Equal(new System.Drawing.Point(60, 50), form.Location);
+                Assert.Equal(123, form.LogView.Columns["Date"].Width);
                 form.Dispose();
             });
 

@@ -105,6 +105,39 @@ namespace AldaVio.Tests
             });
         }
 
+        [Options(ShortName = "Layout", LongName = "Layout", Category = "Layout")]
+        public class LayoutOptions : Options
+        {
+            [Editor("Layout.Described", Description = "Layout.Description")]
+            public string Described { get; set; }
+
+            [Editor("Layout.Beside")]
+            public string Beside { get; set; }
+
+            [Editor("Layout.Alone")]
+            public string Alone { get; set; }
+
+            [Editor("Layout.Wide", ColSpan = true)]
+            public string Wide { get; set; }
+
+            [Editor("Layout.Below")]
+            public string Below { get; set; }
+        }
+
+        [Fact]
+        public void PagePutsEachEditorBesideItsPairAndBelowAFullWidthOne()
+        {
+            TestEnvironment.Initialize();
+            TestEnvironment.OnUiThread(() =>
+            {
+                var page = (TableLayoutPanel)new OptionPageRenderer { SkipHeader = true }.RenderOptions(new LayoutOptions());
+                var cells = new[] { "Described", "Beside", "Alone", "Wide", "Below" }.Select(name => page.GetCellPosition((Control)FindEditor(page, name)));
+
+                // Rows: label, editor (and description) per property; Beside shares Described's.
+                Assert.Equal("0,1 2,1 0,4 0,6 0,8", string.Join(" ", cells.Select(c => c.Column + "," + c.Row)));
+            });
+        }
+
         [Fact]
         public void MissingConfigFileIsReadFromTheDefaultFolder()
         {

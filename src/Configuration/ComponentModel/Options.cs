@@ -21,7 +21,7 @@ namespace AldaVio.Configuration.ComponentModel
         public Options Clone()
         {
             Options clone = (Options)MemberwiseClone();
-            clone.enabledValues = new List<string>();
+            clone.enabledValues = new List<string>(enabledValues);
             return clone;
         }
 
