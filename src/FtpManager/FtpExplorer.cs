@@ -413,10 +413,11 @@ namespace AldaVio.FtpManager
             ctime = month + " " + day + " " + year;
             DateTime date = DateTime.Parse(ctime, new CultureInfo("en-US"));
 
-            if (date.Month > DateTime.Now.Month)
+            // A time instead of a year, in a month after the current one, is from last year.
+            if (parts[7].IndexOf(":") != -1 && date.Month > DateTime.Now.Month)
                 year--;
 
-            date = new DateTime(date.Year, date.Month, date.Day, hours, minutes, 0);
+            date = new DateTime(year, date.Month, date.Day, hours, minutes, 0);
 
             Uri uri;
             if (Uri.TryCreate(path, UriKind.Absolute, out uri))
@@ -461,9 +462,9 @@ namespace AldaVio.FtpManager
 
             string name = work;
 
-            // Two-digit years starting with 0 map to the 2000s and all others to the 1900s, e.g.
-            // "09" gives 2009 and "98" gives 1998.
-            if (year.StartsWith("0"))
+            // Two-digit years up to 49 map to the 2000s and all others to the 1900s, e.g. "09"
+            // gives 2009, "24" gives 2024 and "98" gives 1998.
+            if (string.CompareOrdinal(year, "50") < 0)
                 year = "20" + year;
             else
                 year = "19" + year;
@@ -474,8 +475,8 @@ namespace AldaVio.FtpManager
             hours = hours % 12 + ((string.Compare(meridian, "PM", true) == 0) ? 12 : 0);
 
             DateTime ctime;
-            DateTime.TryParse(
-                month + " " + day + " " + year,
+            DateTime.TryParseExact(
+                month + " " + day + " " + year, "MM dd yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None,
                 out ctime
                 );
 

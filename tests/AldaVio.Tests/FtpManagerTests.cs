@@ -121,6 +121,8 @@ namespace AldaVio.Tests
                     page.Initialize(null, new DataGridView());
                     page.Open();
                     form.Show();
+                    // Copy all on the empty list copies nothing.
+                    Private<ToolStripMenuItem>(page, "copyallDownloadsURLsToolStripMenuItem").PerformClick();
                     var address = Private<ToolStripComboBox>(page, "addressCombo");
                     address.Text = server.Root.ToString();
                     Private<ToolStripButton>(page, "openButton").PerformClick();
@@ -132,6 +134,12 @@ namespace AldaVio.Tests
                     Assert.Equal("ann", page.CurrentCredentials.UserName);
                     Assert.Equal(server.Root, Config.Query<ExplorerHistoryOptions>().History.Single().Url);
                     Assert.Equal(server.Root.ToString(), address.Items.Cast<object>().Single().ToString());
+
+                    // Copy with no file selected leaves the clipboard as it was.
+                    Clipboard.SetText("before");
+                    page.DisplayControl.ClearSelection();
+                    Private<ToolStripMenuItem>(page, "copyDownloadURLToolStripMenuItem").PerformClick();
+                    Assert.Equal("before", Clipboard.GetText());
                     form.Dispose();
                 });
             }
@@ -260,6 +268,11 @@ namespace AldaVio.Tests
             Assert.True(node.IsDirectory);
             Assert.Equal("incoming", node.FileName);
             Assert.Equal(new DateTime(DateTime.Now.Year, 1, 25, 10, 30, 0), node.ChangeDate);
+
+            // A later month than the current one (none in December) is last year's.
+            DateTime next = DateTime.Now.AddMonths(1);
+            node = new ListingParser(Folder).Parse("-rw-r--r--   1 owner    group        4096 " + next.ToString("MMM", System.Globalization.CultureInfo.InvariantCulture) + " 01 10:30 later.txt");
+            Assert.Equal(new DateTime(next.Month > DateTime.Now.Month ? DateTime.Now.Year - 1 : DateTime.Now.Year, next.Month, 1, 10, 30, 0), node.ChangeDate);
         }
 
         [Fact]
@@ -295,8 +308,13 @@ namespace AldaVio.Tests
         public void WindowsLinesGiveFolderAndFileWithTwelveHourTime()
         {
             var parser = new ListingParser(Folder);
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            // Read the same on a machine whose dates put the day first.
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
             var folder = parser.Parse("12-25-09  12:05AM       <DIR>          incoming");
             var file = parser.Parse("12-25-98  03:15PM               1234 report.txt");
+            var recent = parser.Parse("03-14-24  09:00AM                 10 recent.txt");
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
 
             Assert.True(folder.IsDirectory);
             Assert.Equal("incoming", folder.FileName);
@@ -309,6 +327,7 @@ namespace AldaVio.Tests
             Assert.Equal(".txt", file.FileExtension);
             Assert.Equal(new DateTime(1998, 12, 25, 15, 15, 0), file.ChangeDate);
             Assert.Equal("ftp://ftp.example.org/pub/report.txt", file.FileUri.AbsoluteUri);
+            Assert.Equal(new DateTime(2024, 3, 14, 9, 0, 0), recent.ChangeDate);
         }
     }
 }

@@ -248,7 +248,7 @@ namespace AldaVio.FtpManager.Presentation
 			// 
 			this.setupcredentialsToolStripMenuItem.Image = (Image)resources.GetObject("setupcredentialsToolStripMenuItem.Image");
 			this.setupcredentialsToolStripMenuItem.Name = "setupcredentialsToolStripMenuItem";
-			this.setupcredentialsToolStripMenuItem.ShortcutKeys = Keys.Control | Keys.Shift | Keys.C;
+			this.setupcredentialsToolStripMenuItem.ShortcutKeys = Keys.Control | Keys.L;
 			this.setupcredentialsToolStripMenuItem.Size = new Size(284, 22);
 			this.setupcredentialsToolStripMenuItem.Text = "$ExplorerPage.Credentials";
 			this.setupcredentialsToolStripMenuItem.Click += new System.EventHandler(this.credentialsButton_Click);

@@ -201,6 +201,7 @@ namespace AldaVio.FtpManager.Presentation
 			}
 			if (reloadAddress)
 				addressCombo.Text = uri.ToString().Replace(uri.UserInfo + "@", string.Empty);
+			dialog.Dispose();
 		}
 		
 		private string StripCredentials(string uri, Credentials cred)
@@ -412,6 +413,7 @@ namespace AldaVio.FtpManager.Presentation
 				// Passes true to AddDownloads only when QueueScroll is above zero.
 				p.AddDownloads(dialog.EnumerateDownloads(), (int)Config.Query<DownloadManagerDisplayOptions>().QueueScroll > 0);
 			}
+			dialog.Dispose();
 		}
         
 		private void progressImage_Click(object sender, EventArgs e)
@@ -451,7 +453,9 @@ namespace AldaVio.FtpManager.Presentation
 					sb.Append("\r\n");
 				}
 			}
-			Clipboard.SetText(sb.ToString());
+			// The clipboard takes no empty text; with no file selected nothing is copied.
+			if (sb.Length > 0)
+				Clipboard.SetText(sb.ToString());
 		}
 		
 		private void copyallDownloadsURLsToolStripMenuItem_Click(object sender, EventArgs e)
@@ -465,7 +469,9 @@ namespace AldaVio.FtpManager.Presentation
 					sb.Append("\r\n");
 				}
 			}
-			Clipboard.SetText(sb.ToString());
+			// The clipboard takes no empty text; with no file selected nothing is copied.
+			if (sb.Length > 0)
+				Clipboard.SetText(sb.ToString());
 		}
 		
 		private void openToolStripMenuItem_Click(object sender, EventArgs e)
