@@ -12,16 +12,19 @@ namespace AldaVio.Core.Runtime {
         }
 
         public static void ForEach<T>(this IEnumerable<T> self, Action<T> action, Func<T, bool> condition) {
+            List<T> items;
             try {
-                foreach (T obj in self) {
-                    if (condition == null || condition(obj) == true) {
-                        action(obj);
-                    }
-                }
+                items = new List<T>(self);
             } catch (InvalidOperationException) {
-                // Elements already handled are processed again, and a collection that keeps
-                // changing recurses without limit.
+                // A collection changed while it is copied is copied again; no element has been
+                // handled yet, and an action's own errors reach the caller.
                 ForEach(self, action, condition);
+                return;
+            }
+            foreach (T obj in items) {
+                if (condition == null || condition(obj) == true) {
+                    action(obj);
+                }
             }
         }
     }
