@@ -27,6 +27,7 @@ namespace AldaVio.Workspace.Forms
             // text unchanged.
             if (dialog.ShowDialog(this) == DialogResult.OK)
                 TextBox.Text = dialog.FileName;
+            dialog.Dispose();
         }
     }
 }

@@ -85,10 +85,12 @@ namespace AldaVio.Workspace.Forms
         private void DrawHeader(string caption, DrawItemEventArgs e)
         {
             e.Graphics.FillRectangle(SystemBrushes.Window, e.Bounds);
-            // A bold font is created on every header draw.
-            Font font = new Font(e.Font, FontStyle.Bold);
-            SizeF textSize = e.Graphics.MeasureString(caption, font);
-            e.Graphics.DrawString(caption, font, SystemBrushes.ControlText, e.Bounds.X + 2, e.Bounds.Y + (e.Bounds.Height - textSize.Height) / 2);
+            // A bold font is created on every header draw and released after it.
+            using (Font font = new Font(e.Font, FontStyle.Bold))
+            {
+                SizeF textSize = e.Graphics.MeasureString(caption, font);
+                e.Graphics.DrawString(caption, font, SystemBrushes.ControlText, e.Bounds.X + 2, e.Bounds.Y + (e.Bounds.Height - textSize.Height) / 2);
+            }
         }
 
         public int GetSelectedValue()

@@ -12,17 +12,16 @@ namespace AldaVio.Workspace.State
         [EnableCondition(EnableConditions.HasCurrentOnlyOne)]
         public static State HasCurrentOnlyOne(IPage page)
         {
-            return MainForm == null || MainForm.SelectedLogEntries <= 0 ? State.Disabled : State.Enabled;
+            return MainForm == null || MainForm.SelectedLogEntries != 1 ? State.Disabled : State.Enabled;
         }
 
         /// <summary>
-        /// Shares the same test as the single-selection condition, so one selected entry is enough
-        /// to enable it.
+        /// One selected entry or more enables it.
         /// </summary>
         [EnableCondition(EnableConditions.HasCurrentAny)]
         public static State HasCurrentAny(IPage page)
         {
-            return HasCurrentOnlyOne(page);
+            return MainForm == null || MainForm.SelectedLogEntries <= 0 ? State.Disabled : State.Enabled;
         }
 
         [EnableCondition(EnableConditions.HasAny)]

@@ -54,9 +54,7 @@ namespace AldaVio.Workspace.State
         [EnableCondition(EnableConditions.NavigationPane)]
         public static State NavigationPane(IPage page)
         {
-            // Unlike the other checks this one has no null guard, so it assumes the main form
-            // already exists when the menu is evaluated.
-            return !MainForm.NavigationPaneVisible ? State.Unchecked : State.Checked;
+            return MainForm == null || !MainForm.NavigationPaneVisible ? State.Unchecked : State.Checked;
         }
 
         [EnableCondition(EnableConditions.Log)]
