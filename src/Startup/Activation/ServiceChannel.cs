@@ -20,6 +20,14 @@ namespace AldaVio.Startup.Activation
             RegisterChannel();
         }
 
+        /// <summary>
+        /// Unregistering frees the port name.
+        /// </summary>
+        protected override void ReleaseChannel()
+        {
+            ChannelServices.UnregisterChannel(channel);
+        }
+
         private void RegisterChannel()
         {
             // These two names form the URI built in ExecutionChannel.DiscoverService, so they must

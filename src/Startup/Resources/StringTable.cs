@@ -16,6 +16,8 @@ namespace AldaVio.Startup.Resources
         static Dictionary<string, string> strings;
         static Dictionary<string, string> defaultStrings;
         static object syncRoot = new object();
+        // Set once strings is filled; until then other threads wait for the lock.
+        static volatile bool loaded;
         static string _language;
 
         public static string GetString(string key, params object[] args)
@@ -45,7 +47,7 @@ namespace AldaVio.Startup.Resources
 
         static void InitializeDictionary()
         {
-            if (strings == null)
+            if (!loaded)
             {
                 lock (syncRoot)
                 {
@@ -60,7 +62,7 @@ namespace AldaVio.Startup.Resources
                             FileInfo fi = GetFileForCulture(Language);
                             if (fi.Exists)
                             {
-                                using (XmlReader xr = XmlReader.Create(fi.Open(FileMode.Open)))
+                                using (XmlReader xr = XmlReader.Create(fi.Open(FileMode.Open), new XmlReaderSettings { CloseInput = true }))
                                     Read(xr, strings);
                             }
                             else
@@ -68,6 +70,7 @@ namespace AldaVio.Startup.Resources
                                 ReadFromResource("en-US");
                             }
                         }
+                        loaded = true;
                     }
                 }
             }
@@ -93,11 +96,12 @@ namespace AldaVio.Startup.Resources
                 {
                     if (defaultStrings == null)
                     {
-                        defaultStrings = new Dictionary<string, string>();
+                        var table = new Dictionary<string, string>();
                         // The en-US resource must be embedded, because a null stream makes
-                        // XmlReader.Create throw.
+                        // XmlReader.Create throw. The table is shared only once it is full.
                         using (XmlReader xr = XmlReader.Create(typeof(StringTable).Assembly.GetManifestResourceStream("AldaVio.Startup.Resources.Translations.en-US.wsresx")))
-                            Read(xr, defaultStrings);
+                            Read(xr, table);
+                        defaultStrings = table;
                     }
                 }
             }
