@@ -128,8 +128,10 @@ namespace AldaVio.Integration.Opera{
             if ( item_end != null ){
                 // Inserts one line above the next header. For example, with the section at 10 and
                 // the next header at 15, the entry lands at index 14. If no following header
-                // exists, the file is rewritten unchanged.
+                // exists, the entry ends the file.
                 _lines.Insert( item_end.Value - 1, String.Format( MENU_ENTRY, Application.ExecutablePath ) );
+            } else if ( item_start != null ){
+                _lines.Add( String.Format( MENU_ENTRY, Application.ExecutablePath ) );
             }
 
             this.Write( _lines, fileName );
@@ -145,8 +147,9 @@ namespace AldaVio.Integration.Opera{
         }
 
         private bool FindMenuEntry( FileInfo fi ){
-            // A null location, such as a profile without a menu line, counts as not installed.
-            if ( fi == null ){
+            // A null location, such as a profile without a menu line, or a missing file counts as
+            // not installed.
+            if ( fi == null || !fi.Exists ){
                 return false;
             }
 
