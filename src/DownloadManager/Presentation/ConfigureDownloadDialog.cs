@@ -110,8 +110,11 @@ namespace AldaVio.DownloadManager.Presentation
 
             AddPropertyPages(CurrentDownload);
             BuildLinkList();
+            // The first item is the current download already, so selecting it switches nothing.
+            disableAutoUpdate = true;
             if (linksList.Items.Count > 0)
                 linksList.SelectedIndex = 0;
+            disableAutoUpdate = false;
 
             // The designer texts are string-table keys, which are translated here on load.
             Text = StringTable.GetString(Text);
