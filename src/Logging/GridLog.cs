@@ -142,7 +142,7 @@ namespace AldaVio.Logging
                                 grid.Rows.RemoveAt(0);
                         }
                     });
-                else if (rows.Count > (int)AldaVio.Configuration.Config.Query<AldaVio.Logging.Configuration.LogOptions>().MaxEntry)
+                else if (rows.Count > (int)conf.MaxEntry)
                     rows.RemoveAt(0);
 
                 first = false;

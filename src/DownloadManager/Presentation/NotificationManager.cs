@@ -23,7 +23,13 @@ public sealed class NotificationManager
         MainForm = mainForm;
     }
 
-    public int PositionOffset { get; private set; }
+    /// <summary>
+    /// The number of notifications open, one per taken slot.
+    /// </summary>
+    public int PositionOffset
+    {
+        get { return slots.Count; }
+    }
 
     public Workspace.Main MainForm { get; private set; }
 
@@ -69,13 +75,12 @@ public sealed class NotificationManager
         notification.Show(MainForm);
         // Closing a window frees its slot for the next window. Windows that are still open do not
         // move.
-        notification.FormClosed += (o, e) => { slots.Remove(slot); PositionOffset--; };
+        notification.FormClosed += (o, e) => { slots.Remove(slot); };
         notification.ShowDownloadPage += (o, e) =>
         {
             MainForm.DisplayForm();
             MainForm.ChangeCurrentPage(Page.DownloadManager);
         };
-        PositionOffset++;
 
         var timer = new Timer();
         var stopDelegate = new MethodInvoker(() =>
