@@ -18,7 +18,7 @@ What it plays (any host not named below is a vBulletin forum):
                                           XML whose videoPath is http://media.clevver.com/flv/ID.flv
   http://video.google.com/videoplay?docid=ID
                                           a page holding videoUrl\\x3d<encoded media link>\\x26thumbnailUrl
-                                          (media link http://vp.video.google.com/videodownload/ID/video.flv)
+                                          (media link http://vp.video.google.com/videodownload?docid=ID)
   http://www.metacafe.com/watch/ID/NAME/  a page whose <embed flashvars="..."> holds mediaURL, gdaKey
                                           and sessionID; the media link
                                           http://media.metacafe.com/ItemFiles/ID.flv?__gda__=KEY&aksessionid=SID
@@ -120,10 +120,10 @@ class Site(BaseHTTPRequestHandler):
         self.page("Clevver", "<p>A video page.</p>")
 
     def google(self, host, path, query):
-        if host == "vp.video.google.com" and path.startswith("/videodownload/"):
-            return self.file(path)
         docid = query.get("docid", [""])[0]
-        link = quote("http://vp.video.google.com/videodownload/%s/video.flv" % docid, safe="")
+        if host == "vp.video.google.com" and path == "/videodownload":
+            return self.file(path + "?docid=" + docid)
+        link = quote("http://vp.video.google.com/videodownload?docid=%s" % docid, safe="")
         self.page("Google Video", "<script>var player = {flashvars: 'videoUrl\\x3d%s\\x26thumbnailUrl\\x3d"
                   "http%%3A%%2F%%2Fvideo.google.com%%2Fthumb.jpg'};</script>" % link)
 

@@ -88,6 +88,20 @@ namespace AldaVio.Tests
         }
 
         [Fact]
+        public void GoogleVideoLinkDownloadsTheMediaLinkWithItsOwnLastCharacters()
+        {
+            using (var sites = new Sites())
+            {
+                var download = DownloadTests.Run("http://video.google.com/videoplay?docid=-42", p => sites.Use(p, "googlevideo"));
+
+                Assert.Equal(DownloadStatus.Finished, DownloadTests.Wait(download.Process, DownloadStatus.Finished));
+                Assert.Equal("http://vp.video.google.com/videodownload?docid=-42", download.Properties.RedirectUrl.AbsoluteUri);
+                Assert.Equal("gvideo-42.flv", Path.GetFileName(download.Properties.State.FileLocation));
+                Assert.Equal(Sites.Media("/videodownload?docid=-42"), File.ReadAllBytes(download.Properties.State.FileLocation));
+            }
+        }
+
+        [Fact]
         public void MatchingAdaptersComeBeforeTheOnesForEveryLinkAndTheDefaultLast()
         {
             RegisterAdapters();
