@@ -469,7 +469,7 @@ namespace AldaVio.FtpManager.Presentation
 					sb.Append("\r\n");
 				}
 			}
-			// The clipboard takes no empty text; with no file selected nothing is copied.
+			// The clipboard takes no empty text; with no file listed nothing is copied.
 			if (sb.Length > 0)
 				Clipboard.SetText(sb.ToString());
 		}
