@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 
-using Windows = System.Xml;
+using System.Xml;
 
 using AldaVio.Configuration;
 using AldaVio.Configuration.Presentation;
@@ -49,7 +49,7 @@ namespace AldaVio.DownloadManager
                 try
                 {
                     // The reader owns the file stream and closes it when disposed.
-                    using (Windows.XmlReader reader = Windows.XmlReader.Create(fileInfo.OpenRead(), new Windows.XmlReaderSettings { CloseInput = true }))
+                    using (XmlReader reader = XmlReader.Create(fileInfo.OpenRead(), new XmlReaderSettings { CloseInput = true }))
                     {
                         storage.ReadFromXml(reader);
                     }
@@ -123,7 +123,7 @@ namespace AldaVio.DownloadManager
                     // trailing old XML.
                     using (FileStream stream = fileInfo.Exists ? fileInfo.Open(FileMode.Truncate) : fileInfo.Create())
                     {
-                        using (Windows.XmlWriter writer = Windows.XmlWriter.Create(stream))
+                        using (XmlWriter writer = XmlWriter.Create(stream))
                         {
                             WriteToXml(writer);
                         }
@@ -151,7 +151,7 @@ namespace AldaVio.DownloadManager
         /// Читает объект из Xml
         /// </summary>
         /// <param name="reader">Считыватель Xml</param>
-        public void ReadFromXml(Windows.XmlReader reader)
+        public void ReadFromXml(XmlReader reader)
         {
             OptionsSerializer serializer = new OptionsSerializer();
 
@@ -170,7 +170,7 @@ namespace AldaVio.DownloadManager
         /// Записывает объект в Xml
         /// </summary>
         /// <param name="writer">Запись Xml</param>
-        public void WriteToXml(Windows.XmlWriter writer)
+        public void WriteToXml(XmlWriter writer)
         {
             writer.WriteStartElement("Downloads");
             // The written format is marked as version 3.
