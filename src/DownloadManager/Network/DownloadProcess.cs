@@ -4,8 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 
-using SD = System.Diagnostics;
-using SNW = System.Net;
+using System.Net;
 
 using AldaVio.Core.Network;
 using AldaVio.DownloadManager.Configuration;
@@ -427,7 +426,7 @@ namespace AldaVio.DownloadManager.Network
                 return true;
             }
 
-            catch (SNW.WebException wex)
+            catch (WebException wex)
             {
                 ExceptionManager.Log(wex, Properties.Url);
                 // A refused connection lowers the connection limit by one, so the download uses
