@@ -333,7 +333,7 @@ namespace AldaVio.DownloadManager.Network
             // The read time is clamped to at least 1 ms so a very fast read still yields a nonzero
             // priority delay.
             int intWaitSpan = ((int)waitSpan.TotalMilliseconds > 0) ? (int)waitSpan.TotalMilliseconds : 1;
-            int temp = ((int)Properties.GeneralOptions.Priority == (int)DownloadPriority.Low) ? 5 :
+            int temp = (Properties.GeneralOptions.Priority == DownloadPriority.Low) ? 5 :
                 (Properties.GeneralOptions.Priority == DownloadPriority.Normal) ? 2 : 0;
 
             // Low-priority connections wait 10 spans per active high-priority download plus 5 per
