@@ -310,17 +310,17 @@ namespace AldaVio.DownloadManager.Network
 
         protected virtual int CorrectTrafficUsage(TimeSpan waitSpan, int read)
         {
-            var priorityA = Config.Query<QueueManagerOptions>().TrafficUsage;
-            var priorityB = QueueManager.Instance.Statistics.ActiveDownloadsAll;
+            var trafficUsage = Config.Query<QueueManagerOptions>().TrafficUsage;
+            var activeDownloads = QueueManager.Instance.Statistics.ActiveDownloadsAll;
 
-            if (priorityB != 0 && priorityA != 0 && priorityA != TrafficUsage.Extreme)
+            if (activeDownloads != 0 && trafficUsage != 0 && trafficUsage != TrafficUsage.Extreme)
             {
                 if (TimeStamp != default(DateTime))
                 {
                     // With TrafficUsage taken as bytes per second: budget 2,000,000 split over 2
                     // downloads is 1000 bytes per millisecond, so a 100000-byte read earns 100 ms,
                     // minus the 40 ms the read already took, leaving a 60 ms wait.
-                    var nextRead = (int)(read * 1000L * priorityB / (int)priorityA) - (int)waitSpan.TotalMilliseconds;
+                    var nextRead = (int)(read * 1000L * activeDownloads / (int)trafficUsage) - (int)waitSpan.TotalMilliseconds;
                     return (nextRead > 0) ? nextRead : 0;
                 }
             }
@@ -333,14 +333,14 @@ namespace AldaVio.DownloadManager.Network
             // The read time is clamped to at least 1 ms so a very fast read still yields a nonzero
             // priority delay.
             int intWaitSpan = ((int)waitSpan.TotalMilliseconds > 0) ? (int)waitSpan.TotalMilliseconds : 1;
-            int temp = (Properties.GeneralOptions.Priority == DownloadPriority.Low) ? 5 :
+            int waitFactor = (Properties.GeneralOptions.Priority == DownloadPriority.Low) ? 5 :
                 (Properties.GeneralOptions.Priority == DownloadPriority.Normal) ? 2 : 0;
 
             // Low-priority connections wait 10 spans per active high-priority download plus 5 per
             // normal one; Normal waits 4 spans per high-priority download and ignores other normal
             // ones; any other priority never waits.
-            int waitTime = QueueManager.Instance.Statistics.ActiveDownloadsHighPriority * temp * 2 * intWaitSpan +
-                QueueManager.Instance.Statistics.ActiveDownloadsNormalPriority * temp * intWaitSpan * ((Properties.GeneralOptions.Priority == DownloadPriority.Normal) ? 0 : 1);
+            int waitTime = QueueManager.Instance.Statistics.ActiveDownloadsHighPriority * waitFactor * 2 * intWaitSpan +
+                QueueManager.Instance.Statistics.ActiveDownloadsNormalPriority * waitFactor * intWaitSpan * ((Properties.GeneralOptions.Priority == DownloadPriority.Normal) ? 0 : 1);
             return (waitTime > 0) ? waitTime : 0;
         }
 
