@@ -273,14 +273,12 @@ namespace AldaVio.DownloadManager.Presentation
             if (Uri.TryCreate(link, UriKind.Absolute, out uri))
             {
                 string pageDisplay = uri.ToString();
-                var ind = -1;
 
                 if (uri.LocalPath.Length > 1)
                 {
                     string pageName = string.Empty;
                     var page = uri.LocalPath.LastIndexOf("/");
-                    ind = page;
-                    pageDisplay = (page != -1 && (pageName = uri.LocalPath.Substring(ind + 1)).Length > 1) ? pageName : uri.LocalPath;
+                    pageDisplay = (page != -1 && (pageName = uri.LocalPath.Substring(page + 1)).Length > 1) ? pageName : uri.LocalPath;
                 }
                 return pageDisplay;
             }
@@ -310,9 +308,6 @@ namespace AldaVio.DownloadManager.Presentation
             // The current download is replaced by the downloads its page produced, which are
             // appended at the end of the list.
             _downloads.Remove(CurrentDownload);
-            var currentUri = downs[0].Url;
-            var currentCredentials = downs[0].Credentials;
-            downs[0].Url = currentUri;
 
             _downloads.AddRange(downs);
             BuildLinkList();
