@@ -277,8 +277,8 @@ namespace AldaVio.DownloadManager.Presentation
                 if (uri.LocalPath.Length > 1)
                 {
                     string pageName = string.Empty;
-                    var page = uri.LocalPath.LastIndexOf("/");
-                    pageDisplay = (page != -1 && (pageName = uri.LocalPath.Substring(page + 1)).Length > 1) ? pageName : uri.LocalPath;
+                    var lastSlash = uri.LocalPath.LastIndexOf("/");
+                    pageDisplay = (lastSlash != -1 && (pageName = uri.LocalPath.Substring(lastSlash + 1)).Length > 1) ? pageName : uri.LocalPath;
                 }
                 return pageDisplay;
             }

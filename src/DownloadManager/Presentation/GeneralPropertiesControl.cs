@@ -108,7 +108,7 @@ namespace AldaVio.DownloadManager.Presentation
 
 			// Rewriting the link text moves the caret, so the selection is saved here and put back
 			// at the end of the handler.
-			int startIndex = linkTextBox.SelectionLength;
+			int selectionLength = linkTextBox.SelectionLength;
 			int selectionStart = linkTextBox.SelectionStart;
 
 			// Kept true for the whole handler, so assigning linkTextBox.Text below does not
@@ -168,7 +168,7 @@ namespace AldaVio.DownloadManager.Presentation
 			// Runs after all rewrites, so the adapter list is built from the final link text.
 			CheckCurrentAdapter();
 
-			linkTextBox.SelectionLength = startIndex;
+			linkTextBox.SelectionLength = selectionLength;
 			linkTextBox.SelectionStart = selectionStart;
 
 			DisableAutoUpdate = false;

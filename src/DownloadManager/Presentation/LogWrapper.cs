@@ -30,7 +30,7 @@ namespace AldaVio.DownloadManager.Presentation
         /// </summary>
         public void AddEntries(params LogEntry[] entries)
         {
-            var active = false;
+            var wasClosed = false;
 
             try
             {
@@ -40,7 +40,7 @@ namespace AldaVio.DownloadManager.Presentation
                     // The variable records whether the log was already closed. It is only set to
                     // closed when it was open, so a log that was already closed stays closed
                     // afterwards.
-                    if (!(active = log.Closed))
+                    if (!(wasClosed = log.Closed))
                     {
                         log.Closed = true;
                     }
@@ -54,20 +54,20 @@ namespace AldaVio.DownloadManager.Presentation
                 // It checks the page again instead of reusing the first result.
                 if (!CorrectMode)
                 {
-                    log.Closed = active;
+                    log.Closed = wasClosed;
                 }
             }
         }
 
         public void AddEntry(LogEntry entry)
         {
-            var active = false;
+            var wasClosed = false;
 
             try
             {
                 if (!CorrectMode)
                 {
-                    if (!(active = log.Closed))
+                    if (!(wasClosed = log.Closed))
                     {
                         log.Closed = true;
                     }
@@ -79,20 +79,20 @@ namespace AldaVio.DownloadManager.Presentation
             {
                 if (!CorrectMode)
                 {
-                    log.Closed = active;
+                    log.Closed = wasClosed;
                 }
             }
         }
 
         public void AddEntry(LogEntryType type, string message, params object[] args)
         {
-            var active = false;
+            var wasClosed = false;
 
             try
             {
                 if (!CorrectMode)
                 {
-                    if (!(active = log.Closed))
+                    if (!(wasClosed = log.Closed))
                     {
                         log.Closed = true;
                     }
@@ -104,20 +104,20 @@ namespace AldaVio.DownloadManager.Presentation
             {
                 if (!CorrectMode)
                 {
-                    log.Closed = active;
+                    log.Closed = wasClosed;
                 }
             }
         }
 
         public void ScrollToEnd()
         {
-            var active = false;
+            var wasClosed = false;
 
             try
             {
                 if (!CorrectMode)
                 {
-                    if (!(active = log.Closed))
+                    if (!(wasClosed = log.Closed))
                     {
                         log.Closed = true;
                     }
@@ -129,20 +129,20 @@ namespace AldaVio.DownloadManager.Presentation
             {
                 if (!CorrectMode)
                 {
-                    log.Closed = active;
+                    log.Closed = wasClosed;
                 }
             }
         }
 
         public void Clear()
         {
-            var active = false;
+            var wasClosed = false;
 
             try
             {
                 if (!CorrectMode)
                 {
-                    if (!(active = log.Closed))
+                    if (!(wasClosed = log.Closed))
                     {
                         log.Closed = true;
                     }
@@ -154,20 +154,20 @@ namespace AldaVio.DownloadManager.Presentation
             {
                 if (!CorrectMode)
                 {
-                    log.Closed = active;
+                    log.Closed = wasClosed;
                 }
             }
         }
 
         public void CopyAll()
         {
-            var active = false;
+            var wasClosed = false;
 
             try
             {
                 if (!CorrectMode)
                 {
-                    if (!(active = log.Closed))
+                    if (!(wasClosed = log.Closed))
                     {
                         log.Closed = true;
                     }
@@ -179,20 +179,20 @@ namespace AldaVio.DownloadManager.Presentation
             {
                 if (!CorrectMode)
                 {
-                    log.Closed = active;
+                    log.Closed = wasClosed;
                 }
             }
         }
 
         public void Copy()
         {
-            var active = false;
+            var wasClosed = false;
 
             try
             {
                 if (!CorrectMode)
                 {
-                    if (!(active = log.Closed))
+                    if (!(wasClosed = log.Closed))
                     {
                         log.Closed = true;
                     }
@@ -204,20 +204,20 @@ namespace AldaVio.DownloadManager.Presentation
             {
                 if (!CorrectMode)
                 {
-                    log.Closed = active;
+                    log.Closed = wasClosed;
                 }
             }
         }
 
         public void Save(LogSaveType type, FileInfo file)
         {
-            var active = false;
+            var wasClosed = false;
 
             try
             {
                 if (!CorrectMode)
                 {
-                    if (!(active = log.Closed))
+                    if (!(wasClosed = log.Closed))
                     {
                         log.Closed = true;
                     }
@@ -229,7 +229,7 @@ namespace AldaVio.DownloadManager.Presentation
             {
                 if (!CorrectMode)
                 {
-                    log.Closed = active;
+                    log.Closed = wasClosed;
                 }
             }
         }

@@ -91,7 +91,7 @@ public sealed class NotificationManager
 
         if (opt.UseFadeIn)
         {
-            var an = 20;
+            var fadeInterval = 20;
             var opacity = 0.0;
             var change = 0.01;
             timer.Interval = 20;
@@ -112,7 +112,7 @@ public sealed class NotificationManager
 
                 // The fade-in starts at the timer's initial interval and continues at 20 ms per
                 // tick, stepping opacity by 0.01. So each fade takes about 100 ticks, roughly 2 s.
-                timer.Interval = an;
+                timer.Interval = fadeInterval;
                 opacity += change;
                 if (opacity >= 1)
                 {

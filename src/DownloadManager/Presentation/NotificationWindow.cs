@@ -23,10 +23,10 @@ namespace AldaVio.DownloadManager.Presentation
             Color back = GetBackgroundColor();
             // Alpha 10 makes the vertical gradient fade from the full colour at the top to almost
             // transparent at the bottom.
-            Color from = Color.FromArgb(10, back);
+            Color faded = Color.FromArgb(10, back);
 
             using (System.Drawing.Drawing2D.LinearGradientBrush brush = new System.Drawing.Drawing2D.LinearGradientBrush(
-                ClientRectangle, back, from, System.Drawing.Drawing2D.LinearGradientMode.Vertical ))
+                ClientRectangle, back, faded, System.Drawing.Drawing2D.LinearGradientMode.Vertical ))
             {
                 e.Graphics.DrawRectangle(Pens.Gray, new Rectangle(ClientRectangle.X + 1, ClientRectangle.Y + 1,
                                                                   ClientRectangle.Width - 2, ClientRectangle.Height - 2));

@@ -145,8 +145,8 @@ namespace AldaVio.DownloadManager.Presentation
 				{
 					// Seconds left are remaining bytes over last speed, times TICK; with no speed
 					// this yields -1 second.
-					long sec = ((lastSpeed.HasValue && (lastSpeed.Value != 0))? (this._contentLength - totalProgress) / lastSpeed.Value : -1) * TICK;
-					timeLeft = new TimeSpan(sec);
+					long ticks = ((lastSpeed.HasValue && (lastSpeed.Value != 0))? (this._contentLength - totalProgress) / lastSpeed.Value : -1) * TICK;
+					timeLeft = new TimeSpan(ticks);
 				}
 
 				ChangeCellValue("TimeLeft", timeLeft.Value);
