@@ -94,7 +94,7 @@ public sealed class NotificationManager
             var fadeInterval = 20;
             var opacity = 0.0;
             var change = 0.01;
-            timer.Interval = 20;
+            timer.Interval = fadeInterval;
             timer.Tick += (o, e) =>
             {
                 if (notification.IsDisposed)
