@@ -97,7 +97,7 @@ namespace AldaVio.DownloadManager.Presentation
                 {
                     Owner.Activate();
                     Owner.Text += " ";
-                    Owner.Text = Owner.Text.Trim(new char[] {' '}); ;
+                    Owner.Text = Owner.Text.Trim(new char[] {' '});
                 }
             }
             else if (m.Msg == WM_MOUSELEAVE)
