@@ -18,7 +18,7 @@ namespace AldaVio.DownloadManager.Presentation
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(NavigationPane));
 			this.showLabel = new System.Windows.Forms.Label();
-			this.bd = new System.Windows.Forms.ListBox();
+			this.borderListBox = new System.Windows.Forms.ListBox();
 			this.statusLabel = new System.Windows.Forms.Label();
 			this.typeLabel = new System.Windows.Forms.Label();
 			this.infoPanel = new System.Windows.Forms.Panel();
@@ -44,17 +44,17 @@ namespace AldaVio.DownloadManager.Presentation
 			this.showLabel.TabIndex = 0;
 			this.showLabel.Text = "DownloadsNav.ShowLabel";
 			// 
-			// bd
+			// borderListBox
 			// 
-			this.bd.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.bd.Enabled = false;
-			this.bd.FormattingEnabled = true;
-			this.bd.IntegralHeight = false;
-			this.bd.Location = new System.Drawing.Point(0, 0);
-			this.bd.Name = "bd";
-			this.bd.SelectionMode = System.Windows.Forms.SelectionMode.None;
-			this.bd.Size = new System.Drawing.Size(179, 588);
-			this.bd.TabIndex = 3;
+			this.borderListBox.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.borderListBox.Enabled = false;
+			this.borderListBox.FormattingEnabled = true;
+			this.borderListBox.IntegralHeight = false;
+			this.borderListBox.Location = new System.Drawing.Point(0, 0);
+			this.borderListBox.Name = "borderListBox";
+			this.borderListBox.SelectionMode = System.Windows.Forms.SelectionMode.None;
+			this.borderListBox.Size = new System.Drawing.Size(179, 588);
+			this.borderListBox.TabIndex = 3;
 			// 
 			// statusLabel
 			// 
@@ -200,7 +200,7 @@ namespace AldaVio.DownloadManager.Presentation
 			this.Controls.Add(this.groupSeparator1);
 			this.Controls.Add(this.showLabel);
 			this.Controls.Add(this.periodComboBox);
-			this.Controls.Add(this.bd);
+			this.Controls.Add(this.borderListBox);
 			this.DoubleBuffered = true;
 			this.MinimumSize = new System.Drawing.Size(150, 34);
 			this.Name = "NavigationPane";
@@ -215,7 +215,7 @@ namespace AldaVio.DownloadManager.Presentation
 		private System.Windows.Forms.Label showLabel;
 		private AldaVio.Workspace.Forms.IconComboBox periodComboBox;
 		private AldaVio.Workspace.Forms.GroupSeparator groupSeparator1;
-		private System.Windows.Forms.ListBox bd;
+		private System.Windows.Forms.ListBox borderListBox;
 		private System.Windows.Forms.Label statusLabel;
 		private AldaVio.Workspace.Forms.IconComboBox statusComboBox;
 		private System.Windows.Forms.Label typeLabel;

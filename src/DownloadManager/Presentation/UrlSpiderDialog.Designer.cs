@@ -34,7 +34,7 @@ namespace AldaVio.DownloadManager.Presentation
 			this.contextMenu = new System.Windows.Forms.ContextMenu();
 			this.selectAllItem = new System.Windows.Forms.MenuItem();
 			this.foundLabel = new System.Windows.Forms.Label();
-			this.cont = new System.Windows.Forms.ListBox();
+			this.outputBorderListBox = new System.Windows.Forms.ListBox();
 			this.outputPanel.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.marque)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
@@ -207,18 +207,18 @@ namespace AldaVio.DownloadManager.Presentation
 			this.foundLabel.Text = "({0})";
 			this.foundLabel.Visible = false;
 			// 
-			// cont
+			// outputBorderListBox
 			// 
-			this.cont.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+			this.outputBorderListBox.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
 			| System.Windows.Forms.AnchorStyles.Left)
 			| System.Windows.Forms.AnchorStyles.Right)));
-			this.cont.Enabled = false;
-			this.cont.IntegralHeight = false;
-			this.cont.Location = new System.Drawing.Point(15, 158);
-			this.cont.Name = "cont";
-			this.cont.SelectionMode = System.Windows.Forms.SelectionMode.None;
-			this.cont.Size = new System.Drawing.Size(317, 251);
-			this.cont.TabIndex = 13;
+			this.outputBorderListBox.Enabled = false;
+			this.outputBorderListBox.IntegralHeight = false;
+			this.outputBorderListBox.Location = new System.Drawing.Point(15, 158);
+			this.outputBorderListBox.Name = "outputBorderListBox";
+			this.outputBorderListBox.SelectionMode = System.Windows.Forms.SelectionMode.None;
+			this.outputBorderListBox.Size = new System.Drawing.Size(317, 251);
+			this.outputBorderListBox.TabIndex = 13;
 			// 
 			// UrlSpiderDialog
 			// 
@@ -239,7 +239,7 @@ namespace AldaVio.DownloadManager.Presentation
 			this.Controls.Add(this.listLabel);
 			this.Controls.Add(this.linkTextBox);
 			this.Controls.Add(this.linkLabel);
-			this.Controls.Add(this.cont);
+			this.Controls.Add(this.outputBorderListBox);
 			this.DoubleBuffered = true;
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 			this.MaximizeBox = false;
@@ -274,6 +274,6 @@ namespace AldaVio.DownloadManager.Presentation
 		private System.Windows.Forms.ContextMenu contextMenu;
 		private System.Windows.Forms.MenuItem selectAllItem;
 		private System.Windows.Forms.Label foundLabel;
-		private System.Windows.Forms.ListBox cont;
+		private System.Windows.Forms.ListBox outputBorderListBox;
 	}
 }
