@@ -135,7 +135,7 @@ namespace AldaVio.Logging
                         // Trimming runs per physical row, so the cap counts rows, not entries; a
                         // 3-line entry takes 3 slots. It also runs when Active is false, but grid
                         // row 0 is removed only while the grid shows this log.
-                        if (rows.Count > (int)AldaVio.Configuration.Config.Query<AldaVio.Logging.Configuration.LogOptions>().MaxEntry)
+                        if (rows.Count > (int)Config.Query<LogOptions>().MaxEntry)
                         {
                             rows.RemoveAt(0);
                             if (Active)

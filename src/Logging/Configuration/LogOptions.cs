@@ -5,7 +5,7 @@ using AldaVio.Startup.Resources;
 
 namespace AldaVio.Logging.Configuration
 {
-    [AldaVio.Configuration.ComponentModel.Options(ShortName="LogOptions.ShortName", LongName="LogOptions.LongName", Category="LogOptions.Category")]
+    [Options(ShortName="LogOptions.ShortName", LongName="LogOptions.LongName", Category="LogOptions.Category")]
     public sealed class LogOptions : Options
     {
         private object syncRoot = new object();
