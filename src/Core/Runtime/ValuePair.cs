@@ -1,6 +1,6 @@
 namespace AldaVio.Core.Runtime {
-    public struct ValuePair<V, K> {
-        public ValuePair(V name, K value) : this() {
+    public struct ValuePair<TName, TValue> {
+        public ValuePair(TName name, TValue value) : this() {
             this.Name = name;
             this.Value = value;
         }
@@ -10,7 +10,7 @@ namespace AldaVio.Core.Runtime {
             return Name as string;
         }
 
-        public V Name { get; private set; }
-        public K Value { get; private set; }
+        public TName Name { get; private set; }
+        public TValue Value { get; private set; }
     }
 }
