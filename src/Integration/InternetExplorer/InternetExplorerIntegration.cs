@@ -52,11 +52,11 @@ namespace AldaVio.Integration.InternetExplorer {
 
             // The resource name must match the embedded file exactly. A missing resource yields a
             // null stream, and the StreamReader constructor then throws.
-            using ( Stream operaScriptStream = typeof( InternetExplorerIntegration ).Assembly.GetManifestResourceStream( "AldaVio.Integration.InternetExplorer.IntegrationScript.inc" ) ) {
-                using ( StreamReader operaScriptReader = new StreamReader( operaScriptStream ) ) {
+            using ( Stream scriptStream = typeof( InternetExplorerIntegration ).Assembly.GetManifestResourceStream( "AldaVio.Integration.InternetExplorer.IntegrationScript.inc" ) ) {
+                using ( StreamReader scriptReader = new StreamReader( scriptStream ) ) {
                     // Backslashes are doubled. For example, C:\App\x.exe is inserted as
                     // C:\\App\\x.exe.
-                    script = operaScriptReader.ReadToEnd().Replace( "%LOC%", Application.ExecutablePath.Replace( "\\", "\\\\" ) );
+                    script = scriptReader.ReadToEnd().Replace( "%LOC%", Application.ExecutablePath.Replace( "\\", "\\\\" ) );
                 }
             }
 
