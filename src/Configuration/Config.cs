@@ -95,24 +95,24 @@ namespace AldaVio.Configuration
                 Options = new Dictionary<Guid, Options>();
             }
 
-            Options registry = null;
-            if (!Options.TryGetValue(key, out registry))
+            Options instance = null;
+            if (!Options.TryGetValue(key, out instance))
             {
                 // First throws unless the type was registered beforehand. The cached object is the
                 // same instance held by the RegistrationInfo.
-                registry = Enumerable.First(RegisteredOptions, i => i.Id == key).Instance;
+                instance = Enumerable.First(RegisteredOptions, i => i.Id == key).Instance;
                 // The file is read only when the registry key exists; otherwise the instance keeps
                 // its constructed defaults. Each first query for a type reads the file again for
                 // that one instance.
-                if (ApplicationRegistry.IsKeyExists() && !LoadConfig(Path.Combine(ConfigPath, FILE_NAME), registry))
+                if (ApplicationRegistry.IsKeyExists() && !LoadConfig(Path.Combine(ConfigPath, FILE_NAME), instance))
                 {
-                    registry = ProcessLoadError(registry);
+                    instance = ProcessLoadError(instance);
                 }
                 // The instance is cached even after a failed load, so error handling runs at most
                 // once per key.
-                Options.Add(key, registry);
+                Options.Add(key, instance);
             }
-            return registry;
+            return instance;
         }
 
         private static bool LoadConfig(string fileName, Options instance)
