@@ -60,7 +60,7 @@ namespace AldaVio.Configuration
                     {
                         Category = attribute.Category,
                         ShortName = attribute.ShortName,
-                        LogName = attribute.LongName,
+                        LongName = attribute.LongName,
                         Instance = (Options)Activator.CreateInstance(type),
                         Hidden = attribute.Hidden,
                         Id = TypeId(type)

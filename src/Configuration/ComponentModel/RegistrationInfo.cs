@@ -9,7 +9,7 @@ namespace AldaVio.Configuration.ComponentModel {
         }
         public Guid Id { get; set; }
         public string Category { get; set; }
-        public string LogName { get; set; }
+        public string LongName { get; set; }
         public string ShortName { get; set; }
         public bool Hidden { get; set; }
         internal Options Instance { get; set; }
