@@ -165,9 +165,9 @@ namespace AldaVio.Configuration
                     if (nameMap.TryGetValue(key.DependentOn, out editor))
                     {
                         var fun = (ComponentModel.IValidationFunction)Activator.CreateInstance(key.ValidationFunction);
-                        var cnt = dependentControls[key];
-                        editor.ValueChanged += (o, ev) => { cnt.Enabled = fun.Validate(editor.Value); };
-                        cnt.Enabled = fun.Validate(editor.Value);
+                        var dependentControl = dependentControls[key];
+                        editor.ValueChanged += (o, ev) => { dependentControl.Enabled = fun.Validate(editor.Value); };
+                        dependentControl.Enabled = fun.Validate(editor.Value);
                     }
                 }
             }
@@ -183,11 +183,11 @@ namespace AldaVio.Configuration
 
             foreach (var optionClass in Pages.Keys)
             {
-                foreach (Control page in Pages[optionClass].Controls)
+                foreach (Control control in Pages[optionClass].Controls)
                 {
-                    if (page is ComponentModel.IEditor)
+                    if (control is ComponentModel.IEditor)
                     {
-                        ComponentModel.IEditor item = (ComponentModel.IEditor)page;
+                        ComponentModel.IEditor item = (ComponentModel.IEditor)control;
                         if (SpecialProperties.FirstOrDefault(p => p == item.RelatedProperty) != null && item.IsDirty)
                             restartRequired = true;
 
