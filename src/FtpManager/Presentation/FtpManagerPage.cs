@@ -208,8 +208,7 @@ namespace AldaVio.FtpManager.Presentation
 		{
 			if (uri != null && cred != null && !string.IsNullOrEmpty(cred.UserName))
 			{
-				var plainUri = uri.Replace(cred.UserName + ":", string.Empty).Replace(cred.Password + "@", string.Empty);
-				return plainUri;
+				return uri.Replace(cred.UserName + ":", string.Empty).Replace(cred.Password + "@", string.Empty);
 			}
 			
 			// An address without a login is already plain, so a history entry saved without one
@@ -537,7 +536,7 @@ namespace AldaVio.FtpManager.Presentation
 			// it.
 			if (columnsMenu.Items.Count == 1)
 			{
-				foreach (var item in ((ExplorerColumns)o.ExplorerColumns).GetDisplayNames())
+				foreach (var item in o.ExplorerColumns.GetDisplayNames())
 				{
 					EventHandler itemClick = delegate(object o1, EventArgs evt) {
 						// A checked item means its flag is currently set, so XOR clears it;
