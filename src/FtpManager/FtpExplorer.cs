@@ -306,7 +306,7 @@ namespace AldaVio.FtpManager
             int year = 0;
             string month = String.Empty;
             string day = String.Empty;
-            string isExtension = String.Empty;
+            string extension = String.Empty;
             string[] parts = new string[9];
             try
             {
@@ -356,7 +356,7 @@ namespace AldaVio.FtpManager
             {
                 isFolder = isLink = false;
                 if (work.IndexOf(".") >= 0)
-                    isExtension = work.Substring(work.IndexOf("."));
+                    extension = work.Substring(work.IndexOf("."));
             }
 
             // Only checks that the link count is numeric; a non-number throws, and Parse records
@@ -421,7 +421,7 @@ namespace AldaVio.FtpManager
 
             Uri uri;
             if (Uri.TryCreate(path, UriKind.Absolute, out uri))
-                return new FileNode() { FileName = name, FileUri = uri, IsDirectory = isFolder, FileExtension = isExtension, Size = size, ChangeDate = date };
+                return new FileNode() { FileName = name, FileUri = uri, IsDirectory = isFolder, FileExtension = extension, Size = size, ChangeDate = date };
 
             return null;
 

@@ -45,27 +45,27 @@ namespace AldaVio.FtpManager.Presentation
                     {
                         label.Image = imageList1.Images["normalstate"];
                         label.ToolTipText = string.Empty;
-                        DataGridViewRow node2 = new DataGridViewRow();
-                        node2.ContextMenuStrip = contextMenu;
+                        DataGridViewRow row = new DataGridViewRow();
+                        row.ContextMenuStrip = contextMenu;
                         // "..." marks the go-up row added on errors; it has one bold cell and no
                         // Tag.
                         if (node.FileName == "...")
                         {
-                            node2.Cells.Add(CreateCell(node.FileName, true));
+                            row.Cells.Add(CreateCell(node.FileName, true));
                         }
                         else
                         {
-                            node2.Cells.AddRange(
+                            row.Cells.AddRange(
                                     CreateImageCell(node.FileName, node.IsDirectory ? "folder" : "file"),
                                     CreateCell(node.IsDirectory ? StringTable.GetString("Explorer.Directory") : StringTable.GetString("Explorer.File"), false),
                                     CreateCell(node.IsDirectory ? string.Empty : CalculateLength(node.Size), false),
                                     CreateCell(node.ChangeDate.ToString(), false)
                                 );
                             // Tag keeps the FileNode so actions on a row can reach its URI.
-                            node2.Tag = node;
+                            row.Tag = node;
                         }
 
-                        dataGrid.Rows.Add(node2);
+                        dataGrid.Rows.Add(row);
                     }));
             }
         }

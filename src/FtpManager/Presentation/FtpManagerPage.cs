@@ -233,17 +233,17 @@ namespace AldaVio.FtpManager.Presentation
 		
 		private void AddHistory(HistoryItem h)
 		{
-			var explorer = Config.Query<ExplorerHistoryOptions>();
+			var historyOptions = Config.Query<ExplorerHistoryOptions>();
 			var addItem = false;
 			// All always adds. OnlyDifferentLinks adds only when History does not already contain
 			// an equal item. OnlyDifferentDomains is decided below by host alone.
-			if (explorer.HistorySaveRule == HistorySaveRule.All || (explorer.HistorySaveRule == HistorySaveRule.OnlyDifferentLinks && !explorer.History.Contains(h)))
+			if (historyOptions.HistorySaveRule == HistorySaveRule.All || (historyOptions.HistorySaveRule == HistorySaveRule.OnlyDifferentLinks && !historyOptions.History.Contains(h)))
 				addItem = true;
-			if (explorer.HistorySaveRule == HistorySaveRule.OnlyDifferentDomains)
+			if (historyOptions.HistorySaveRule == HistorySaveRule.OnlyDifferentDomains)
 			{
 				var hostName = h.Url.Host;
 				addItem = true;
-				foreach (var item in explorer.History)
+				foreach (var item in historyOptions.History)
 				{
 					// Hosts are compared case-insensitively, so "FTP.Host" and "ftp.host" count as
 					// the same domain.
@@ -254,7 +254,7 @@ namespace AldaVio.FtpManager.Presentation
 			
 			if (addItem)
 			{
-				explorer.History.Add(h);
+				historyOptions.History.Add(h);
 				addressCombo.Items.Add(h);
 			}
 			
