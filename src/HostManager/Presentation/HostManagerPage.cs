@@ -196,7 +196,6 @@ namespace AldaVio.HostManager.Presentation
 				// needs refreshing.
 				if (replace)
 				{
-					int row = hostGrid.SelectedRows[0].Index;
 					DataGridViewRow dr = hostGrid.SelectedRows[0];
 					UpdateRow(dr, h);
 				}
