@@ -286,12 +286,12 @@ namespace AldaVio.HostManager.Presentation
 
 		private void columnsMenu_Opening(object sender, CancelEventArgs e)
 		{
-			var wsCfg = Config.Query<HostManagerOptions>();
+			var options = Config.Query<HostManagerOptions>();
 			// Only the designer separator is present on the first opening, so the items are built
 			// once and reused afterwards.
 			if (columnsMenu.Items.Count == 1)
 			{
-				foreach (ValuePair<string, int> vp in wsCfg.DisplayColumns.GetDisplayNames())
+				foreach (ValuePair<string, int> vp in options.DisplayColumns.GetDisplayNames())
 				{
 					EventHandler action = new EventHandler((object o, EventArgs evt) =>
 					{
@@ -299,17 +299,17 @@ namespace AldaVio.HostManager.Presentation
 						// it. The handler depends on each item's Tag holding its
 						// HostManagerColumns value.
 						if(((ToolStripMenuItem)o).Checked)
-							wsCfg.DisplayColumns = wsCfg.DisplayColumns ^ (HostManagerColumns)((ToolStripMenuItem)o).Tag;
+							options.DisplayColumns = options.DisplayColumns ^ (HostManagerColumns)((ToolStripMenuItem)o).Tag;
 						else
-							wsCfg.DisplayColumns = wsCfg.DisplayColumns | (HostManagerColumns)((ToolStripMenuItem)o).Tag;
+							options.DisplayColumns = options.DisplayColumns | (HostManagerColumns)((ToolStripMenuItem)o).Tag;
 					});
 					// Column items go before the trailing separator, keeping it between them and
 					// the two resize and regroup toggles appended below.
 					columnsMenu.Items.Insert(columnsMenu.Items.Count - 1, new ToolStripMenuItem().Initialize(vp.Name, vp.Value, action));
 				}
 
-				columnsMenu.Items.Insert(columnsMenu.Items.Count, new ToolStripMenuItem().Initialize("HostManagerOptions.AllowResizeColumns", new Func<Boolean>(() => { return wsCfg.AllowResizeColumns; }), new EventHandler((object o, EventArgs ev) => { wsCfg.AllowResizeColumns = !wsCfg.AllowResizeColumns; })));
-				columnsMenu.Items.Insert(columnsMenu.Items.Count, new ToolStripMenuItem().Initialize("HostManagerOptions.AllowRegroupColumns", new Func<Boolean>(() => { return wsCfg.AllowRegroupColumns; }), new EventHandler((object o, EventArgs ev) => { wsCfg.AllowRegroupColumns = !wsCfg.AllowRegroupColumns; })));
+				columnsMenu.Items.Insert(columnsMenu.Items.Count, new ToolStripMenuItem().Initialize("HostManagerOptions.AllowResizeColumns", new Func<Boolean>(() => { return options.AllowResizeColumns; }), new EventHandler((object o, EventArgs ev) => { options.AllowResizeColumns = !options.AllowResizeColumns; })));
+				columnsMenu.Items.Insert(columnsMenu.Items.Count, new ToolStripMenuItem().Initialize("HostManagerOptions.AllowRegroupColumns", new Func<Boolean>(() => { return options.AllowRegroupColumns; }), new EventHandler((object o, EventArgs ev) => { options.AllowRegroupColumns = !options.AllowRegroupColumns; })));
 			}
 			// Tags are either a Func<Boolean> for the toggles, a column flag, or null for
 			// separators, which keep their state.
@@ -319,8 +319,8 @@ namespace AldaVio.HostManager.Presentation
 					((ToolStripMenuItem)ti).Checked = ((Func<Boolean>)ti.Tag).Invoke();
 				else if (ti.Tag != null)
 				{
-					HostManagerColumns pc = (HostManagerColumns)ti.Tag;
-					((ToolStripMenuItem)ti).Checked = (wsCfg.DisplayColumns & pc) == pc;
+					HostManagerColumns flag = (HostManagerColumns)ti.Tag;
+					((ToolStripMenuItem)ti).Checked = (options.DisplayColumns & flag) == flag;
 				}
 			}
 		}
