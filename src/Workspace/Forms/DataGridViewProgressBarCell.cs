@@ -47,14 +47,14 @@ namespace AldaVio.Workspace.Forms
                 // further 2 to 3 pixels. With a 200-pixel cell, a 33-pixel label and 50%, the
                 // chunk width is (200 - 11 - 33) / 100 * 50 = 78.
                 ProgressBarRenderer.DrawHorizontalBar(graphics, new Rectangle(cellBounds.X + 4, cellBounds.Y + 3, cellBounds.Width - 8 - (int) size.Width, cellBounds.Height - 6));
-                ProgressBarRenderer.DrawHorizontalChunks(graphics, new Rectangle(cellBounds.X + 6, cellBounds.Y + 6, (int) ((float) (cellBounds.Width - 11 - size.Width)/100*Convert.ToInt64(value)), cellBounds.Height - 12));
+                ProgressBarRenderer.DrawHorizontalChunks(graphics, new Rectangle(cellBounds.X + 6, cellBounds.Y + 6, (int) ((cellBounds.Width - 11 - size.Width)/100*Convert.ToInt64(value)), cellBounds.Height - 12));
             }
             else
             {
                 graphics.DrawRectangle(borderColor, new Rectangle(cellBounds.X + 4, cellBounds.Y + 3, cellBounds.Width - 8 - (int) size.Width, cellBounds.Height - 6));
                 // The flat fill uses float width, so partial pixels are kept rather than
                 // truncated.
-                graphics.FillRectangle(forecolor, new RectangleF(cellBounds.X + 4, cellBounds.Y + 3, (float) (cellBounds.Width - 8 - size.Width)/100*Convert.ToInt64(value), cellBounds.Height - 6));
+                graphics.FillRectangle(forecolor, new RectangleF(cellBounds.X + 4, cellBounds.Y + 3, (cellBounds.Width - 8 - size.Width)/100*Convert.ToInt64(value), cellBounds.Height - 6));
             }
 
             TextRenderer.DrawText(graphics, text, InheritedStyle.Font, new Point(cellBounds.X + cellBounds.Width - (int) size.Width, cellBounds.Y + 2), GetTextColor(cellState));         
