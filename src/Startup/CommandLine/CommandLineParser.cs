@@ -19,7 +19,7 @@ namespace AldaVio.Startup.CommandLine
         {
             T properties = new T();
             PropertyInfo defaultFound;
-            Dictionary<string, PropertyInfo> properties2 = ProcessType(typeof(T), out defaultFound);
+            Dictionary<string, PropertyInfo> switches = ProcessType(typeof(T), out defaultFound);
 
             PropertyInfo foundProperty = null;
             foreach (string arg in args)
@@ -29,7 +29,7 @@ namespace AldaVio.Startup.CommandLine
                 string trimmedArg = arg.Trim('\"', ' ');
                 if (trimmedArg.Length == 0)
                     continue;
-                PropertyInfo info2;
+                PropertyInfo switchProperty;
                 // A bare value goes to the pending switch, or to the Default property if none is
                 // pending. A value starting with '-' or '/' is always read as a switch.
                 if ((trimmedArg[0] != '/') && (trimmedArg[0] != '-'))
@@ -65,18 +65,18 @@ namespace AldaVio.Startup.CommandLine
                 }
                 // Keys are stored lower-case and matched case-sensitively, so only lower-case
                 // switches match. Leading '-' and '/' are all trimmed, so "--log" matches "log".
-                if (!properties2.TryGetValue(trimmedArg.TrimStart(new char[] { '-', '/' }), out info2))
+                if (!switches.TryGetValue(trimmedArg.TrimStart(new char[] { '-', '/' }), out switchProperty))
                 {
                     Errors.Add(new SwitchError(trimmedArg, SwitchErrorType.UnrecognizedSwitch));
                     continue;
                 }
-                if (info2.PropertyType == typeof(bool))
+                if (switchProperty.PropertyType == typeof(bool))
                 {
-                    info2.SetValue(properties, true, null);
+                    switchProperty.SetValue(properties, true, null);
                 }
                 else
                 {
-                    foundProperty = info2;
+                    foundProperty = switchProperty;
                 }
                 // Set only by a recognized switch. A lone bare value such as a link leaves it
                 // false.
