@@ -111,7 +111,7 @@ namespace AldaVio.Configuration
             form.Width = ApplicationRegistry.GetValue<int>("Form.Width", form.Width);
             form.Height = ApplicationRegistry.GetValue<int>("Form.Height", form.Height);
             form.WindowState = (FormWindowState)ApplicationRegistry.GetValue<int>("Form.WindowState", (int)form.WindowState);
-            form.ChangeCurrentPage((Page)ApplicationRegistry.GetValue<int>("Form.CurrentPage", 1));
+            form.ChangeCurrentPage((Page)ApplicationRegistry.GetValue<int>("Form.CurrentPage", (int)Page.DownloadManager));
             form.SplitterDistance = ApplicationRegistry.GetValue<int>("Form.SplitterDistance", form.SplitterDistance);
             form.LeftPaneSplitterDistance = ApplicationRegistry.GetValue<int>("Form.LeftPaneSplitterDistance", form.LeftPaneSplitterDistance);
 
